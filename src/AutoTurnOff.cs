@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class AutoTurnOff : MonoBehaviour {
+
+	public float timeOfDeath = 3.2f;
+
+	void OnEnable () {
+	
+		Invoke ("TurnOfYourself", timeOfDeath);
+	}
+
+	void TurnOfYourself()
+	{
+		gameObject.SetActive (false);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "Kreiraj Holder Za Boje")]
+public class HolderZaBoje : ScriptableObject 
+{
+	public Color[] boje;
+}

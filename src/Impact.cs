@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Impact : MonoBehaviour {
+	
+	void OnTriggerEnter (Collider col)
+	{
+		Debug.Log("kraj igre");
+		GameObject.Find("Kontrola").SendMessage("KrajIgre");
+	}
+}

@@ -1,0 +1,182 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Klasa koja predstavlja jedan elemnet koji sluzi kao Key u PlayerPrefs.
+/// </summary>
+[System.Serializable]
+public class PrefsPodatak{
+
+	public string key;
+	public int tip;
+
+}
+
+/// <summary>
+/// Klasa koja predstavlja proshirni PlayerPrefs. Zamena za ugradjeni PlayerPrefs. Iscitavanje iz prefsa zasnovano na key-u. Upis u prefs pomocu key-a i upis svih parova Key-Value u listu.
+/// </summary>
+public class PlayerPrefs : MonoBehaviour
+{
+    public static List<PrefsPodatak> listaItemaPrefs = new List<PrefsPodatak>();
+
+
+    public static void UcitajListu()
+    {
+
+        listaItemaPrefs.RemoveRange(0, listaItemaPrefs.Count);
+        int brojac = 0;
+
+        while (PlayerPrefs.HasKey("LISTA" + brojac))
+        {
+
+            string element = UnityEngine.PlayerPrefs.GetString("LISTA" + brojac);
+            string[] lista = new string[] { "###" };
+            string[] rasuta = element.Split(lista, System.StringSplitOptions.None);
+            PrefsPodatak pp = new PrefsPodatak();
+            pp.tip = int.Parse(rasuta[1]);
+            pp.key = rasuta[0];
+            listaItemaPrefs.Add(pp);
+
+            brojac++;
+        }
+
+    }
+
+    public static void SacuvajCeluListu()
+    {
+
+        for (int indeks = 0; indeks < listaItemaPrefs.Count; indeks++)
+        {
+            UnityEngine.PlayerPrefs.SetString("LISTA" + indeks, listaItemaPrefs[indeks].key + "###" + listaItemaPrefs[indeks].tip);
+        }
+
+    }
+
+    public static void Save()
+    {
+        UnityEngine.PlayerPrefs.Save();
+    }
+
+    public static bool ProveriKljuc(string kljuc)
+    {
+        bool da = false;
+
+        for (int index = 0; index < listaItemaPrefs.Count; index++)
+        {
+
+            if (listaItemaPrefs[index].key == kljuc)
+            {
+                da = true;
+            }
+
+        }
+
+        return da;
+    }
+
+    public static void SetFloat(string key, float value)
+    {
+        PrefsPodatak pp = new PrefsPodatak();
+        pp.tip = 1;
+        pp.key = key;
+        if (!ProveriKljuc(key))
+            listaItemaPrefs.Add(pp);
+
+        UnityEngine.PlayerPrefs.SetFloat(key, value);
+    }
+
+    public static void SetInt(string key, int value)
+    {
+        PrefsPodatak pp = new PrefsPodatak();
+        pp.tip = 2;
+        pp.key = key;
+        if (!ProveriKljuc(key))
+            listaItemaPrefs.Add(pp);
+
+        UnityEngine.PlayerPrefs.SetInt(key, value);
+    }
+
+    public static void SetString(string key, string value)
+    {
+        PrefsPodatak pp = new PrefsPodatak();
+        pp.tip = 3;
+        pp.key = key;
+        if (!ProveriKljuc(key))
+            listaItemaPrefs.Add(pp);
+
+        UnityEngine.PlayerPrefs.SetString(key, value);
+    }
+
+    public static void StampajListu()
+    {
+        Debug.LogWarning("PocetakListe");
+
+        for (int i = 0; i < listaItemaPrefs.Count; i++)
+        {
+            Debug.LogWarning("Lista: " + listaItemaPrefs[i].key+ " ---- " + listaItemaPrefs[i].tip);
+        }
+
+        Debug.LogWarning("KrajListe");
+    }
+
+
+    public static float GetFloat(string key)
+    {
+
+        return UnityEngine.PlayerPrefs.GetFloat(key);
+
+    }
+
+    public static int GetInt(string key)
+    {
+
+        return UnityEngine.PlayerPrefs.GetInt(key);
+
+    }
+
+    public static string GetString(string key)
+    {
+
+        return UnityEngine.PlayerPrefs.GetString(key);
+
+    }
+
+    public static float GetFloat(string key, float value)
+    {
+
+        return UnityEngine.PlayerPrefs.GetFloat(key, value);
+    }
+
+    public static int GetInt(string key, int value)
+    {
+
+        return UnityEngine.PlayerPrefs.GetInt(key, value);
+    }
+
+    public static string GetString(string key, string value)
+    {
+
+        return UnityEngine.PlayerPrefs.GetString(key, value);
+    }
+
+    public static bool HasKey(string key)
+    {
+
+        return UnityEngine.PlayerPrefs.HasKey(key);
+
+    }
+
+    public static void DeleteKey(string key)
+    {
+
+        UnityEngine.PlayerPrefs.DeleteKey(key);
+
+    }
+
+    public static void DeleteAll()
+    {
+
+        UnityEngine.PlayerPrefs.DeleteAll();
+
+    }
+}

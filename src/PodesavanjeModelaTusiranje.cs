@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PodesavanjeModelaTusiranje : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+		
+	}
+
+}

@@ -1,0 +1,145 @@
+using UnityEngine;
+
+public class kretanjeMajmunaDole : MonoBehaviour
+{
+	
+	public GameObject majmun;
+	public bool levo;
+	public bool desno=true;
+   public bool DrugaVarijanta;
+
+	public static float brzinaMajmunaDole = 1f;
+
+	private bool bombaPogodak;
+	private float alpha;
+
+  private float korigovanjeBrzine=1f;
+	private float pozY;
+	private	int smer=1;
+	private bool stani;
+	private bool smanjen;
+
+	
+	public BoxCollider2D kolMajmun;
+	public SpriteRenderer  bomba;
+
+	void Awake () 
+	{
+		pozY=transform.position.y;
+	
+	}
+	void Start () 
+	{
+		bombaPogodak=false;
+		alpha=0;
+		bomba.color=new Color(bomba.color.r,bomba.color.g,bomba.color.b,0);
+		
+		if(levo && !desno)
+		{
+			smer=-1;
+		}
+		else if(!levo && desno)
+		{
+			smer=1;
+		}
+	}
+
+	void FixedUpdate ()
+	{
+		
+		transform.position= new Vector3 (transform.position.x, pozY, 0);
+
+	 if(kontrolaMajmuni.KretanjeMajmuna && !kontrolaMajmuni.krajIgre  && !kontrolaMajmuni.pauza && kontrolaMajmuni.gamePlay && !stani 
+        && !kontrolaMajmuni.zastaniStartStop)
+	 {
+		   majmun.transform.Translate(smer*Vector2.right * brzinaMajmunaDole * korigovanjeBrzine* Time.deltaTime); 
+	 }
+	 else 	 if(kontrolaMajmuni.krajIgre && kontrolaMajmuni.animacijaZaKrajIgre)
+	 {
+		 majmun.transform.Translate(smer*Vector2.right * 6f * Time.deltaTime); 
+		 
+	 }
+	 
+	 
+	 if(bombaPogodak)
+	 {
+	      alpha+=Time.deltaTime;
+		 
+		 if(alpha>1f)
+		 {
+			 alpha=1f;
+		 }
+		 bomba.color =new Color(bomba.color.r,bomba.color.g,bomba.color.b,alpha);
+         
+	 }
+	 
+
+	}
+
+	public void PodesiBrzinuDole(string arg)
+	{
+		  if(!DrugaVarijanta)
+		  {
+		      if(arg=="smanji")
+  		      {
+					 kolMajmun.size=new Vector2(.9f,.35f);
+					 
+		  			 korigovanjeBrzine=1.1590909f;
+					 smanjen=true;
+  		      }
+  		      else
+			  {
+  			      kolMajmun.size=new Vector2(1.6f,.35f);
+				  
+				  korigovanjeBrzine=1f;
+				  smanjen=false;
+  		      }
+		  }
+
+	}
+
+	public void Stopiraj()
+	{
+		if(!DrugaVarijanta)
+		{
+		  stani=true;
+		}
+	}
+		
+	public void NastaviKretnju()
+	{
+		if(!DrugaVarijanta)
+		{
+		  stani=false;
+		}
+	}
+	void OnTriggerEnter2D( Collider2D collider)
+	{
+		
+		if(collider.gameObject.name.Contains("KolGranicaLevo"))
+		{
+
+			smer=1;
+			if(smanjen)
+			{
+				 korigovanjeBrzine=1.1590909f;
+				
+			}
+			
+			
+		}
+		else if(collider.gameObject.name.Contains("KolGranicaDesno"))
+		{
+			
+			smer=-1;
+			if(smanjen)
+			{
+				 korigovanjeBrzine=1.1590909f;
+				
+			}
+			
+
+		}
+
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class zalepiLevoCasa : MonoBehaviour {
+
+	public Camera GlavnaKamera;
+	private float xPoz;
+
+	public static Vector3 pocPozCetkice;
+
+	public Transform cetkica;
+	void OnEnable(){
+		xPoz = GlavnaKamera.ScreenToWorldPoint(new Vector3(0f,0f,transform.position.z)).x;
+
+		Debug.Log("***********************************");
+		Debug.Log("xPoz je " + xPoz + " za objekat : " + gameObject.name);
+		
+		transform.position = new Vector3(xPoz,transform.position.y,transform.position.z);
+
+		pocPozCetkice = cetkica.position;
+	}
+
+
+}
