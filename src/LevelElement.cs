@@ -2,7 +2,6 @@
  * Plain data pairing a level with an element type and name index.
  */
 using UnityEngine;
-using Fenlenia.Localization;
 
 
 public class LevelElement
