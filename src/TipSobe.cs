@@ -1,0 +1,10 @@
+/*
+ * The four rooms of the house.
+ */
+public enum TipSobe
+{
+    Dnevna,
+    Kuhinja,
+    Kupatilo,
+    Spavaca
+}

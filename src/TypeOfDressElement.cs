@@ -1,0 +1,35 @@
+/*
+ * The kinds of element a level can unlock, each shown with its own icon.
+ */
+public enum TypeOfDressElement
+{
+    DressCostumes,
+    DressOutfits,
+    DressEyeglasses,
+    DressHats,
+    DressFurs,
+    DressEyes,
+    LivingGameConsoles,
+    LivingPEasel,
+    LivingCarpets,
+    LivingWallpapers,
+    LivingFloors,
+    KitchenFridges,
+    KitchenWindows,
+    ColoringBooks,
+    KitchenWallpapers,
+    KitchenTablecloth,
+    KitchenDesks,
+    BathroomToilets,
+    BathroomMirrors,
+    BathroomCarpets,
+    BathroomTillings,
+    BathroomWallpapers,
+    BathroomDoors,
+    BedroomBeds,
+    BedroomLamps,
+    BedroomWallDecors,
+    BedroomClosets,
+    BedroomWallpapers,
+    BedroomSheets
+}
