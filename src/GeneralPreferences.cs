@@ -43,7 +43,7 @@ public class GeneralPreferences : MonoBehaviour {
 	{
 
 		currentLanguage = PlayerPrefs.GetString ("jezik", "Engleski");
-		GameObject.Find ("xmlParser").SendMessage ("ChangeLanguage");
+		GameObject.Find ("xmlParser").SendMessage ("ChangeLanguage", currentLanguage);
 
 		for (int i = 0; i < 8; i++) {
 			if(PlayerPrefs.HasKey("worldUnlocked" + i))

@@ -1128,7 +1128,7 @@ public class Komunikacija : MonoBehaviour {
     public void UspesanGoogleInvite(string arg)
     {
         PlayerPrefs.SetString("GoogleInvite", "sss");
-        if (Application.loadedLevel == 16)
+        if (Application.loadedLevel == 12)
         {
             if (GameObject.Find("CommunicationColoringPages") != null)
             {

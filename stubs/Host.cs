@@ -54,10 +54,12 @@ namespace UnityEngine
 			PlayerPrefs.Load();
 		}
 
-		/// Ends the run as the player does when the app quits: OnApplicationQuit to every behaviour, then PlayerPrefs saved.
+		/// Ends the run as the player does when the app quits: OnApplicationQuit to every behaviour, every object destroyed
+		/// (OnDisable, OnDestroy), then PlayerPrefs saved.
 		public static void Quit()
 		{
 			foreach (Behaviour b in Behaviours()) Messages.Engine(b, "OnApplicationQuit");
+			foreach (GameObject go in Objects().Where(o => o.transform.parent == null)) DestroyNow(go);
 			PlayerPrefs.Save();
 		}
 
