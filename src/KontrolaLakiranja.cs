@@ -214,7 +214,7 @@ public class KontrolaLakiranja : MonoBehaviour
                     p1.transform.parent = holderDecalsMask;
                     p1.transform.localPosition = uvWorldPosition;
                     p1.transform.localScale = scaleDecal;
-                    p.GetComponent<SpriteRenderer>().color = bojaDecal;
+                    p1.GetComponent<SpriteRenderer>().color = bojaDecal;
                 }
                 else
                 {

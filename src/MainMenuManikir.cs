@@ -1,5 +1,6 @@
 /*
- * The nail salon's main menu.
+ * The nail salon's main menu: the salon tutorial's step, which the painting and the sticker shop
+ * move on, and the reset of the whole manicure.
  */
 using UnityEngine;
 
@@ -14,4 +15,35 @@ public class MainMenuManikir : MonoBehaviour
     /// The scene the salon was opened from.
     /// </summary>
     public static int otverenManikirIzScene;
+
+    public BojenjeNoktijuSve bojenjeNoktiju;
+
+    /// <summary>
+    /// Painting started on the first finger (step 3).
+    /// </summary>
+    public void BojioPrviPrstTutorijal()
+    {
+        stanjeTutorijalaManikir++;
+    }
+
+    /// <summary>
+    /// Painting started on the second finger (step 6).
+    /// </summary>
+    public void BojioDrugiPrstTutorijal()
+    {
+        stanjeTutorijalaManikir++;
+    }
+
+    public void KliknuoNaPrviStikerTutorijal()
+    {
+        stanjeTutorijalaManikir++;
+    }
+
+    /// <summary>
+    /// Confirmed in the reset dialog: stickers go and the nails get their original textures back.
+    /// </summary>
+    public void ResetujManikir()
+    {
+        bojenjeNoktiju.ResetujCeluSliku();
+    }
 }

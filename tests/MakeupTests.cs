@@ -30,7 +30,7 @@ public class MakeupTests : GameTest
 	}
 
 	/// Komunikacija with its five textures set before Awake, as the inspector sets them.
-	static Komunikacija NovaKomunikacija()
+	internal static Komunikacija NovaKomunikacija()
 	{
 		var go = new GameObject("Komunikacija");
 		go.SetActive(false);
@@ -41,14 +41,14 @@ public class MakeupTests : GameTest
 		return k;
 	}
 
-	static Texture2D Bela()
+	internal static Texture2D Bela()
 	{
 		var t = new Texture2D(16, 16);
 		t.SetPixels(Enumerable.Repeat(Color.white, 256).ToArray());
 		return t;
 	}
 
-	static GameObject Neaktivan(string name)
+	internal static GameObject Neaktivan(string name)
 	{
 		var go = new GameObject(name);
 		go.SetActive(false);
