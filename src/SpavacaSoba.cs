@@ -118,6 +118,9 @@ public class SpavacaSoba : MonoBehaviour
 		//Uzimamo sirinu ekrana u pixelima
 		Sirina = Screen.width;
 
+		if (GameObject.Find("Komunikacija") != null)
+			kom = GameObject.Find("Komunikacija").GetComponent<Komunikacija>();
+
 		pauza = true;
 	}
 
