@@ -1,17 +1,18 @@
 // Bathroom, shower, tooth brushing and bedroom: each room built as its scene holds it, driven by taps and drags.
-// The HUD camera looks at x 100 (buttons there), the main camera at x 0 (the 3D room).
 using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class BathTests : GameTest, IDisposable
+/// What the rooms' scenes share: the HUD camera looks at x 100 (buttons there), the main camera at x 0 (the 3D room),
+/// the sounds, the pet's animations, the room flow. A script's exception fails the test.
+public abstract class SobaTest : GameTest, IDisposable
 {
-	readonly Camera hud;
-	readonly Camera main;
-	readonly KontrolaZvuka zvuci;
+	protected readonly Camera hud;
+	protected readonly Camera main;
+	protected readonly KontrolaZvuka zvuci;
 
-	public BathTests()
+	protected SobaTest()
 	{
 		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
 		main = NewCamera("MainCamera", Vector3.zero, "MainCamera");
@@ -27,10 +28,10 @@ public class BathTests : GameTest, IDisposable
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 
-	static GameObject[] Grupa(string ime, int n) =>
+	protected static GameObject[] Grupa(string ime, int n) =>
 		Enumerable.Range(0, n).Select(i => { var g = new GameObject(ime + i); g.SetActive(false); return g; }).ToArray();
 
-	static KontrolaEnergija Energija(int kupatilo = 100, int spavaca = 100)
+	protected static KontrolaEnergija Energija(int kupatilo = 100, int spavaca = 100)
 	{
 		PlayerPrefs.SetInt("EnergijaKupatiloSoba", kupatilo);
 		PlayerPrefs.SetInt("EnergijaSpavacaSoba", spavaca);
@@ -38,7 +39,7 @@ public class BathTests : GameTest, IDisposable
 	}
 
 	/// The pet's animations: 80 that neither block taps nor go back to idle by themselves.
-	T Animacije<T>() where T : KontrolaAnimacija
+	protected T Animacije<T>() where T : KontrolaAnimacija
 	{
 		var go = new GameObject("Animacije");
 		go.SetActive(false);
@@ -54,7 +55,7 @@ public class BathTests : GameTest, IDisposable
 	}
 
 	/// The room flow: rooms, 20 full-screen screens, 26 dialogs, 12 bubbles and its loader, all off.
-	KontrolaProtokaKrozEkrane Protok(KontrolaAnimacija animacije)
+	protected KontrolaProtokaKrozEkrane Protok(KontrolaAnimacija animacije)
 	{
 		var go = new GameObject("KontrolaProtokaKrozEkrane");
 		go.SetActive(false);
@@ -82,7 +83,7 @@ public class BathTests : GameTest, IDisposable
 		return k;
 	}
 
-	static Komunikacija NovaKomunikacija()
+	protected static Komunikacija NovaKomunikacija()
 	{
 		var go = new GameObject("Komunikacija");
 		go.SetActive(false);
@@ -96,9 +97,14 @@ public class BathTests : GameTest, IDisposable
 		return k;
 	}
 
-	static void Achievementi() =>
+	protected static void Achievementi() =>
 		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = new GameObject("GPlay").AddComponent<GPlaySkripta>();
 
+	protected static Material Materijal() => new Material(Shader.Find("Standard"));
+}
+
+public class BathTests : SobaTest
+{
 	/// A coin that pops (its child 0) and the star effect each pop leaves.
 	static GameObject Novcic()
 	{
@@ -123,8 +129,6 @@ public class BathTests : GameTest, IDisposable
 		broj.transform.SetParent(z.transform);
 		return z;
 	}
-
-	static Material Materijal() => new Material(Shader.Find("Standard"));
 
 	// ---- Bathroom
 
