@@ -249,7 +249,6 @@ public class KontrolaEnergija : MonoBehaviour
     /// </summary>
     public void Pishkio(bool pishkio)
     {
-        StopCoroutine("PovecavajPostepeno");
         StartCoroutine("PovecavajPostepeno");
     }
 
@@ -270,6 +269,7 @@ public class KontrolaEnergija : MonoBehaviour
     {
         energijaSpavacaSoba = 100;
         Promenjeno();
+        ProveriEnergijuSpavanje();
     }
 
     public void PopioPotionHungry()
