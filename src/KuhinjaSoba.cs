@@ -559,7 +559,7 @@ public class KuhinjaSoba : MonoBehaviour {
 				energije.SmanjiEnergijuCistoceZuba(2);
 				
 				
-			}else if((energije.VratiEnergijuKupatilo() < 5) && (!KontrolaEnergija.bolestanJe)){
+			}else if((energije.VratiEnergijuKupatilo() <= 5) && (!KontrolaEnergija.bolestanJe)){
 				Debug.Log("NECE DA JEDE PISKI MU SE");
 				kontrolaProtokaKrozEkrane.UgasiSveBubblove();
 				animacije.PustiIdle("hrana");

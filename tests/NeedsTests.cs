@@ -27,23 +27,36 @@ public class NeedsTests : GameTest
 	{
 		zvuk = Sounds();
 		hud = NewCamera("HUDCamera", Vector3.zero);
-		var go = new GameObject("Dijalozi");
-		dijalozi = go.AddComponent<KontrolaDijaloga>();
-		dijalozi.pustiZvuk = zvuk;
-		dijalozi.dijaloziSvi = new GameObject[28];
-		for (int i = 0; i < 28; i++)
-		{
-			dijalozi.dijaloziSvi[i] = new GameObject("Dijalog" + i);
-			dijalozi.dijaloziSvi[i].transform.SetParent(go.transform, false);
-			dijalozi.dijaloziSvi[i].SetActive(false);
-		}
+		dijalozi = Dialogs(zvuk);
 		energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		protok = new GameObject("KontrolaProtokaKrozEkrane").AddComponent<KontrolaProtokaKrozEkrane>();
-		protok.enabled = false; // its Start lays out the rooms (the flow's job); the dialogs only call its methods
-		protok.dijalozi = dijalozi;
+		protok = Flow(dijalozi);
 	}
 
-	static KontrolaZvuka Sounds()
+	/// The dialogs' holder with its 28 dialogs, all hidden.
+	internal static KontrolaDijaloga Dialogs(KontrolaZvuka zvuk)
+	{
+		var go = new GameObject("Dijalozi");
+		var d = go.AddComponent<KontrolaDijaloga>();
+		d.pustiZvuk = zvuk;
+		d.dijaloziSvi = new GameObject[28];
+		for (int i = 0; i < 28; i++)
+		{
+			d.dijaloziSvi[i] = new GameObject("Dijalog" + i);
+			d.dijaloziSvi[i].transform.SetParent(go.transform, false);
+			d.dijaloziSvi[i].SetActive(false);
+		}
+		return d;
+	}
+
+	internal static KontrolaProtokaKrozEkrane Flow(KontrolaDijaloga dijalozi)
+	{
+		var k = new GameObject("KontrolaProtokaKrozEkrane").AddComponent<KontrolaProtokaKrozEkrane>();
+		k.enabled = false; // its Start lays out the rooms (the flow's job); the rooms and dialogs only call its methods
+		k.dijalozi = dijalozi;
+		return k;
+	}
+
+	internal static KontrolaZvuka Sounds()
 	{
 		var go = new GameObject("SoundController");
 		var k = go.AddComponent<KontrolaZvuka>();
@@ -79,8 +92,9 @@ public class NeedsTests : GameTest
 		var go = new GameObject("Pet");
 		var a = go.AddComponent<KontrolaAnimacija>();
 		a.avatarAnimatorKuce = go.AddComponent<Animator>();
-		a.niz_animacija = Enumerable.Range(0, 100).Select(i => new KontrolaAnimacija.Animacija { brojka_animacije = i, vraca_se_u_idle = false }).ToArray();
+		a.niz_animacija = Enumerable.Range(0, 100).Select(i => new KontrolaAnimacija.Animacija { brojka_animacije = i, vraca_se_u_idle = false, blokirajKlik = false }).ToArray();
 		a.samoObicanIdle = true;
+		a.objekatZaSlushanje = new GameObject("Slusanje");
 		return a;
 	}
 
