@@ -396,13 +396,13 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(imeObjekta == "item1InviteFriends")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallGoogleInvite");
+				kom.RazneFunkcije("Invite");
 		}
 		
 		if(imeObjekta == "item2LikeCompany")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallFBLikeCompany");
+				kom.RazneFunkcije("LikeCompany");
 			companylike = true;
 			PlayerPrefs.SetString("LikeCompany","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
@@ -413,7 +413,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(imeObjekta == "item3LikeGame")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallFBLikePage");
+				kom.RazneFunkcije("LikeGame");
 			facelike= true;
 			PlayerPrefs.SetString("LikeGame","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
@@ -424,7 +424,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(imeObjekta == "item5FollowTwitter")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallFollowOnTwitter");
+				kom.RazneFunkcije("FollowOnTwitter");
 			followTwitter = true;
 			PlayerPrefs.SetString("FollowOnTwitter","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
@@ -433,7 +433,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(imeObjekta == "item4Tweet")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallTweet");
+				kom.RazneFunkcije("Tweet");
 			twitshare = true;
 			PlayerPrefs.SetString("Tweet","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
@@ -442,7 +442,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(imeObjekta == "item6Share")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallShareGame");
+				kom.RazneFunkcije("Share");
 			share = true;
 			PlayerPrefs.SetString("Share","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
@@ -452,7 +452,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(imeObjekta == "item7FollowVK")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallFollowVK");
+				kom.RazneFunkcije("FollowOnVK");
 			followonvk = true;
 			PlayerPrefs.SetString("vk","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
@@ -462,7 +462,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(imeObjekta == "item8YouTube")
 		{
 			if(kom != null)
-				kom.RazneFunkcije("CallSubscribeYoutube");
+				kom.RazneFunkcije("YouTube");
 			youtube = true;
 			PlayerPrefs.SetString("youtube","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");

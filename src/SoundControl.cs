@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class SoundControl : MonoBehaviour {
 
+	public enum chunks { ClickButton = 0, StartColoring = 1, LockedImage = 2 }
+
 	public AudioSource[] Sounds;
 
 	void Awake () 

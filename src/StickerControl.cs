@@ -117,7 +117,7 @@ public class StickerControl : MonoBehaviour {
 							PocetnoRastojanje = Vector3.Distance(PozicijaPrviTouch, PozicijaDrugiTouch);
 							PocetniScale = gameObject.transform.localScale.x;
 							
-							PocetnaRotacija = gameObject.transform.rotation.eulerAngles.x;
+							PocetnaRotacija = gameObject.transform.rotation.eulerAngles.z;
 							
 							JedanDole = false;
 							moveSticker = false;

@@ -186,7 +186,7 @@ public class UnlockDialog : MonoBehaviour {
 		{
 			pageLike = true;
 			if(com!=null)
-				com.RazneFunkcije("CallFBLikePage");
+				com.RazneFunkcije("LikeGame");
 
 			PlayerPrefs.SetString ("unlocked" + ScreensControl.textureNum.ToString (), "sss");
 			PlayerPrefs.SetString("LikeCompany", "sss");
@@ -195,7 +195,7 @@ public class UnlockDialog : MonoBehaviour {
 		{
 			twitterFollow = true;
 			if(com!=null)
-				com.RazneFunkcije("CallFollowOnTwitter");
+				com.RazneFunkcije("FollowOnTwitter");
 			
 			PlayerPrefs.SetString ("unlocked" + ScreensControl.textureNum.ToString (), "sss");
 			PlayerPrefs.SetString("FollowOnTwitter", "sss");
@@ -205,7 +205,7 @@ public class UnlockDialog : MonoBehaviour {
 		{
 			twitt = true;
 			if(com!=null)
-				com.RazneFunkcije("CallTweet");
+				com.RazneFunkcije("Tweet");
 
 			PlayerPrefs.SetString ("unlocked" + ScreensControl.textureNum.ToString (), "sss");
 			PlayerPrefs.SetString("Tweet", "sss");
@@ -219,7 +219,7 @@ public class UnlockDialog : MonoBehaviour {
 		{
 			defaultShare = true;
 			if(com!=null)
-				com.RazneFunkcije("CallShareGame");
+				com.RazneFunkcije("Share");
 
 			PlayerPrefs.SetString ("unlocked" + ScreensControl.textureNum.ToString (), "sss");
 			PlayerPrefs.SetString("Share", "sss");

@@ -1,0 +1,438 @@
+// The coloring book (scene 12): library, unlocking pages, stickers, sharing, dialogs, coin shop.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ColoringTests : GameTest
+{
+	// What scene 12 holds, with the fields the inspector would set.
+	class Bojanka
+	{
+		public Camera hud, mainCam;
+		public GameObject loader;
+		public SoundControl sounds;
+		public ScreensControl screens;
+		public LibraryScreen library;
+		public PaintControlLogic paint;
+		public ShareScreen share;
+		public ZaRoomDecorEkran decor;
+		public ShopZaCoinsEkranMIniGames shop;
+		public DialogsControl dialogs;
+		public UnlockDialog unlock;
+	}
+
+	Bojanka scene;
+	Komunikacija kom;
+
+	public ColoringTests()
+	{
+		ScreensControl.nextImage = false;
+		DialogsControl.dialogActive = false;
+		Komunikacija.imaVideoReklame = Komunikacija.Chartboost = Komunikacija.prikaziSpecial = false;
+		KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku = KontrolaProtokaKrozEkrane.paliBojankeIzDekora = false;
+		var komGo = new GameObject("Komunikacija");
+		komGo.SetActive(false);
+		kom = komGo.AddComponent<Komunikacija>();
+		kom.tekturaZaNokti = kom.tekturaZaNoktiBezStikera = kom.tekturaMaskaZaGlitter = kom.tekturaZaSminku = kom.tekturaZaSminkuGlitter = new Texture2D(2, 2);
+		komGo.SetActive(true);
+		Host.Scene(12, "Bojanka", () => scene = Build());
+		Application.LoadLevel(12);
+		Host.Run(0.1f);
+	}
+
+	static T Add<T>(string name, Transform parent) where T : Component
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		if (parent != null) go.transform.SetParent(parent, false);
+		return go.AddComponent<T>();
+	}
+
+	static Material NewMaterial() => new Material(Shader.Find("Standard"));
+
+	Bojanka Build()
+	{
+		var s = new Bojanka();
+		s.hud = NewCamera("HudCamera", Vector3.zero);
+		s.mainCam = NewCamera("MainCam", new Vector3(100f, 0f, 0f), "GameController");
+		s.loader = new GameObject("Loader");
+		s.loader.SetActive(false);
+
+		s.sounds = Add<SoundControl>("Sounds", null);
+		s.sounds.Sounds = Enumerable.Range(0, 12).Select(i =>
+		{
+			var a = s.sounds.gameObject.AddComponent<AudioSource>();
+			a.playOnAwake = false;
+			a.clip = Resources.Load<AudioClip>("Zvuci/" + i);
+			return a;
+		}).ToArray();
+
+		s.screens = Add<ScreensControl>("Screens", null);
+		s.dialogs = Add<DialogsControl>("DialogsControl", null);
+		var com = Add<CommunicationColoringPages>("CommunicationColoringPages", null);
+		com.scrControl = s.screens;
+		com.dialogControl = s.dialogs;
+		com.loader = s.loader;
+
+		// 0: library of 20 pages; page 10 premium, page 12 opens at level 5, the rest cost 50 coins.
+		s.library = Add<LibraryScreen>("LibraryScreen", s.screens.transform);
+		s.library.HudCamera = s.hud;
+		s.library.screenControl = s.screens;
+		s.library.xml = s.library.gameObject.AddComponent<xmlParserColoringPages>();
+		s.library.xml.Tekstovi = new TextMesh[12];
+		s.library.sliderHolder = new GameObject("SliderHolder").transform;
+		s.library.sliderHolder.SetParent(s.library.transform, false);
+		s.library.sliderHolder.position = new Vector3(0f, 4f, 0f);
+		s.library.rectScroll = s.library.gameObject.AddComponent<ScrollRect>();
+		s.library.rectScroll.content = new GameObject("Content").AddComponent<RectTransform>();
+		s.library.rectScroll.content.SetParent(s.library.transform, false);
+		s.library.PaintMat = Enumerable.Range(0, 20).Select(_ => NewMaterial()).ToArray();
+		s.library.Slike = Enumerable.Range(0, 20).Select(i => new LibraryScreen.PodesavanjeSlika { cenaSlike = 50 }).ToArray();
+		s.library.Slike[10].kljuc = LibraryScreen.KljuceviSlike.premium;
+		s.library.Slike[12].kljuc = LibraryScreen.KljuceviSlike.otkljucavaSe;
+		s.library.Slike[12].otkljucavaNaNivou = 5;
+		s.library.boxElement = Enumerable.Range(0, 20).Select(i =>
+		{
+			GameObject box = Button("PaintsBoxes" + i, s.library.sliderHolder, Vector3.zero);
+			for (int c = 0; c < 8; c++) new GameObject("c" + c).transform.SetParent(box.transform, false);
+			for (int t = 0; t < 2; t++)
+			{
+				var label = new GameObject("Label" + t);
+				label.transform.SetParent(box.transform.GetChild(6), false);
+				label.AddComponent<TextMesh>();
+			}
+			return box;
+		}).ToArray();
+		Button("BackButton", s.library.transform, new Vector3(-7f, 4f, 0f));
+		Button("CoinsHolderDugme", s.library.transform, new Vector3(7f, 4f, 0f));
+
+		// 1: the paint screen, stickers seen by the camera tagged "GameController".
+		var paintScreen = Add<PaintScreen>("PaintScreen", s.screens.transform);
+		s.paint = paintScreen.gameObject.AddComponent<PaintControlLogic>();
+		s.paint.paintPlaneMat = NewMaterial();
+		paintScreen.paintControl = s.library.paintControl = s.screens.paintControl = s.paint;
+
+		// 2: sharing: default share, Facebook, Twitter, Instagram, save; and Next.
+		s.share = Add<ShareScreen>("ShareScreen", s.screens.transform);
+		s.share.HudCamera = s.hud;
+		s.share.sharePlaneMat = NewMaterial();
+		s.share.screenControl = s.screens;
+		s.share.dialogCon = s.dialogs;
+		s.share.Buttons = new[] { "DefaultShareButton", "FaceShareButton", "TwitterShareButton", "InstagramButton", "SaveShareButton" }
+			.Select(n => Button(n, s.share.transform, Vector3.zero).transform).ToArray();
+		Button("NextButton", s.share.transform, new Vector3(6f, 3f, 0f));
+
+		// 3: room decor.
+		s.decor = Add<ZaRoomDecorEkran>("ZaRoomDecorEkran", s.screens.transform);
+		s.decor.HudCamera = s.hud;
+		s.decor.paintScreen = paintScreen;
+		Button("tapToContinue", s.decor.transform, new Vector3(0f, 3f, 0f));
+		Button("CeloDugmeButton", s.decor.transform, new Vector3(0f, -3f, 0f));
+		paintScreen.shareScreen = s.share.gameObject;
+		paintScreen.roomDecorScreen = s.decor.gameObject;
+
+		// 5: the coin shop, 18 items on a grid.
+		s.shop = Add<ShopZaCoinsEkranMIniGames>("6ShopZaCoinsEkran", s.screens.transform);
+		s.shop.HudCamera = s.hud;
+		s.shop.screenControl = s.screens;
+		s.shop.kojiZvuk = s.sounds;
+		s.shop.sliderHolder = new GameObject("ShopSlider").transform;
+		s.shop.sliderHolder.SetParent(s.shop.transform, false);
+		s.shop.dobitakVideoTXT = new GameObject("Dobitak").AddComponent<TextMesh>();
+		s.shop.ceneInapovaTXT = Enumerable.Range(0, 5).Select(i => new GameObject("Cena" + i).AddComponent<TextMesh>()).ToArray();
+		s.shop.PozicijeDugmica = Enumerable.Range(0, 18).Select(i => new Vector3(-6f + 2f * (i % 7), 3f - 2f * (i / 7), 0f)).ToArray();
+		string[] items = { "item0Video", "item1InviteFriends", "item2LikeCompany", "item3LikeGame", "item4Tweet", "item5FollowTwitter",
+			"item6Share", "item7FollowVK", "item8YouTube", "item9MiniGames", "item10", "item11InApp", "item12SpecilaOffer", "item13Restore",
+			"item14Subscribe", "pile_of_coins_dog2", "chest_of_coins_dog2", "double_coins_dog2" };
+		s.shop.Dugmici = items.Select(n => Button(n, s.shop.sliderHolder, Vector3.zero).transform).ToArray();
+
+		s.screens.screens = new[] { s.library.gameObject, paintScreen.gameObject, s.share.gameObject, s.decor.gameObject,
+			new GameObject("SubscribeScreen"), s.shop.gameObject };
+		s.screens.mainCam = s.mainCam;
+		s.screens.bigRT = new RenderTexture(1024, 1024, 0);
+		s.screens.smallRT = new RenderTexture(512, 512, 0);
+		s.screens.rtMat = NewMaterial();
+		s.screens.coinsNum = new[] { new GameObject("Coins0").AddComponent<TextMesh>(), new GameObject("Coins1").AddComponent<TextMesh>() };
+
+		// Dialogs, in front of the screens: 0 unlock, 1 low memory, 2 "are you sure".
+		s.unlock = Add<UnlockDialog>("UnlockDialog", s.dialogs.transform);
+		s.unlock.HudCamera = s.hud;
+		s.unlock.mainCma = s.mainCam.gameObject;
+		s.unlock.screenControl = s.screens;
+		s.unlock.dialogCon = s.dialogs;
+		s.unlock.libraryScreen = s.library;
+		s.unlock.paintControl = s.paint;
+		s.unlock.ButtonsPosition = Enumerable.Range(0, 6).Select(i => new Vector3(-6f + 2.4f * i, -2f, -5f)).ToArray();
+		s.unlock.Buttons = new[] { "WatchVideoButton", "SubscribeButton", "LikeCPButton", "FollowButton", "TwittButton", "DefaultShareButton" }
+			.Select(n => Button(n, s.unlock.transform, Vector3.zero).transform).ToArray();
+		var lowMemo = Add<LowMemoDialog>("LowMemoDialog", s.dialogs.transform);
+		lowMemo.HudCamera = s.hud;
+		lowMemo.dialogCon = s.dialogs;
+		Button("OkButton", lowMemo.transform, new Vector3(0f, -2f, -5f));
+		var sure = Add<AreYouSureDialog>("AreYouSureDialog", s.dialogs.transform);
+		sure.HudCamera = s.hud;
+		sure.dialogCon = s.dialogs;
+		sure.paintScreen = paintScreen;
+		sure.mainCam = s.mainCam.gameObject;
+		Button("YesButton", sure.transform, new Vector3(-2f, -2f, -5f));
+		s.dialogs.dialogs = new[] { s.unlock.gameObject, lowMemo.gameObject, sure.gameObject };
+		s.dialogs.rectScrol = new[] { s.library.rectScroll };
+
+		foreach (Component c in new Component[] { s.sounds, s.screens, s.dialogs, com }) c.gameObject.SetActive(true);
+		return s;
+	}
+
+	GameObject Ekran(int i) => scene.screens.screens[i];
+	Texture PaintPlane => scene.paint.paintPlaneMat.mainTexture;
+	void TapHud(string name) => Tap(scene.hud, GameObject.Find(name));
+
+	[Fact]
+	public void SceneStartShowsTheLibraryAndTheCoins()
+	{
+		Assert.Equal(new[] { true, false, false, false, false, false }, scene.screens.screens.Select(g => g.activeSelf));
+		Assert.Same(scene.screens.smallRT, scene.mainCam.targetTexture);
+		Assert.All(scene.screens.coinsNum, t => Assert.Equal("1000", t.text));
+		Assert.Contains("Android.LogujFlurryDogadjaj(MiniIgrice:Ulaz Bojanka)", Host.Calls);
+	}
+
+	[Fact]
+	public void BuyingAPageOpensItForPainting()
+	{
+		Assert.Equal(20, CommunicationColoringPages.OriginalImagesArrangeArray.Length);
+		TapHud("PaintsBoxes3");
+		Assert.Equal(950, PlayerPrefs.GetInt("brojKoina"));
+		Assert.All(scene.screens.coinsNum, t => Assert.Equal("950", t.text));
+		Assert.True(PlayerPrefs.HasKey("unlocked3"));
+		Assert.True(Ekran(1).activeSelf);
+		Assert.False(Ekran(0).activeSelf);
+		Assert.Equal("3", PaintPlane.name);
+		Assert.True(scene.sounds.Sounds[(int)SoundControl.chunks.StartColoring].isPlaying);
+	}
+
+	[Fact]
+	public void BackAndEscapeGoBackToTheGameThroughTheLoader()
+	{
+		TapHud("BackButton");
+		Assert.Equal(2, MedjuScenaLoader.sceneForLoadMedjuscena);
+		Assert.True(scene.loader.activeSelf);
+
+		scene.loader.SetActive(false);
+		PlayerPrefs.SetInt("VelicinaPande", 3);
+		Host.KeyDown(KeyCode.Escape);
+		Host.KeyUp(KeyCode.Escape);
+		Host.Frame();
+		Assert.Equal(24, MedjuScenaLoader.sceneForLoadMedjuscena);
+		Assert.True(scene.loader.activeSelf);
+	}
+
+	[Fact]
+	public void ShareScreenSharesTheFinishedPicture()
+	{
+		ScreensControl.textureNum = 7;
+		PlayerPrefs.SetInt("ImageNumForShare", 2);
+		scene.screens.EnableScreen(2);
+		Assert.Contains("Android.RazneFunkcije(ShareGalery2, Engleski)", Host.Calls);
+
+		Host.Run(0.5f);
+		TapHud("DefaultShareButton");
+		Assert.Contains("Android.DefaultShareSlike(" + Application.persistentDataPath + "/Finished/Photo2.png)", Host.Calls);
+		Assert.Contains("Android.LogujFlurryDogadjaj(bojankice_sharePhoto_7)", Host.Calls);
+	}
+
+	[Fact]
+	public void RoomDecorGoesBackToSharingOrOnToTheLivingRoomDecor()
+	{
+		scene.screens.EnableScreen(3);
+		TapHud("tapToContinue");
+		Assert.True(Ekran(2).activeSelf);
+		Assert.False(Ekran(3).activeSelf);
+
+		scene.screens.EnableScreen(3);
+		TapHud("CeloDugmeButton");
+		Assert.True(KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku);
+		Assert.Equal(2, MedjuScenaLoader.sceneForLoadMedjuscena);
+		Assert.True(scene.loader.activeSelf);
+	}
+
+	[Fact]
+	public void ResetDialogPutsThePagesPictureBack()
+	{
+		ScreensControl.textureNum = 5;
+		scene.screens.EnableScreen(1);
+		scene.paint.paintPlaneMat.mainTexture = new Texture2D(2, 2) { name = "painted" };
+		scene.dialogs.EnableDialog(2);
+		Assert.False(scene.mainCam.gameObject.activeSelf);
+		Assert.True(DialogsControl.dialogActive);
+
+		TapHud("YesButton");
+		Assert.All(scene.dialogs.dialogs, d => Assert.False(d.activeSelf));
+		Assert.True(scene.mainCam.gameObject.activeSelf);
+		Assert.False(DialogsControl.dialogActive);
+		Assert.Equal("5", PaintPlane.name);
+	}
+
+	[Fact]
+	public void LowMemoryDialogComesFromTheNativeSide()
+	{
+		Host.NativeSend("DialogsControl", "LowMemoryDialog", "");
+		Assert.True(scene.dialogs.dialogs[1].activeSelf);
+		Assert.False(scene.library.rectScroll.enabled);
+		Assert.Contains("Android.LogujFlurryDogadjaj(LowMemoryDialog)", Host.Calls);
+
+		TapHud("OkButton");
+		Assert.All(scene.dialogs.dialogs, d => Assert.False(d.activeSelf));
+		Assert.True(scene.library.rectScroll.enabled);
+	}
+
+	[Fact]
+	public void LikingThePageUnlocksItAndOpensItOnReturn()
+	{
+		PlayerPrefs.SetString("ImaFacebook", "x");
+		ScreensControl.textureNum = 8;
+		scene.dialogs.EnableDialog(0);
+		Assert.True(scene.unlock.Buttons[2].gameObject.activeSelf);
+
+		Host.Frame();
+		TapHud("LikeCPButton");
+		Assert.True(PlayerPrefs.HasKey("unlocked8"));
+		Assert.True(PlayerPrefs.HasKey("LikeCompany"));
+		Assert.Contains("Android.RazneFunkcije(CallFBLikePage, Engleski)", Host.Calls);
+
+		Host.Pause(true);
+		Host.Pause(false);
+		Assert.True(Ekran(1).activeSelf);
+		Assert.Equal("8", PaintPlane.name);
+	}
+
+	// A sticker: its image, then its command buttons (close, scale, white frame of four lines).
+	GameObject Sticker()
+	{
+		scene.screens.EnableScreen(1);
+		GameObject sticker = Button("Sticker1", GameObject.Find("PaintScreen").transform, new Vector3(100f, 0f, 0f));
+		new GameObject("Slika").transform.SetParent(sticker.transform, false);
+		var buttons = new GameObject("ComandButtons");
+		buttons.transform.SetParent(sticker.transform, false);
+		Button("CloseButton1", buttons.transform, new Vector3(102f, 2f, -1f));
+		Button("ScaleButton1", buttons.transform, new Vector3(98f, -2f, -1f));
+		var frame = new GameObject("WhiteLine");
+		frame.transform.SetParent(buttons.transform, false);
+		for (int i = 0; i < 4; i++) new GameObject("Line" + i).transform.SetParent(frame.transform, false);
+		buttons.SetActive(false);
+		sticker.AddComponent<StickerControl>().comandButtons = buttons;
+		Host.Frame();
+		return sticker;
+	}
+
+	[Fact]
+	public void TappedStickerShowsItsButtonsAndItsCloseButtonRemovesIt()
+	{
+		GameObject sticker = Sticker();
+		Host.MouseDown(scene.mainCam.WorldToScreenPoint(sticker.transform.position));
+		Host.Frame();
+		Assert.True(sticker.GetComponent<StickerControl>().comandButtons.activeSelf);
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error:"));
+		Host.MouseUp(scene.mainCam.WorldToScreenPoint(sticker.transform.position));
+		Host.Frame();
+
+		Tap(scene.mainCam, GameObject.Find("CloseButton1"));
+		Assert.True(sticker == null);
+	}
+
+	[Fact]
+	public void CoinShopShowsPricesAndPaysForAVideo()
+	{
+		PlayerPrefs.SetInt("brojKoina", 300);
+		scene.screens.EnableScreen(5);
+		Assert.False(scene.shop.Dugmici[0].gameObject.activeSelf);
+		Host.Run(1.1f);
+		Assert.Equal(new[] { "$5.99", "$3.99", "$0.99", "$1.99", "$1.99" }, scene.shop.ceneInapovaTXT.Select(t => t.text));
+		Assert.True(scene.shop.Dugmici[0].gameObject.activeSelf);
+
+		TapHud("item0Video");
+		Host.Frame();
+		Assert.Equal(400, PlayerPrefs.GetInt("brojKoina"));
+		Assert.All(scene.screens.coinsNum, t => Assert.Equal("400", t.text));
+	}
+
+	[Fact]
+	public void CoinShopLikeOpensThePageAndPays()
+	{
+		PlayerPrefs.SetString("ImaFacebook", "x");
+		PlayerPrefs.SetInt("brojKoina", 300);
+		scene.screens.EnableScreen(5);
+		Host.Run(0.5f);
+		TapHud("item3LikeGame");
+		Assert.Contains("Android.RazneFunkcije(CallFBLikePage, Engleski)", Host.Calls);
+		Assert.Equal(400, PlayerPrefs.GetInt("brojKoina"));
+	}
+
+	// Rules of the library and the screens.
+
+	[Fact]
+	public void TooFewCoinsOpenTheShop()
+	{
+		PlayerPrefs.SetInt("brojKoina", 20);
+		TapHud("PaintsBoxes3");
+		Assert.True(Ekran(5).activeSelf);
+		Assert.False(PlayerPrefs.HasKey("unlocked3"));
+		Assert.True(scene.sounds.Sounds[(int)SoundControl.chunks.LockedImage].isPlaying);
+	}
+
+	[Fact]
+	public void PremiumPageAsksForTheFullGameOrTheSpecialOffer()
+	{
+		TapHud("PaintsBoxes10");
+		Assert.Contains("Android.BuyFullGame(InAppFullGame)", Host.Calls);
+		Komunikacija.prikaziSpecial = true;
+		TapHud("PaintsBoxes10");
+		Assert.Contains("Android.SpecialOffer(InAppSpecialOffer)", Host.Calls);
+		Assert.True(Ekran(0).activeSelf);
+		Assert.False(PlayerPrefs.HasKey("unlocked10"));
+	}
+
+	[Fact]
+	public void LevelPageStaysShutBelowItsLevel()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 4);
+		Assert.Equal("Level 5", scene.library.boxElement[12].transform.GetChild(6).GetChild(0).GetComponent<TextMesh>().text);
+		TapHud("PaintsBoxes12");
+		Assert.True(Ekran(0).activeSelf);
+		Assert.False(PlayerPrefs.HasKey("unlocked12"));
+	}
+
+	[Fact]
+	public void BuyingPage14UnlocksALivingRoomDecor()
+	{
+		TapHud("PaintsBoxes14");
+		Assert.Equal(new[] { false, true, false, false, false, false }, PlayerPrefsX.GetBoolArray("unlockedWithPaintingLiving0", false, 6));
+	}
+
+	[Fact]
+	public void NextButtonReloadsTheSceneOnTheNextPage()
+	{
+		ScreensControl.textureNum = 3;
+		PlayerPrefs.SetString("unlocked4", "x");
+		scene.screens.EnableScreen(2);
+		TapHud("NextButton");
+		Host.Frame();
+		Assert.True(Ekran(1).activeSelf);
+		Assert.Equal(4, ScreensControl.textureNum);
+		Assert.Equal("4", PaintPlane.name);
+	}
+
+	[Fact]
+	public void TwoFingerTwistStartsFromTheStickersAngle()
+	{
+		GameObject sticker = Sticker();
+		sticker.transform.eulerAngles = new Vector3(0f, 0f, 30f);
+		Vector3 on = scene.mainCam.WorldToScreenPoint(sticker.transform.position);
+		Host.MouseMove(on);
+		Host.Touches(new Touch { position = on, phase = TouchPhase.Began });
+		Host.Frame();
+		Host.Touches(new Touch { position = on, phase = TouchPhase.Stationary },
+			new Touch { fingerId = 1, position = on + new Vector3(200f, 0f), phase = TouchPhase.Began });
+		Host.Frame();
+		Assert.Equal(30f, sticker.transform.eulerAngles.z, 3);
+	}
+}
