@@ -62,7 +62,7 @@ public class xmlParserTut : MonoBehaviour
 		
 		doc.LoadXml ( aset.ToString());
 	   XmlNode root = doc.FirstChild;
-        if(jezik == "Tajlandski")
+        if(jezik == "Tajlandski" && !BioTaiJezik)
         {
             PromeniFontZaTai();
             BioTaiJezik = true;
