@@ -225,7 +225,7 @@ public class DnevnaSoba : MonoBehaviour {
 			if(Komunikacija.Chartboost && GameObject.Find ("Komunikacija") != null){
 				GameObject.Find("Komunikacija").SendMessage("SkloniChartboost");
 			}
-			if (SkriptaZAStanjeTakeASelfie.aktivnaAnimSelfie) {
+			else if (SkriptaZAStanjeTakeASelfie.aktivnaAnimSelfie) {
 				animacije.VratiSeIzSelfieModa();		
 			} else if (!KontrolaDijaloga.aktivanDijalog) {
 				Debug.Log("ugasi igricu iz Dnevne Sobe");

@@ -337,11 +337,12 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
-		/// An engine message (Awake, Update, ...) to one behaviour, if its class has it.
+		/// An engine message (Awake, Update, ...) to one behaviour, if its class has it; one written as a coroutine
+		/// (IEnumerator Start) runs as one.
 		internal static void Engine(Behaviour b, string name, object value = null)
 		{
 			MethodInfo m = Find(b.GetType(), name, value != null);
-			if (m != null) Call(b, m, value);
+			if (m != null && Call(b, m, value) is IEnumerator routine && b is MonoBehaviour mb) mb.StartCoroutine(routine);
 		}
 	}
 
