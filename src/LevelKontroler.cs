@@ -461,7 +461,7 @@ public class LevelKontroler : MonoBehaviour
             }
         }
 
-        if (level < maksimalniLevel)
+        if (level <= maksimalniLevel)
         {
             // Example: 100 points at level 3 (target 150) gives pomlevel 0.667.
             pomlevel = Poeni / (float)MaxPoeniLevel[level - 1];

@@ -40,6 +40,7 @@ namespace UnityEngine
 
     public class TouchScreenKeyboard
     {
+        internal static TouchScreenKeyboard last;   // the keyboard opened last, the one Host.Type types into
         TouchScreenKeyboard(string text) { this.text = text ?? ""; }
         public string text { get; set; }
         public bool active { get; set; } = true;
@@ -50,7 +51,7 @@ namespace UnityEngine
             bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
         {
             DeviceCall.Record("TouchScreenKeyboard.Open", text, keyboardType, autocorrection, multiline, secure, alert, textPlaceholder);
-            return new TouchScreenKeyboard(text);
+            return last = new TouchScreenKeyboard(text);
         }
     }
 
@@ -80,10 +81,13 @@ namespace UnityEngine
 
     public static partial class Host
     {
+        /// The player typing into the on-screen keyboard opened last: its text becomes the given one.
+        public static void Type(string text) { if (TouchScreenKeyboard.last != null) TouchScreenKeyboard.last.text = text; }
+
         // Puts the device, audio and render statics above back to their start values (for Host.Reset to call).
         internal static void ResetPlainStatics()
         {
-            Microphone.recording = false; TouchScreenKeyboard.hideInput = false;
+            Microphone.recording = false; TouchScreenKeyboard.hideInput = false; TouchScreenKeyboard.last = null;
             AudioListener.volume = 1f; AudioListener.pause = false;
             RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f); Gizmos.color = Color.white;
             Physics2D.gravity = new Vector2(0f, -9.81f);

@@ -1,0 +1,661 @@
+// Coins, shop, purchases, levels, rewards and achievements (issue 4), through the game's classes in a room scene built
+// as the game's scenes hold it (SobaTest). Billing answers unpaid: a purchase arrives only when a test delivers it.
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// A room scene: HUD camera, Komunikacija, sounds, the screen flow with its full screens and dialogs (empty inactive
+/// objects a test gives a script with Na), the coin counter on "CoinsController", the level controller on
+/// "LevelController", the sign-in stand-in on "GooglePlay" and the achievement counter on "brojacAchivement".
+public abstract class SobaTest : GameTest
+{
+	protected Camera hud;
+	protected Komunikacija kom;
+	protected KontrolaZvuka zvuk;
+	protected KontrolaAnimacija animacije;
+	protected KontrolaProtokaKrozEkrane protok;
+	protected KontrolaDijaloga dijalozi;
+	protected CoinsKontroler koini;
+	protected LevelKontroler nivo;
+	protected readonly GameObject[] ekrani = new GameObject[20];
+	protected readonly GameObject[] dijalog = new GameObject[28];
+	int dugmad;
+
+	/// Loads scene `scene` holding the room; Start runs on the next frame, so a test adds its screens first.
+	protected void Soba(int scene = 2)
+	{
+		Komunikacija.Chartboost = Komunikacija.prikaziSpecial = Komunikacija.prikaziDaily = Komunikacija.imaVideoReklame = false;
+		Komunikacija.updateDostupan = Komunikacija.upaliVolumeEkran = KontrolaDijaloga.aktivanDijalog = false;
+		Komunikacija.ImaNet = true; Komunikacija.dobitakVideo = 100; Komunikacija.brojDanaDaily = 0;
+		Frizider7Potions.shopIzFrizidera = ShopZaCoinsEkran.buyFullGameIzShopa = SviranjeSoba.shopIzSobeSviranje = false;
+		KontrolaProtokaKrozEkrane.kojaSoba = 0; KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku = false;
+		LevelKontroler.levelText = "LEVEL"; LevelUpEkran.posleLevelUp = BeetweenScenesManager.povecaoJeModel = false;
+		Host.Scene(scene, "Soba", Build);
+		Application.LoadLevel(scene);
+		Host.Frame();
+	}
+
+	void Build()
+	{
+		hud = NewCamera("HudCamera", Vector3.zero);
+		var k = new GameObject("Komunikacija");
+		k.SetActive(false);
+		kom = k.AddComponent<Komunikacija>();
+		kom.tekturaZaNokti = kom.tekturaZaNoktiBezStikera = kom.tekturaMaskaZaGlitter = new Texture2D(2, 2);
+		kom.tekturaZaSminku = kom.tekturaZaSminkuGlitter = new Texture2D(2, 2);
+		k.SetActive(true);
+		zvuk = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
+		animacije = new GameObject("Animacije").AddComponent<KontrolaAnimacija>();
+		animacije.objekatZaSlushanje = new GameObject("Slusanje");
+		animacije.samoObicanIdle = true;   // one plain idle animation
+		animacije.niz_animacija = new[] { new KontrolaAnimacija.Animacija { vraca_se_u_idle = false } };
+		animacije.avatarAnimatorKuce = new GameObject("Panda").AddComponent<Animator>();
+		var sobe3d = new GameObject("Ekrani3D").AddComponent<KontrolaEkrana3D>();
+		sobe3d.sobe3D = new[] { new GameObject("Soba3D"), new GameObject("Dekor3D") };
+		sobe3d.sve3D = new GameObject("Sve3D");
+		var sobeHud = new GameObject("EkraniHUD").AddComponent<KontrolaEkranaHUD>();
+		sobeHud.sobe2D = new[] { new GameObject("SobaHUD"), new GameObject("DekorHUD"), new GameObject("SlikanjeHUD") };
+		var full = new GameObject("FullScreen").AddComponent<KontrolaFullScreenEkrana>();
+		full.ekraniFullScreen = ekrani;
+		for (int i = 0; i < ekrani.Length; i++)
+			ekrani[i] = Prazan(i == 2 ? "2LevelUpEkran" : i == 6 ? "6ShopZaCoinsEkran" : i == 17 ? "17LevelUpEkranRaste" : i + "Ekran");
+		dijalozi = new GameObject("Dijalozi").AddComponent<KontrolaDijaloga>();
+		dijalozi.dijaloziSvi = dijalog;
+		dijalozi.pustiZvuk = zvuk;
+		dijalozi.animacije = animacije;
+		for (int i = 0; i < dijalog.Length; i++) dijalog[i] = Prazan(i + "Dijalog");
+		protok = Na<KontrolaProtokaKrozEkrane>(new GameObject("KontrolaProtokaKrozEkrane"));
+		protok.ekrani3d = sobe3d;
+		protok.hudEkrani = sobeHud;
+		protok.fullscreenEkrani = full;
+		protok.mainLoader.SetActive(false);
+		protok.rewardObjekti = new[] { new GameObject("Koini"), new GameObject("Beba") };
+		koini = new GameObject("CoinsController").AddComponent<CoinsKontroler>();
+		koini.brojCoinaTextovi = new[] { new GameObject("BrojKoina").AddComponent<TextMesh>() };
+		nivo = Na<LevelKontroler>(Prazan("LevelController"));
+		protok.lvlKontroler = nivo;
+		nivo.gameObject.SetActive(true);
+		var gPlay = new GameObject("GooglePlay").AddComponent<GPlaySkripta>();
+		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = gPlay;
+	}
+
+	protected static GameObject Prazan(string name)
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	/// Adds a script to an object and fills its inspector fields: the scene's shared parts by type, and for each empty
+	/// engine component or GameObject field a child of that name holding it. Arrays are the test's to set.
+	protected T Na<T>(GameObject go) where T : MonoBehaviour
+	{
+		T c = go.AddComponent<T>();
+		var shared = new Object[] { hud, zvuk, animacije, protok, dijalozi, koini, nivo };
+		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Object s = System.Array.Find(shared, o => o != null && f.FieldType.IsInstanceOfType(o));
+			if (s != null) f.SetValue(c, s);
+			else if (f.GetValue(c) != null && !f.GetValue(c).Equals(null)) continue;
+			else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Dete(go, f.Name));
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly == typeof(GameObject).Assembly
+				&& !typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
+				f.SetValue(c, Dete(go, f.Name).AddComponent(f.FieldType));
+		}
+		return c;
+	}
+
+	protected static GameObject Dete(GameObject parent, string name)
+	{
+		var go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	protected static GameObject[] Deca(GameObject parent, string name, int count)
+	{
+		var all = new GameObject[count];
+		for (int i = 0; i < count; i++) all[i] = Dete(parent, name + i);
+		return all;
+	}
+
+	/// A tappable button on a screen or dialog, each at its own place on the HUD.
+	protected GameObject Dugme(string name, GameObject parent)
+	{
+		int n = dugmad++;
+		return Button(name, parent.transform, new Vector3(-8f + n % 10 * 1.7f, -4f + n / 10 * 1.5f, 0f));
+	}
+
+	protected void Tap(GameObject button) => Tap(hud, button);
+	protected static void TapPrazno() => Host.Tap(new Vector3(2f, 2f, 0f));
+	protected static void Pritisni(KeyCode key) { Host.KeyDown(key); Host.Frame(); Host.KeyUp(key); Host.Frame(); }
+}
+
+public class EconomyTests : SobaTest
+{
+	// ---- coin counter ----
+
+	[Fact]
+	public void CoinCounterCountsUpToTheBalanceAndGrowsItsButton()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba();
+		var holder = Prazan("CoinsHolderDugme");
+		var dugme = holder.AddComponent<CoinsHolderDugme>();
+		dugme.brojCoinaTxt = koini.brojCoinaTextovi[0];
+		dugme.grafika1 = Dete(holder, "g1"); dugme.grafika2 = Dete(holder, "g2"); dugme.grafika3 = Dete(holder, "g3");
+		dugme.grafika4 = Dete(holder, "g4"); dugme.grafika5 = Dete(holder, "g5");
+		holder.SetActive(true);
+		var zvezda = new GameObject("Zvezdica");
+		zvezda.SetActive(false);
+		var let = zvezda.AddComponent<KretanjeZvezdica>();
+		let.target = new Vector3(4f, 0f, 0f);
+		let.speed = 10f;
+		zvezda.SetActive(true);
+		Host.Frame();
+		Assert.Equal("500", koini.brojCoinaTextovi[0].text);
+		Assert.True(dugme.grafika2.activeSelf);
+
+		CoinsKontroler.brojKoina += 1000;
+		Host.Run(0.7f);
+		Assert.Equal(new Vector3(4f, 0f, 0f), zvezda.transform.position);
+		Host.Run(0.3f);
+		Assert.Equal("1500", koini.brojCoinaTextovi[0].text);
+		Assert.True(dugme.grafika3.activeSelf);
+		Assert.False(dugme.grafika2.activeSelf);
+		Assert.True(zvezda == null);
+	}
+
+	[Fact]
+	public void ResumeShowsTheSavedBalanceAtOnce()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba();
+		Host.Frame();
+		PlayerPrefs.SetInt("brojKoina", 80);
+		Host.Pause(true);
+		Host.Pause(false);
+		Assert.Equal(80, CoinsKontroler.brojKoina);
+		Assert.Equal("80", koini.brojCoinaTextovi[0].text);
+	}
+
+	[Fact]
+	public void CoinsAreTakenOnlyWhenThereAreEnough()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba();
+		Host.Frame();
+		Assert.False(koini.ProveriDaLiImaDovoljnoKoina(501));
+		Assert.Equal(500, CoinsKontroler.brojKoina);
+		Assert.True(koini.ProveriDaLiImaDovoljnoKoina(500));
+		Assert.Equal(0, PlayerPrefs.GetInt("brojKoina"));
+	}
+
+	// ---- coin shop ----
+
+	static readonly string[] artikli = { "item0Video", "item1InviteFriends", "item2LikeCompany", "item3LikeGame", "item4Tweet",
+		"item5FollowTwitter", "item6Share", "item7FollowVK", "item8YouTube", "item9PlayGames", "item10PlayGames2", "item11InApp",
+		"item12SpecilaOffer", "item13Restore", "item14Subscribe", "item15Coins1", "item16Coins2", "item17DoubleCoins", "item18Coins3" };
+
+	ShopZaCoinsEkran Prodavnica()
+	{
+		var shop = Na<ShopZaCoinsEkran>(ekrani[6]);
+		shop.ceneInapovaTXT = new TextMesh[6];
+		for (int i = 0; i < 6; i++) shop.ceneInapovaTXT[i] = Dete(ekrani[6], "cena" + i).AddComponent<TextMesh>();
+		shop.Dugmici = new Transform[artikli.Length];
+		shop.PozicijeDugmica = new Vector3[artikli.Length];
+		for (int i = 0; i < artikli.Length; i++)
+		{
+			shop.Dugmici[i] = Dugme(artikli[i], shop.sliderHolder.gameObject).transform;
+			shop.PozicijeDugmica[i] = shop.Dugmici[i].position;
+		}
+		return shop;
+	}
+
+	[Fact]
+	public void ShopPaysForALikeAndSellsCoinsOnlyWhenThePurchaseIsDelivered()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		PlayerPrefs.SetString("ImaFacebook", "sadsad");
+		Soba();
+		var shop = Prodavnica();
+		Host.Frame();
+		protok.UpaliShopZaCoins();
+		Host.Run(0.2f);
+		Assert.True(shop.Dugmici[0].gameObject.activeSelf);   // the ad stand-in has a video
+		Assert.Equal("5.99$", shop.ceneInapovaTXT[0].text);
+
+		Tap(shop.Dugmici[2].gameObject);
+		Assert.Contains("Android.RazneFunkcije(CallFBLikeCompany, Engleski)", Host.Calls);
+		Assert.Equal(600, PlayerPrefs.GetInt("brojKoina"));
+		Assert.True(PlayerPrefs.HasKey("LikeCompany"));
+
+		Tap(shop.Dugmici[15].gameObject);
+		Assert.Contains("Android.KupiConsumableInApp(PileOfCoins)", Host.Calls);
+		Host.Run(0.5f);
+		Assert.Equal(600, PlayerPrefs.GetInt("brojKoina"));
+
+		Host.NativeSend("Komunikacija", "KupioInApp", "PileOfCoins");
+		Assert.Equal(1600, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal(1600, CoinsKontroler.brojKoina);
+		Assert.True(dijalog[6].activeSelf);
+		Assert.Equal("+1000", protok.rewardText.text);
+	}
+
+	[Fact]
+	public void ShopWithoutTheNetAsksNothingAndPaysNothing()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		PlayerPrefs.SetString("ImaFacebook", "sadsad");
+		Soba();
+		var shop = Prodavnica();
+		Host.Frame();
+		protok.UpaliShopZaCoins();
+		Host.Run(0.2f);
+		Komunikacija.ImaNet = false;
+		Tap(shop.Dugmici[2].gameObject);
+		Assert.Contains("Android.RazneFunkcije(NemaNet, Engleski)", Host.Calls);
+		Assert.Equal(500, PlayerPrefs.GetInt("brojKoina"));
+		Assert.False(PlayerPrefs.HasKey("LikeCompany"));
+	}
+
+	[Fact]
+	public void ShopOpenedFromTheFridgeGoesBackToTheFridge()
+	{
+		Soba();
+		Prodavnica();
+		Host.Frame();
+		protok.UpaliShopZaCoins();
+		Host.Frame();
+		Frizider7Potions.shopIzFrizidera = true;
+		Pritisni(KeyCode.Escape);
+		Assert.False(Frizider7Potions.shopIzFrizidera);
+		Assert.True(dijalog[25].activeSelf);
+	}
+
+	// ---- full game and special offer ----
+
+	BuyFullGameEkran KupiIgru()
+	{
+		var buy = Na<BuyFullGameEkran>(ekrani[15]);
+		buy.costumesOut = Deca(ekrani[15], "kostim", 3);
+		buy.costumesHairs = Deca(ekrani[15], "kosa", 3);
+		buy.OutFit = Deca(ekrani[15], "outfit", 4);
+		buy.Kape = Deca(ekrani[15], "kapa", 3);
+		buy.Naocare = Deca(ekrani[15], "naocare", 2);
+		return buy;
+	}
+
+	[Fact]
+	public void FullGameIsAskedForUnpaidAndADeliveredPurchaseOpensTheThankYouDialog()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba();
+		var buy = KupiIgru();
+		var kupi = Dugme("BuyFullGameDugme", ekrani[15]);
+		Na<PosleKupovineDIjalog>(dijalog[21]);
+		var ok = Dugme("OKDugme", dijalog[21]);
+		var settings = Prazan("settingsEkranCeo").AddComponent<settingsEkranCeo>();
+		settings.restoreDugme = Deca(settings.gameObject, "restore", 1);
+		settings.gameObject.SetActive(true);
+		Host.Frame();
+		Assert.True(settings.restoreDugme[0].activeSelf);
+		protok.UpaliBuyFullGame();
+		Host.Run(0.6f);
+		Assert.True(buy.costumesOut[0].activeSelf);
+		Host.Run(1.5f);
+		Assert.True(buy.costumesOut[1].activeSelf);
+		Assert.False(buy.costumesOut[0].activeSelf);
+
+		Tap(kupi);
+		Assert.Contains("Android.BuyFullGame(InAppFullGame)", Host.Calls);
+		Host.Run(1f);
+		Assert.False(PlayerPrefs.HasKey("KupioIgru"));
+
+		Host.NativeSend("Komunikacija", "KupioInApp", "InAppFullGame");
+		Assert.True(PlayerPrefs.HasKey("KupioIgru"));
+		Assert.Equal(30500, PlayerPrefs.GetInt("brojKoina"));
+		Assert.True(dijalog[21].activeSelf);
+		Assert.False(ekrani[15].activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Host.Frame();
+		Tap(ok);
+		Assert.False(dijalog[21].activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void SpecialOfferBuysTheOfferWhileItRunsAndItsXGoesBackToTheShop()
+	{
+		Soba();
+		var offer = Na<SpecialOfferDijalog>(ekrani[18]);
+		offer.costumesOut = Deca(ekrani[18], "kostim", 3);
+		offer.costumesHairs = Deca(ekrani[18], "kosa", 3);
+		offer.OutFit = Deca(ekrani[18], "outfit", 4);
+		offer.Kape = Deca(ekrani[18], "kapa", 3);
+		offer.Naocare = Deca(ekrani[18], "naocare", 2);
+		var kupi = Dugme("BuySpecialDugme", ekrani[18]);
+		var x = Dugme("xDugmeBuyFullGame", ekrani[18]);
+		Host.Frame();
+		Komunikacija.prikaziSpecial = true;
+		ShopZaCoinsEkran.buyFullGameIzShopa = true;
+		protok.UpaliSpecialOffer();
+		Host.Frame();
+		Assert.Equal("3.99$", offer.cenaSaPopustom.text);
+		Tap(kupi);
+		Assert.Contains("Android.SpecialOffer(InAppSpecialOffer)", Host.Calls);
+		Tap(x);
+		Assert.True(ekrani[6].activeSelf);
+		Assert.False(ShopZaCoinsEkran.buyFullGameIzShopa);
+	}
+
+	// ---- levels ----
+
+	[Fact]
+	public void PointsAtTheTargetRaiseTheLevelAndShowTheLevelUpScreen()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 2);
+		PlayerPrefs.SetInt("TrenutniPoeni", 100);
+		Soba();
+		Host.Run(2f);
+		Assert.Equal(3, PlayerPrefs.GetInt("TrenutniLevel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("TrenutniPoeni"));
+		Assert.Equal("LEVEL 3", nivo.levelNumberText.text);
+		Assert.Equal("0/150", nivo.progressText1.text);
+		Assert.True(ekrani[2].activeSelf);
+		Assert.Contains("GooglePlay.AutoSave()", Host.Calls);
+	}
+
+	[Fact]
+	public void LevelSixtySevenIsDoneAtItsOwnTargetOf1400()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 67);
+		PlayerPrefs.SetInt("TrenutniPoeni", 1400);
+		PlayerPrefs.SetInt("VelicinaPande", 6);
+		Soba();
+		Host.Run(2f);
+		Assert.Equal(68, PlayerPrefs.GetInt("TrenutniLevel"));
+		Assert.True(ekrani[12].activeSelf);
+	}
+
+	[Fact]
+	public void EveryFifthLevelArmsAThirtyMinuteOffer()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 4);
+		PlayerPrefs.SetInt("VelicinaPande", 6);
+		Soba();
+		Host.Frame();
+		Assert.False(nivo.specialOfferDugme.activeSelf);
+		Pritisni(KeyCode.Y);
+		Assert.Equal(5, PlayerPrefs.GetInt("TrenutniLevel"));
+		Assert.True(Komunikacija.prikaziSpecial);
+		Assert.True(nivo.specialOfferDugme.activeSelf);
+		Assert.Equal("30:00", nivo.vreme.text);
+		Host.Run(2f);
+		Assert.Equal("29:58", nivo.vreme.text);
+	}
+
+	[Fact]
+	public void NoOfferAfterADeliveredFullGamePurchase()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 4);
+		PlayerPrefs.SetInt("VelicinaPande", 6);
+		Soba();
+		Host.Frame();
+		Host.NativeSend("Komunikacija", "KupioInApp", "InAppFullGame");
+		Pritisni(KeyCode.Y);
+		Assert.Equal(5, PlayerPrefs.GetInt("TrenutniLevel"));
+		Assert.False(Komunikacija.prikaziSpecial);
+		Assert.False(nivo.specialOfferDugme.activeSelf);
+	}
+
+	[Fact]
+	public void APetAtTheLargestSizeDoesNotGrow()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 4);
+		PlayerPrefs.SetInt("VelicinaPande", 6);
+		Soba();
+		Host.Frame();
+		Pritisni(KeyCode.Y);
+		Assert.Equal(6, PlayerPrefs.GetInt("VelicinaPande"));
+		Assert.True(ekrani[2].activeSelf);
+		Assert.False(ekrani[17].activeSelf);
+	}
+
+	// ---- level-up screens ----
+
+	static LevelElement Element(int level, TypeOfDressElement tip, int ime) =>
+		new LevelElement { level = level, typeOfElement = tip, nameOfElementIndex = ime };
+
+	ItemsControllScript Predmeti(GameObject ekran, params LevelElement[] dnevna)
+	{
+		var items = Na<ItemsControllScript>(Prazan("SetAllElements"));
+		var sobe = new GameObject("DressKontrole");
+		items.livingControll = sobe.AddComponent<DressLiving>();
+		items.kitchenControll = sobe.AddComponent<DressKitchen>();
+		items.bathroomControll = sobe.AddComponent<DressBathRoom>();
+		items.bedroomControll = sobe.AddComponent<DressBedRoom>();
+		items.characterControll = sobe.AddComponent<DressCharacter>();
+		items.livingControll.elements.AddRange(dnevna);
+		items.dressLocalization = sobe.AddComponent<DressUpLocalization>();
+		foreach (string polje in new[] { "levelUpItem", "levelUpRasteItem" })
+			for (int i = 0; i < 3; i++)
+			{
+				var item = Dete(ekran, polje + i);
+				var prikaz = item.AddComponent<ElementsToUnlockInterface>();
+				prikaz.icons = Deca(item, "ikona", 29);
+				prikaz.textt = item.AddComponent<TextMesh>();
+				typeof(ItemsControllScript).GetField(polje + i).SetValue(items, item);
+			}
+		items.gameObject.SetActive(true);
+		return items;
+	}
+
+	[Fact]
+	public void LevelUpScreenShowsTheLevelsItemsPaysCoinsAndGoesBackAfterFourSeconds()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 2);
+		PlayerPrefs.SetInt("VelicinaPande", 6);
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba();
+		var ekran = Na<LevelUpEkran>(ekrani[2]);
+		ekran.itemsControll = Predmeti(ekrani[2], Element(3, TypeOfDressElement.LivingCarpets, 312),
+			Element(3, TypeOfDressElement.DressHats, 5), Element(4, TypeOfDressElement.LivingFloors, 312));
+		Host.Frame();
+		Pritisni(KeyCode.Y);
+		var items = ekran.itemsControll;
+		var prvi = items.levelUpItem0.GetComponent<ElementsToUnlockInterface>();
+		Assert.Equal("Coloring Book", prvi.textt.text);
+		Assert.True(prvi.icons[2].activeSelf);
+		Assert.True(items.levelUpItem1.GetComponent<ElementsToUnlockInterface>().icons[25].activeSelf);
+		Assert.False(items.levelUpItem2.activeSelf);
+		Assert.Equal("30", items.brojKoina1LevelUp.text);
+		Assert.Equal(530, PlayerPrefs.GetInt("brojKoina"));
+
+		Host.Run(3.5f);
+		TapPrazno();
+		Assert.True(ekrani[2].activeSelf);
+		Host.Run(0.5f);
+		TapPrazno();
+		Assert.False(ekrani[2].activeSelf);
+		Assert.True(protok.ZajednickoZaSobe.activeSelf);
+		Assert.True(LevelUpEkran.posleLevelUp);
+	}
+
+	[Fact]
+	public void GrowingToSizeFourCelebratesWithTheCakeThenReloadsTheRoomForTheBigPet()
+	{
+		PlayerPrefs.SetInt("TrenutniLevel", 4);
+		PlayerPrefs.SetInt("VelicinaPande", 3);
+		Soba(24);
+		var ekran = Na<LevelUpEkran>(ekrani[17]);
+		ekran.rasteEkran = true;
+		ekran.itemsControll = Predmeti(ekrani[17], Element(5, TypeOfDressElement.LivingCarpets, 312),
+			Element(5, TypeOfDressElement.BedroomBeds, 312));
+		ekran.cakeNumbers = Deca(ekrani[17], "broj", 3);
+		foreach (GameObject broj in ekran.cakeNumbers) broj.AddComponent<SkinnedMeshRenderer>();
+		ekran.cakeFires = Deca(ekrani[17], "svecica", 6);
+		var konfete = Na<UgasiEmisijuPartiklaKonfetiRaste>(Dete(ekrani[17], "Konfete"));
+		Host.Frame();
+		Pritisni(KeyCode.Y);
+		Assert.Equal(4, PlayerPrefs.GetInt("VelicinaPande"));
+		Assert.True(ekrani[17].activeSelf);
+		Assert.Equal(100f, ekran.cakeNumbers[0].GetComponent<SkinnedMeshRenderer>().GetBlendShapeWeight(4));
+		Assert.False(ekran.cakeNumbers[1].activeSelf);
+		Assert.Equal(60f, konfete.par1.emissionRate);
+
+		Host.Run(5f);
+		TapPrazno();
+		Assert.True(ekrani[17].activeSelf);
+		Assert.True(konfete.par1.emissionRate < 60f);
+		Assert.True(ekran.cakeFires[0].activeSelf);
+		Host.Run(4.6f);
+		Assert.False(ekran.cakeFires[0].activeSelf);
+		TapPrazno();
+		Assert.True(BeetweenScenesManager.povecaoJeModel);
+		Assert.Equal(2, BeetweenScenesManager.sceneToLoad);
+		Assert.True(protok.mainLoader.activeSelf);
+		Assert.False(ekrani[17].activeSelf);
+	}
+
+	// ---- level info ----
+
+	[Fact]
+	public void LevelInfoShowsTheSizeAndSavesATypedName()
+	{
+		PlayerPrefs.SetInt("VelicinaPande", 2);
+		Soba();
+		var info = Na<LevelInfoEkran>(ekrani[3]);
+		info.xmlParser = Prazan("Lokalizacija").AddComponent<Localization>();
+		var ime = Dugme("IzaberiImeDugme", ekrani[3]);
+		Host.Frame();
+		protok.UpaliLevelInfo();
+		Host.Frame();
+		Assert.Equal("Toddler", info.textVelicinePande.text);
+		Assert.Equal("Emma", info.ime_karaktera_tekst.text);
+
+		Tap(ime);
+		Host.Type("Luna");
+		Host.Frame();
+		Assert.Equal("Luna", PlayerPrefs.GetString("ImeKaraktera"));
+		Assert.Equal("Luna", info.ime_karaktera_tekst.text);
+		Host.Type("Lunaaaaaaaaaaaa");
+		Host.Frame();
+		Assert.Equal("Luna", PlayerPrefs.GetString("ImeKaraktera"));
+	}
+
+	// ---- daily reward ----
+
+	[Fact]
+	public void DailyRewardOfTheThirdDayPaysOneHundredAndMarksTheDays()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba();
+		Komunikacija.prikaziDaily = true;
+		Komunikacija.brojDanaDaily = 2;
+		var daily = Na<DailyRewardDialog>(dijalog[24]);
+		daily.trenutni = Deca(dijalog[24], "trenutni", 5);
+		daily.predjeni = Deca(dijalog[24], "predjeni", 5);
+		daily.nepredjeni = Deca(dijalog[24], "nepredjeni", 5);
+		daily.day3prvi.text = "Day 1";
+		var x = Dugme("xDugmeDaily", dijalog[24]);
+		Host.Frame();
+		Assert.True(dijalog[24].activeSelf);
+		Assert.Equal(600, PlayerPrefs.GetInt("brojKoina"));
+		Assert.True(daily.predjeni[0].activeSelf && daily.predjeni[1].activeSelf && daily.trenutni[2].activeSelf);
+		Assert.True(daily.nepredjeni[3].activeSelf && !daily.predjeni[2].activeSelf);
+		Assert.Equal("Day 3", daily.day3prvi.text);
+		Tap(x);
+		Assert.False(dijalog[24].activeSelf);
+		Assert.False(KontrolaDijaloga.aktivanDijalog);
+	}
+
+	// ---- rewarded video ----
+
+	[Fact]
+	public void AWatchedVideoInARoomPaysOneHundredAndShowsTheRewardUntilATap()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba(2);
+		Na<WatchVideoForCoins>(dijalog[5]);
+		var poklon = Dete(dijalog[5], "PoklonIliKovceg");
+		Deca(poklon, "slika", 2);
+		poklon.AddComponent<VideoPoklonIliKovceg>();
+		Na<RewardDijalog>(dijalog[6]);
+		var gledaj = Dugme("WatchDugme", dijalog[5]);
+		Host.Frame();
+		Komunikacija.prikaziKovceg = true;
+		protok.UpaliWatchVideoDijalog();
+		Host.Frame();
+		Assert.True(poklon.transform.GetChild(0).gameObject.activeSelf);
+		Assert.False(poklon.transform.GetChild(1).gameObject.activeSelf);
+
+		Tap(gledaj);
+		Host.Frame();
+		Assert.Contains("Android.PustiVideoReklame(ostalo)", Host.Calls);
+		Assert.Equal(600, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal(1, PlayerPrefs.GetInt("brojOdgledanihVidea"));
+		Assert.True(dijalog[6].activeSelf);
+		Assert.False(dijalog[5].activeSelf);
+		TapPrazno();
+		Assert.False(dijalog[6].activeSelf);
+	}
+
+	[Fact]
+	public void TheGamesRewardPopupClosesOnlyItself()
+	{
+		Soba();
+		Na<RewardGlavnaDijalog>(dijalog[11]);
+		dijalog[2].SetActive(true);
+		dijalog[11].SetActive(true);
+		Host.Frame();
+		Pritisni(KeyCode.Escape);
+		Assert.False(dijalog[11].activeSelf);
+		Assert.True(dijalog[2].activeSelf);
+	}
+
+	// ---- coin dialogs ----
+
+	[Fact]
+	public void NotEnoughCoinsGoOpensTheShop()
+	{
+		Soba();
+		Na<NotEnoughCoinsDijalog>(dijalog[3]);
+		var idi = Dugme("GoDugme", dijalog[3]);
+		Host.Frame();
+		protok.UpaliNotEnoughCoinsDijalog();
+		Host.Frame();
+		Tap(idi);
+		Assert.True(ekrani[6].activeSelf);
+		Assert.False(dijalog[3].activeSelf);
+		Assert.False(KontrolaDijaloga.aktivanDijalog);
+	}
+
+	[Fact]
+	public void LockedUntilBuyNowChargesItsPriceAndCloses()
+	{
+		PlayerPrefs.SetInt("brojKoina", 500);
+		Soba();
+		Na<LockedUntilDijalog>(dijalog[4]);
+		var kupi = Dugme("BuyNowDugme", dijalog[4]);
+		Host.Frame();
+		protok.UpaliLockedUntilLevelDijalog();
+		Host.Frame();
+		Tap(kupi);
+		Assert.False(dijalog[4].activeSelf);
+		Assert.False(dijalog[3].activeSelf);
+		Assert.Equal(500, PlayerPrefs.GetInt("brojKoina"));   // its price is never set: 0
+	}
+
+	// ---- achievements ----
+
+	[Fact]
+	public void AnEatenHotDogAdvancesItsAchievement()
+	{
+		var gPlay = new GameObject("GooglePlay").AddComponent<GPlaySkripta>();
+		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = gPlay;
+		GameObject.Find("brojacAchivement").SendMessage("HotDog");
+		GameObject.Find("brojacAchivement").SendMessage("SlikaoSeSaPandom");
+		Assert.Equal(new[] { "GooglePlay.PodesiProgress(1, 14)", "GooglePlay.OtkljucajAch(12)" }, Host.Calls);
+	}
+}
