@@ -144,7 +144,7 @@ public class LoadGameEkran : MonoBehaviour
 	public void UcitajProgress()
 	{
 		if (GameObject.Find ("SaveGame") != null)
-			GameObject.Find ("SaveGame").SendMessage ("Load", pommmm);
+			GameObject.Find ("SaveGame").SendMessage ("LoadGame", pommmm);
 	}
 
 	private void AnimacijaDugmeta(string arg,int on)

@@ -3,7 +3,8 @@
  * kept in PlayerPrefs under brojSacuvanihProgresa. PodesiSlotove uses that number to show the
  * filled slots with their labels, plus one empty placeholder for the next save. A filled slot
  * opens an overwrite dialog whose confirm calls OverWrajtuj, while the placeholder saves at once.
- * Both paths set vremeCuvanja and send Save with the slot number to the SaveGame object.
+ * Both paths set vremeCuvanja, store the slot's labels and send SaveGame with the slot number to the
+ * SaveGame object.
  */
 using UnityEngine;
 
@@ -11,7 +12,7 @@ public class SaveGameEkran : MonoBehaviour
 {
 	/// <summary>
 	/// This field is static so the formatted time can be read outside this screen. It is set just
-	/// before each Save message.
+	/// before each SaveGame message.
 	/// </summary>
 	public static string vremeCuvanja = " ";
 	
@@ -223,8 +224,9 @@ public class SaveGameEkran : MonoBehaviour
 	/// </summary>
 	public void OverWrajtuj(){
 		vremeCuvanja = VratiFormatiranoVreme ();
+		SacuvajOpisSlota ();
 		if (GameObject.Find ("SaveGame") != null) {
-			GameObject.Find ("SaveGame").SendMessage ("Save", kojiSlot);
+			GameObject.Find ("SaveGame").SendMessage ("SaveGame", kojiSlot);
 		}
 	}
 	void SnimiProgress (int arg)
@@ -236,9 +238,21 @@ public class SaveGameEkran : MonoBehaviour
 		// Sets the count to the slot number. Only placeholder count+1 is shown, so tapping it
 		// raises the count by one.
 		PlayerPrefs.SetInt ("brojSacuvanihProgresa", kojiSlot);
+		SacuvajOpisSlota ();
 		if (GameObject.Find ("SaveGame") != null) {
-			GameObject.Find ("SaveGame").SendMessage ("Save", kojiSlot);
+			GameObject.Find ("SaveGame").SendMessage ("SaveGame", kojiSlot);
 		}
+	}
+
+	/// <summary>
+	/// Stores the labels PodesiSlotove reads for kojiSlot, so they go into the slot's file too.
+	/// </summary>
+	void SacuvajOpisSlota ()
+	{
+		PlayerPrefs.SetString ("imeUredjaja" + kojiSlot.ToString (), vratiImeUredjaja ());
+		PlayerPrefs.SetString ("VremeCuvanja" + kojiSlot.ToString (), vremeCuvanja);
+		PlayerPrefs.SetString ("TrenutniLevelZaLoadSave" + kojiSlot.ToString (), vratiLevel ());
+		PlayerPrefs.SetString ("brojKoinaZaLoadSave" + kojiSlot.ToString (), vratiBrojKoina ());
 	}
 
 	/// <summary>

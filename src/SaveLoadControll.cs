@@ -142,6 +142,14 @@ public class SaveLoadControll: MonoBehaviour {
 		Debug.Log ("sacuvao fajl");
 	}
 	
+	//Komunikacija javlja koliko je fajlova nadjeno; otvoren ekran za cuvanje odmah prikazuje taj broj
+	public void PodesiLoadSaveEkranNaPocetku(int brojFajlova){
+		SaveGameEkran ekran = FindObjectOfType<SaveGameEkran> ();
+		if (ekran != null) {
+			ekran.OsveziEkran ();
+		}
+	}
+
 	public void LoadGame(int brojka){
 
 		Application.LoadLevel(29);
