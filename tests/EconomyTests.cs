@@ -632,7 +632,7 @@ public class EconomyTests : SobaTest
 	}
 
 	[Fact]
-	public void LockedUntilBuyNowChargesItsPriceAndCloses()
+	public void LockedUntilBuyNowPaysItsUnsetPriceOfNothingAndCloses()
 	{
 		PlayerPrefs.SetInt("brojKoina", 500);
 		Soba();
