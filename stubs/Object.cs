@@ -304,6 +304,12 @@ namespace UnityEngine
 		internal static object Call(object target, MethodInfo m, object value)
 		{
 			ParameterInfo[] ps = m.GetParameters();
+			if (ps.Length == 1 && value == null)
+			{
+				Debug.LogError("Failed to call function " + m.Name + " of class " + target.GetType().Name
+					+ "\nCalling function " + m.Name + " with no parameters but the function requires 1.");
+				return null;
+			}
 			object[] args = ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) };
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
