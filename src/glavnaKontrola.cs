@@ -218,9 +218,9 @@ public class glavnaKontrola : MonoBehaviour
 				GameObject.Find("Komunikacija").SendMessage("LogujFlurryDogadjaj","KrajMiniIgriceJellySmash");
 			}
 
-			KrajIgrice.BrojSmrti++;
+			KrajEkranRedHands.BrojSmrti++;
 			
-			if(KrajIgrice.BrojSmrti % 2 ==0)
+			if(KrajEkranRedHands.BrojSmrti % 2 ==0)
 			{
 				StartCoroutine("PustiReklame");
 			}

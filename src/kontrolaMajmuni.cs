@@ -59,7 +59,7 @@ public class kontrolaMajmuni : MonoBehaviour
 	public static bool animacijaZaKrajIgre;
 
 	
-   public kontrolaEkrana upaliEkran;
+   public kontrolerEkrana upaliEkran;
 
 	private int rand;
 	private int verovatnocaPojavljivaljaBombe=10;

@@ -34,6 +34,13 @@ public class kretanjeZombija : MonoBehaviour
 
 	bool flekaPropusti=true;
 
+	float pocetnaBrzina;
+
+	void Awake()
+	{
+		pocetnaBrzina=brzinaZombija;
+	}
+
 	void OnEnable()
 	{
 		jednomSkren1=true;
@@ -73,6 +80,10 @@ public class kretanjeZombija : MonoBehaviour
 		else if(MenjajuPravac)
 		{
 			brzinaZombija=-3.5f-ubrzanje;
+		}
+		else if(UbrazavaOdPola)
+		{
+			brzinaZombija=pocetnaBrzina;
 		}
 	}
 
