@@ -160,7 +160,7 @@ public class PapirKamenMakazeSoba : MonoBehaviour
 
     /// <summary>
     /// The time argument is never read. The coin shows for 0.7 s with sound 24, then a star effect
-    /// is spawned and 5 coins are added straight to the shared static balance.
+    /// is spawned and 5 coins are added to the saved total and to the shared static balance.
     /// </summary>
     IEnumerator UgasiNovcic(float time)
     {
@@ -171,6 +171,8 @@ public class PapirKamenMakazeSoba : MonoBehaviour
         novcic.SetActive(false);
         // Child 0 is moved away to x = 100 while the coin is hidden.
         novcic.transform.GetChild(0).position = new Vector3(100, 0, 0);
+        int sacuvano = PlayerPrefs.GetInt("brojKoina");
+        PlayerPrefs.SetInt("brojKoina", sacuvano + 5);
         CoinsKontroler.brojKoina = CoinsKontroler.brojKoina + 5;
 
        

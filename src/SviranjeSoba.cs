@@ -70,6 +70,10 @@ public class SviranjeSoba : MonoBehaviour {
 			AvatarAnimVeliki.gameObject.SetActive(true);
 		}
 		StartCoroutine("UgasiAnimator");
+		if(tipSviranja == TipSviranja.StaDaSeSvira)
+		{
+			StartCoroutine("PokazivanjeStaDaSeSvira");
+		}
 	}
 
 	IEnumerator UgasiAnimator()
@@ -110,7 +114,7 @@ public class SviranjeSoba : MonoBehaviour {
 		listaIntova = new List<int>();
 		for(int i=0;i<brojNota;i++)
 		{
-			int rand = Random.Range(1,31);
+			int rand = Random.Range(1,17);
 			listaIntova.Add(rand);
 			PustiNotu(rand);
 
@@ -309,6 +313,7 @@ public class SviranjeSoba : MonoBehaviour {
 					AnimacijaDugmeta(rez,0);
 					kojiZvuk.PustiZvuk(0);
 					shopIzSobeSviranje = true;
+					kontrolaProtokaKrozEkrane.UpaliShopZaCoins();
 				}
 				else if(rez=="PonoviDugme")
 				{

@@ -11,8 +11,8 @@ public class MiniGamesTests : GameTest
 {
 	/// Sets each unset inspector field of c as a scene holds it: a new object named after the field for a GameObject,
 	/// a Transform or an engine component (every such object carries an Animator and an Animation, a TextMesh also its
-	/// MeshRenderer), twelve of them for an empty array. Fields of the game's own types are left to the test.
-	static T Wire<T>(T c) where T : Component
+	/// MeshRenderer), count of them (twelve) for an empty array. Fields of the game's own types are left to the test.
+	internal static T Wire<T>(T c, int count = 12) where T : Component
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
@@ -24,7 +24,7 @@ public class MiniGamesTests : GameTest
 			}
 			else if (!(f.GetValue(c) is Array a) || a.Length == 0)
 			{
-				Array all = Array.CreateInstance(t, 12);
+				Array all = Array.CreateInstance(t, count);
 				for (int i = 0; i < all.Length; i++) all.SetValue(Make(f.Name + i, t), i);
 				f.SetValue(c, all);
 			}
@@ -43,7 +43,7 @@ public class MiniGamesTests : GameTest
 	}
 
 	/// The component on a new inactive object, so its fields are set before Awake and OnEnable.
-	static T Inactive<T>(string name) where T : Component
+	internal static T Inactive<T>(string name) where T : Component
 	{
 		var go = new GameObject(name);
 		go.SetActive(false);
@@ -51,7 +51,7 @@ public class MiniGamesTests : GameTest
 	}
 
 	/// The native-bridge object with the five textures its Awake saves and its sign-in service, as the start scene holds it.
-	static Komunikacija NewKomunikacija()
+	internal static Komunikacija NewKomunikacija()
 	{
 		var go = new GameObject("Komunikacija");
 		go.SetActive(false);
@@ -87,7 +87,7 @@ public class MiniGamesTests : GameTest
 	// ---- the menu ----
 
 	/// The mini-games screen over the built-in list, with the loader it switches on and the rooms' flow controller.
-	MiniGamesEkran Menu(Camera hud)
+	static MiniGamesEkran Menu(Camera hud)
 	{
 		var loader = Inactive<MedjuScenaLoader>("loaderZaMini");
 		loader.loader_bar = new GameObject("loader_bar").transform;
@@ -116,7 +116,7 @@ public class MiniGamesTests : GameTest
 		GameObject igra6 = Button("Igra6", menu.sliderHolderOrig, Vector3.zero);
 
 		Tap(hud, igra6);
-		Host.Run(0.1f);
+		Host.Run(0.15f);
 
 		Assert.True(KontrolaProtokaKrozEkrane.izMiniIgrica);
 		Assert.Equal(6, Application.loadedLevel);
@@ -129,7 +129,7 @@ public class MiniGamesTests : GameTest
 		Camera hud = NewCamera("HudCamera", Vector3.zero);
 		MiniGamesEkran menu = Menu(hud);
 		Tap(hud, Button("Igra11", menu.sliderHolderOrig, Vector3.zero));
-		Host.Run(0.1f);
+		Host.Run(0.15f);
 
 		Assert.True(KontrolaProtokaKrozEkrane.toTiredIzMiniGames);
 		Assert.True(menu.kontrolaProtoka.dijalozi.dijaloziSvi[2].activeSelf);
@@ -185,7 +185,7 @@ public class MiniGamesTests : GameTest
 			Assert.Equal("Spikes", list.GetChild(0).GetComponentInChildren<TextMesh>().text);
 
 		Tap(hud, list.GetChild(1).gameObject);
-		Host.Run(0.1f);
+		Host.Run(0.15f);
 		Assert.Contains(Host.Calls, c => c.StartsWith("Android.OtvoriExternuIgru(com.example.game"));
 	}
 
@@ -387,7 +387,7 @@ public class MiniGamesTests : GameTest
 	// ---- Spikes ----
 
 	/// A prefab as the game holds it: an asset (out of the scene) with the given components.
-	static GameObject Prefab(string name, params Type[] components)
+	internal static GameObject Prefab(string name, params Type[] components)
 	{
 		var go = new GameObject(name, components);
 		Host.Prefab("Test/" + name, go);
@@ -547,7 +547,7 @@ public class MiniGamesTests : GameTest
 		return igra;
 	}
 
-	static void Touch(Camera camera, GameObject target) =>
+	internal static void Touch(Camera camera, GameObject target) =>
 		Host.Touches(new Touch { phase = TouchPhase.Began, position = camera.WorldToScreenPoint(target.transform.position) });
 
 	[Fact]
