@@ -180,9 +180,8 @@ public class MiniGamesTests : GameTest
 		Transform list = menu.sliderHolderSaNeta;
 		Assert.Equal(new[] { "MiniIgra0", "MiniIgra1" }, list.Cast<Transform>().Select(t => t.name));
 		Assert.Contains("Android.ProveriDownload(com.example.game)", Host.Calls);
-		// The names are scaled by node 73 of the language file, which the language issue ships.
-		if (Resources.Load<TextAsset>("Lokalizacija/Interfejs/Engleski") != null)
-			Assert.Equal("Spikes", list.GetChild(0).GetComponentInChildren<TextMesh>().text);
+		// The names are scaled by node 73 of the language file.
+		Assert.Equal("Spikes", list.GetChild(0).GetComponentInChildren<TextMesh>().text);
 
 		Tap(hud, list.GetChild(1).gameObject);
 		Host.Run(0.15f);
