@@ -28,7 +28,7 @@ public abstract class HudScenaTest : GameTest
 		Komunikacija.updateDostupan = Komunikacija.upaliVolumeEkran = KontrolaDijaloga.aktivanDijalog = false;
 		Komunikacija.ImaNet = true; Komunikacija.dobitakVideo = 100; Komunikacija.brojDanaDaily = 0;
 		Frizider7Potions.shopIzFrizidera = ShopZaCoinsEkran.buyFullGameIzShopa = SviranjeSoba.shopIzSobeSviranje = false;
-		KontrolaProtokaKrozEkrane.kojaSoba = 0; KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku = false;
+		KontrolaProtokaKrozEkrane.kojaSoba = 0; KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku = KontrolaProtokaKrozEkrane.izMiniIgrica = false;
 		LevelKontroler.levelText = "LEVEL"; LevelUpEkran.posleLevelUp = BeetweenScenesManager.povecaoJeModel = false;
 		Host.Scene(scene, "Soba", Build);
 		Application.LoadLevel(scene);
