@@ -83,20 +83,6 @@ public abstract class SobaTest : GameTest, IDisposable
 		return k;
 	}
 
-	protected static Komunikacija NovaKomunikacija()
-	{
-		var go = new GameObject("Komunikacija");
-		go.SetActive(false);
-		var k = go.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = new Texture2D(4, 4);
-		k.tekturaZaNoktiBezStikera = new Texture2D(4, 4);
-		k.tekturaMaskaZaGlitter = new Texture2D(4, 4);
-		k.tekturaZaSminku = new Texture2D(4, 4);
-		k.tekturaZaSminkuGlitter = new Texture2D(4, 4);
-		go.SetActive(true);
-		return k;
-	}
-
 	protected static void Achievementi() =>
 		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = new GameObject("GPlay").AddComponent<GPlaySkripta>();
 
@@ -607,7 +593,7 @@ public class BathTests : SobaTest
 	[Fact]
 	public void LampPutsThePetToSleepAndWakesIt()
 	{
-		NovaKomunikacija();
+		NewKomunikacija();
 		var s = Spavaca(Energija(spavaca: 50));
 		var lampa = Button("LampaCol", null, new Vector3(3f, 3f, 0f));
 		s.gameObject.SetActive(true);
@@ -678,7 +664,7 @@ public class BathTests : SobaTest
 	[Fact]
 	public void BedroomLogsTheNailSalonVisitWithoutAPotionFirst()
 	{
-		NovaKomunikacija();
+		NewKomunikacija();
 		var s = Spavaca(Energija());
 		var salon = Button("Animacija3Dugme", null, new Vector3(100f, -4f, 0f));
 		s.gameObject.SetActive(true);

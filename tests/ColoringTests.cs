@@ -23,7 +23,6 @@ public class ColoringTests : GameTest
 	}
 
 	Bojanka scene;
-	Komunikacija kom;
 
 	public ColoringTests()
 	{
@@ -31,11 +30,7 @@ public class ColoringTests : GameTest
 		DialogsControl.dialogActive = false;
 		Komunikacija.imaVideoReklame = Komunikacija.Chartboost = Komunikacija.prikaziSpecial = false;
 		KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku = KontrolaProtokaKrozEkrane.paliBojankeIzDekora = false;
-		var komGo = new GameObject("Komunikacija");
-		komGo.SetActive(false);
-		kom = komGo.AddComponent<Komunikacija>();
-		kom.tekturaZaNokti = kom.tekturaZaNoktiBezStikera = kom.tekturaMaskaZaGlitter = kom.tekturaZaSminku = kom.tekturaZaSminkuGlitter = new Texture2D(2, 2);
-		komGo.SetActive(true);
+		NewKomunikacija();
 		Host.Scene(12, "Bojanka", () => scene = Build());
 		Application.LoadLevel(12);
 		Host.Run(0.1f);

@@ -10,7 +10,6 @@ using Xunit;
 public abstract class HudScenaTest : GameTest
 {
 	protected Camera hud;
-	protected Komunikacija kom;
 	protected KontrolaZvuka zvuk;
 	protected KontrolaAnimacija animacije;
 	protected KontrolaProtokaKrozEkrane protok;
@@ -38,12 +37,7 @@ public abstract class HudScenaTest : GameTest
 	void Build()
 	{
 		hud = NewCamera("HudCamera", Vector3.zero);
-		var k = new GameObject("Komunikacija");
-		k.SetActive(false);
-		kom = k.AddComponent<Komunikacija>();
-		kom.tekturaZaNokti = kom.tekturaZaNoktiBezStikera = kom.tekturaMaskaZaGlitter = new Texture2D(2, 2);
-		kom.tekturaZaSminku = kom.tekturaZaSminkuGlitter = new Texture2D(2, 2);
-		k.SetActive(true);
+		NewKomunikacija();
 		zvuk = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
 		animacije = new GameObject("Animacije").AddComponent<KontrolaAnimacija>();
 		animacije.objekatZaSlushanje = new GameObject("Slusanje");

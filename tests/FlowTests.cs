@@ -38,40 +38,7 @@ public class FlowTests : GameTest, IDisposable
 		MainMenuManikir.otverenManikirIzScene = 0;
 		BeetweenScenesManager.sceneToLoad = 1;
 
-		BuildKomunikacija();
-	}
-
-	/// Scene 0's bridge to the native side, kept across loads.
-	internal static void BuildKomunikacija()
-	{
-		var kom = new GameObject("Komunikacija");
-		kom.SetActive(false);
-		var k = kom.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = k.tekturaZaNoktiBezStikera = k.tekturaMaskaZaGlitter = new Texture2D(2, 2);
-		k.tekturaZaSminku = k.tekturaZaSminkuGlitter = new Texture2D(2, 2);
-		kom.SetActive(true);
-	}
-
-	/// Scene 1: the between-scenes loader, which loads BeetweenScenesManager.sceneToLoad.
-	internal static void RegisterLoaderScene() => Host.Scene(1, "MedjuScena", () =>
-	{
-		var medju = new GameObject("MedjuScenaLoader");
-		medju.SetActive(false);
-		var bar = new GameObject("loader_bar");
-		bar.transform.SetParent(medju.transform, false);
-		medju.AddComponent<MedjuScenaLoader>().loader_bar = bar.transform;
-		medju.SetActive(true);
-	});
-
-	/// A room's loader: switched on, it loads scene 1.
-	internal static GameObject NewLoader()
-	{
-		var loader = new GameObject("Loader");
-		loader.SetActive(false);
-		var bar = new GameObject("loader_bar");
-		bar.transform.SetParent(loader.transform, false);
-		loader.AddComponent<Loader>().loader_bar = bar.transform;
-		return loader;
+		NewKomunikacija();
 	}
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
@@ -122,7 +89,7 @@ public class FlowTests : GameTest, IDisposable
 		listening = Many("Slusanje", 1)[0];
 		thermometer = Many("Toplomer", 1)[0];
 		nebula = Many("Nebula", 1)[0];
-		loader = NewLoader();
+		loader = NewRoomLoader();
 		chest = Button("KovcegCeoDugme", huds[0].transform, new Vector3(50f, -3f, 0f));
 		chest.SetActive(false);
 		rewardText = new GameObject("RewardText").AddComponent<TextMesh>();

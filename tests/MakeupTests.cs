@@ -18,7 +18,7 @@ public class MakeupTests : GameTest
 	void Soba()
 	{
 		kamera = NewCamera("Main Camera", Vector3.zero, "MainCamera");
-		komunikacija = NovaKomunikacija();
+		komunikacija = NewKomunikacija(16);
 		lice = Button("Lice", null, Vector3.zero);
 		lice.transform.localScale = new Vector3(4f, 4f, 1f);
 		painter = new GameObject("TexturePainter").AddComponent<TexturePainter>();
@@ -27,25 +27,6 @@ public class MakeupTests : GameTest
 		painter.Loader = Neaktivan("Loader");
 		painter.objekatZaSlushanje = Neaktivan("Slusanje");
 		TexturePainter.farbanjeAktivno = TexturePainter.puderAktivan = TexturePainter.tribalAktivno = false;
-	}
-
-	/// Komunikacija with its five textures set before Awake, as the inspector sets them.
-	internal static Komunikacija NovaKomunikacija()
-	{
-		var go = new GameObject("Komunikacija");
-		go.SetActive(false);
-		var k = go.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = Bela(); k.tekturaZaNoktiBezStikera = Bela(); k.tekturaMaskaZaGlitter = Bela();
-		k.tekturaZaSminku = Bela(); k.tekturaZaSminkuGlitter = Bela();
-		go.SetActive(true);
-		return k;
-	}
-
-	internal static Texture2D Bela()
-	{
-		var t = new Texture2D(16, 16);
-		t.SetPixels(Enumerable.Repeat(Color.white, 256).ToArray());
-		return t;
 	}
 
 	internal static GameObject Neaktivan(string name)
@@ -188,7 +169,7 @@ public class MakeupTests : GameTest
 
 		// The next start: Komunikacija's Awake loads what the room saved.
 		Host.Reset(dataPath);
-		Komunikacija sledeca = NovaKomunikacija();
+		Komunikacija sledeca = NewKomunikacija(16);
 		Assert.Equal(Color.red, sledeca.tekturaZaSminku.GetPixel(12, 12));
 		Assert.Equal(Color.blue, sledeca.tekturaZaSminkuGlitter.GetPixel(3, 3));
 	}
@@ -263,8 +244,8 @@ public class MakeupTests : GameTest
 		DressBathRoom.brojkaTekstureKupatilo = 3;
 		DressBathRoom.brojkaTekstureKupatiloDole = 5;
 		var maske = pocetak.AddComponent<SrediTekstureSminkanje>();
-		maske.tekstura = Bela();
-		maske.teksturaUsta = Bela();
+		maske.tekstura = White();
+		maske.teksturaUsta = White();
 		maske.tekstura.SetPixel(1, 1, Color.red);
 		maske.teksturaUsta.SetPixel(2, 2, new Color(1f, 1f, 1f, 0.5f));
 		pocetak.SetActive(true);

@@ -61,7 +61,7 @@ public class ManicureTests : GameTest
 		nokti.stickerHolder = new GameObject("Stikeri").transform;
 		nokti.rt = new RenderTexture(512, 512, 24);
 		nokti.rtMask = new RenderTexture(512, 512, 24);
-		nokti.tekturaZaNokti = Bela(); nokti.tekturaZaNoktiBezStikera = Bela(); nokti.tekturaMaskaZaGlitter = Bela();
+		nokti.tekturaZaNokti = White(); nokti.tekturaZaNoktiBezStikera = White(); nokti.tekturaMaskaZaGlitter = White();
 		nokti.noktiSkin = new GameObject("Nokti").AddComponent<SkinnedMeshRenderer>();
 		nokti.noktiDokBojiMat = Mat(); nokti.noktiNormalanMat = Mat();
 		nokti.holderDecals = decals; nokti.holderMaskDecals = decalsMask;
@@ -348,7 +348,7 @@ public class ManicureTests : GameTest
 	{
 		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
 		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
-		NovaKomunikacija();
+		NewKomunikacija();
 		var kameraRuke = new GameObject("KameraRuke").AddComponent<KontrolaKamereManikir>();
 		kameraRuke.transform.position = new Vector3(0f, 5f, -20f);
 		kameraRuke.pozePoziranja = Enumerable.Range(0, 3).Select(i =>

@@ -300,11 +300,7 @@ public class NeedsTests : GameTest
 	{
 		Room();
 		BolestanDijalog bolestan = SickDialog();
-		var kom = new GameObject("Komunikacija");
-		kom.SetActive(false);
-		var k = kom.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = k.tekturaZaNoktiBezStikera = k.tekturaMaskaZaGlitter = k.tekturaZaSminku = k.tekturaZaSminkuGlitter = new Texture2D(2, 2);
-		kom.SetActive(true);
+		NewKomunikacija();
 		protok.UpaliBolestanDijalog();
 		Host.Frame();
 

@@ -59,7 +59,7 @@ public class PhotoTests : SobaTest
 	public void RoomPhotoOpensOnTheShareScreen()
 	{
 		var k = Kontroler(out string folder);
-		NovaKomunikacija();
+		NewKomunikacija();
 
 		k.Slikaj();
 		k.Slikaj();
@@ -140,7 +140,7 @@ public class PhotoTests : SobaTest
 		var k = Kontroler(out string folder);
 		Slika(folder, 1, 10);
 		PlayerPrefs.SetInt("brojka", 1);
-		NovaKomunikacija();
+		NewKomunikacija();
 		Achievementi();
 		Share(k);
 		k.kontrolaProtoka.UpaliShare();

@@ -1,6 +1,8 @@
 // Shared test setup: the host's state is global, so tests run one at a time, each on a fresh host and data folder.
-// Helpers build what a scene would hold: cameras, tappable objects (a box collider), and taps through a camera.
+// Helpers build what a scene would hold: cameras, tappable objects (a box collider), and taps through a camera; and the
+// objects several tests' scenes hold alike: scene 0's "Komunikacija", scene 1's loader, a room's loader.
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -37,4 +39,39 @@ public abstract class GameTest
 
 	/// Press and release on an object, as the player's finger would, seen through a camera.
 	protected static void Tap(Camera camera, GameObject target) => Host.Tap(camera.WorldToScreenPoint(target.transform.position));
+
+	/// A white texture of size × size (white is no makeup and no polish).
+	protected static Texture2D White(int size = 16)
+	{
+		var texture = new Texture2D(size, size);
+		texture.SetPixels(Enumerable.Repeat(Color.white, size * size).ToArray());
+		return texture;
+	}
+
+	/// Scene 0's "Komunikacija" (the native bridge, kept across loads) with its five textures, white, set before Awake
+	/// as the inspector sets them. host/Start.cs's Player.BuildScene0 builds it with the rest of scene 0.
+	protected static Komunikacija NewKomunikacija(int size = 2)
+	{
+		var go = new GameObject("Komunikacija");
+		go.SetActive(false);
+		var k = go.AddComponent<Komunikacija>();
+		k.tekturaZaNokti = White(size); k.tekturaZaNoktiBezStikera = White(size); k.tekturaMaskaZaGlitter = White(size);
+		k.tekturaZaSminku = White(size); k.tekturaZaSminkuGlitter = White(size);
+		go.SetActive(true);
+		return k;
+	}
+
+	/// Registers scene 1, the between-scenes loader, as the start builds it: it loads BeetweenScenesManager.sceneToLoad.
+	protected static void RegisterLoaderScene() => Host.Scene(1, "MedjuScena", () => Player.BuildScene1());
+
+	/// A room's loader: switched on, it loads scene 1.
+	protected static GameObject NewRoomLoader()
+	{
+		var loader = new GameObject("Loader");
+		loader.SetActive(false);
+		var bar = new GameObject("loader_bar");
+		bar.transform.SetParent(loader.transform, false);
+		loader.AddComponent<Loader>().loader_bar = bar.transform;
+		return loader;
+	}
 }

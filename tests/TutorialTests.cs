@@ -25,8 +25,8 @@ public class TutorialTests : GameTest, IDisposable
 		KontrolaDijaloga.aktivanDijalog = KontrolaAnimacija.zabranaKlika = SpavacaSoba.spavaAvatar = false;
 		KontrolaEnergija.bolestanJe = false;
 		BeetweenScenesManager.sceneToLoad = 1;
-		FlowTests.BuildKomunikacija();
-		FlowTests.RegisterLoaderScene();
+		NewKomunikacija();
+		RegisterLoaderScene();
 	}
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
@@ -102,7 +102,7 @@ public class TutorialTests : GameTest, IDisposable
 		handBathroom = Child("RukaKupatilo", rootHud.transform, false);
 		var handBedroom = Child("RukaSpavaca", rootHud.transform, false);
 		nameYourPet = Child("NameYourPet", null, false);
-		loader = FlowTests.NewLoader();
+		loader = NewRoomLoader();
 
 		pet = new GameObject("KontrolaAnimacijaTut").AddComponent<KontrolaAnimacijaTut>();
 		pet.niz_animacija = Enumerable.Range(0, 21).Select(i => new KontrolaAnimacijaTut.Animacija
