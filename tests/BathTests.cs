@@ -14,8 +14,8 @@ public abstract class SobaTest : GameTest, IDisposable
 
 	protected SobaTest()
 	{
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
-		main = NewCamera("MainCamera", Vector3.zero, "MainCamera");
+		hud = NewHudCamera(100f);
+		main = NewMainCamera();
 		KontrolaEnergija.bolestanJe = KontrolaEnergija.umoranJe = KontrolaEnergija.gladanJe = KontrolaEnergija.smorenJe = false;
 		KontrolaEnergija.mozeDaKaki = false;
 		KontrolaAnimacija.zabranaKlika = KontrolaAnimacija.PromenioOutfit = false;

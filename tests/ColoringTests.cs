@@ -49,7 +49,7 @@ public class ColoringTests : GameTest
 	Bojanka Build()
 	{
 		var s = new Bojanka();
-		s.hud = NewCamera("HudCamera", Vector3.zero);
+		s.hud = NewHudCamera();
 		s.mainCam = NewCamera("MainCam", new Vector3(100f, 0f, 0f), "GameController");
 		s.loader = new GameObject("Loader");
 		s.loader.SetActive(false);

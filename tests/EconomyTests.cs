@@ -36,7 +36,7 @@ public abstract class HudScenaTest : GameTest
 
 	void Build()
 	{
-		hud = NewCamera("HudCamera", Vector3.zero);
+		hud = NewHudCamera();
 		NewKomunikacija();
 		zvuk = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
 		animacije = new GameObject("Animacije").AddComponent<KontrolaAnimacija>();

@@ -58,9 +58,9 @@ public class FlowTests : GameTest, IDisposable
 	/// Scene 24 as the editor would hold it; the rooms' HUD and 3D views start hidden until the hub shows view 0.
 	void BuildLivingRoom()
 	{
-		main = NewCamera("Main Camera", Vector3.zero, "MainCamera");
+		main = NewMainCamera();
 		main.gameObject.AddComponent<MoveHipnotised>();
-		hud = NewCamera("HudCamera", new Vector3(50f, 0f, 0f));
+		hud = NewHudCamera(50f);
 		var hubObject = new GameObject("KontrolaProtokaKrozEkrane");
 		hubObject.SetActive(false);
 

@@ -30,8 +30,8 @@ public class KitchenTests : GameTest
 	/// (colliders seen by the main camera, the mouth in HUD coordinates), the energy controller, the flow and the dialogs.
 	void Kitchen()
 	{
-		hud = NewCamera("HUDCamera", Vector3.zero);
-		glavna = NewCamera("Main Camera", new Vector3(50f, 0f), "MainCamera");
+		hud = NewHudCamera();
+		glavna = NewMainCamera(50f);
 		zvuk = NeedsTests.Sounds();
 		dijalozi = NeedsTests.Dialogs(zvuk);
 		energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();

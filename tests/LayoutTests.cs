@@ -243,7 +243,7 @@ public class LayoutTests : GameTest
 	[Fact]
 	public void CategoryStripArrowMovesOneStepAndChildTapIsLogged()
 	{
-		Camera hud = NewCamera("HUDCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		Slajder_i_Kliker slider = Strip(hud, out Transform strip, out Transform right);
 		slider.Zadnja_pozicija(1.5f);
 
@@ -258,7 +258,7 @@ public class LayoutTests : GameTest
 	[Fact]
 	public void CategoryStripPressDraggedPastThresholdClicksNothing()
 	{
-		Camera hud = NewCamera("HUDCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		Slajder_i_Kliker slider = Strip(hud, out Transform strip, out _);
 		slider.Zadnja_pozicija(1.5f);
 		Vector3 from = hud.WorldToScreenPoint(strip.GetChild(4).position);
@@ -303,7 +303,7 @@ public class LayoutTests : GameTest
 	[Fact]
 	public void ScrollingListTapsSendTheButtonAndDragsSettleInsideTheLimits()
 	{
-		Camera hud = NewCamera("HUDCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		List(hud, out Transform list, out Receiver receiver, out Transform background);
 
 		Tap(hud, list.GetChild(2).gameObject);
@@ -327,7 +327,7 @@ public class LayoutTests : GameTest
 	[Fact]
 	public void ScrollingListBackgroundTapIsAFingerDown()
 	{
-		Camera hud = NewCamera("HUDCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		List(hud, out _, out Receiver receiver, out Transform background);
 		Tap(hud, background.gameObject);
 		Assert.Equal(new[] { "FingerDown" }, receiver.received);

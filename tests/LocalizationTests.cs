@@ -41,7 +41,7 @@ public class LocalizationTests : GameTest
 	[Fact]
 	public void PickingALanguageChangesTheInterface()
 	{
-		Camera hud = NewCamera("HudCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		new GameObject("SetAllElements");
 		var ekran = Inactive<JezikEkran>("JezikEkran");
 		ekran.HudCamera = hud;

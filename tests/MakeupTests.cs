@@ -17,7 +17,7 @@ public class MakeupTests : GameTest
 	/// (its texture spans the box: x and y from −2 to 2) and the painter.
 	void Soba()
 	{
-		kamera = NewCamera("Main Camera", Vector3.zero, "MainCamera");
+		kamera = NewMainCamera();
 		komunikacija = NewKomunikacija(16);
 		lice = Button("Lice", null, Vector3.zero);
 		lice.transform.localScale = new Vector3(4f, 4f, 1f);

@@ -46,8 +46,8 @@ public class ManicureTests : GameTest
 	/// (child 1, KontrolaLakiranja, off), the finger collider, the decal holders and the cameras.
 	void Salon()
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
+		kamera = NewMainCamera();
+		hud = NewHudCamera(100f);
 		Camera platno = NewCamera("CanvasCamera", new Vector3(200f, 0f, 0f));
 		Host.Prefab("ResourcesManikir/Stickers/StickerManikirZaPrst", Stiker("StickerManikirZaPrst"));
 		var decal = new GameObject("BrushDecal");
@@ -203,8 +203,8 @@ public class ManicureTests : GameTest
 	/// The sticker shop: three holders with price tags (price 100, none owned), the buttons, the page slider.
 	void Prodavnica(int koina)
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
+		kamera = NewMainCamera();
+		hud = NewHudCamera(100f);
 		var stikerPrefab = new GameObject("StikerManikir");
 		new GameObject("Okvir").transform.SetParent(stikerPrefab.transform, false);
 		var slika = new GameObject("Slika");
@@ -322,7 +322,7 @@ public class ManicureTests : GameTest
 	[Fact]
 	public void StickerIsSelectedMovedAndClosed()
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
+		kamera = NewMainCamera();
 		GameObject stiker = Stiker("1Nalepnica");
 		var kontrola = stiker.AddComponent<StikerControlManikir>();
 		kontrola.comandButtons = stiker.transform.GetChild(1).gameObject;
@@ -346,8 +346,8 @@ public class ManicureTests : GameTest
 	[Fact]
 	public void PosingMovesTheCameraAndThePhotoEndsIt()
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
+		kamera = NewMainCamera();
+		hud = NewHudCamera(100f);
 		NewKomunikacija();
 		var kameraRuke = new GameObject("KameraRuke").AddComponent<KontrolaKamereManikir>();
 		kameraRuke.transform.position = new Vector3(0f, 5f, -20f);

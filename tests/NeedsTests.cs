@@ -26,7 +26,7 @@ public class NeedsTests : GameTest
 	void Room()
 	{
 		zvuk = Sounds();
-		hud = NewCamera("HUDCamera", Vector3.zero);
+		hud = NewHudCamera();
 		dijalozi = Dialogs(zvuk);
 		energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 		protok = Flow(dijalozi);
@@ -122,7 +122,7 @@ public class NeedsTests : GameTest
 	public void RoomButtonsShowTheMetersAndTheLowFoodOverlayFades()
 	{
 		PlayerPrefs.SetInt("EnergijaKuhinjaSoba", 2);
-		Camera hudCamera = NewCamera("HUDCamera", Vector3.zero);
+		Camera hudCamera = NewHudCamera();
 		DugmeSoba[] dugmad = { RoomButton("DnevnaDugme"), RoomButton("KuhinjaDugme"), RoomButton("KupatiloDugme"), RoomButton("SpavacaDugme") };
 		var sredina = new GameObject("DugmiciSredina").AddComponent<DugmiciSredina>();
 		sredina.HUDCamera = hudCamera;

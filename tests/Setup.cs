@@ -27,6 +27,12 @@ public abstract class GameTest
 		return camera;
 	}
 
+	/// The HUD camera, named as the scripts find it ("HUDCamera"), looking at x.
+	protected static Camera NewHudCamera(float x = 0f) => NewCamera("HUDCamera", new Vector3(x, 0f, 0f));
+
+	/// The main camera (Camera.main), looking at x.
+	protected static Camera NewMainCamera(float x = 0f) => NewCamera("Main Camera", new Vector3(x, 0f, 0f), "MainCamera");
+
 	/// An object the scripts' raycasts can hit by name.
 	protected static GameObject Button(string name, Transform parent, Vector3 position)
 	{

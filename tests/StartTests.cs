@@ -385,7 +385,7 @@ public class StartTests : GameTest
 	[Fact]
 	public void NotificationPromptPausesTheGameUntilOkIsTapped()
 	{
-		Camera hud = NewCamera("HudCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		var dijalog = new GameObject("NotifPermisija");
 		dijalog.SetActive(false);
 		var prompt = dijalog.AddComponent<notifPermisijaDijalog>();
@@ -407,7 +407,7 @@ public class StartTests : GameTest
 	[Fact]
 	public void MicrophonePromptInTheRoomPausesTheGameUntilOkIsTapped()
 	{
-		Camera hud = NewCamera("HudCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		var dijalog = new GameObject("MikrofonGlavna");
 		dijalog.SetActive(false);
 		var prompt = dijalog.AddComponent<MIkrofonEkranGlavnaScena>();
@@ -431,7 +431,7 @@ public class StartTests : GameTest
 	public void MicrophoneScreenOkOpensTheTutorialOnceThenTheLoader(bool tutorijalVidjen)
 	{
 		if (tutorijalVidjen) PlayerPrefs.SetString("tutorijal111", "sss");
-		Camera hud = NewCamera("HudCamera", Vector3.zero);
+		Camera hud = NewHudCamera();
 		var ekran = new GameObject("MikrofonEkran");
 		ekran.SetActive(false);
 		var mikrofon = ekran.AddComponent<MikrofonEkranPrvaScena>();

@@ -63,8 +63,8 @@ public class TutorialTests : GameTest, IDisposable
 	/// The tutorial scene; its rooms start hidden until the flow opens the living room.
 	void BuildTutorial()
 	{
-		main = NewCamera("Main Camera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(50f, 0f, 0f));
+		main = NewMainCamera();
+		hud = NewHudCamera(50f);
 
 		var sounds = new GameObject("KontrolaZvuka").AddComponent<KontrolaZvuka>();
 		sounds.zvuciImplementirani = true;
