@@ -28,9 +28,6 @@ public abstract class SobaTest : GameTest, IDisposable
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 
-	protected static GameObject[] Grupa(string ime, int n) =>
-		Enumerable.Range(0, n).Select(i => { var g = new GameObject(ime + i); g.SetActive(false); return g; }).ToArray();
-
 	protected static KontrolaEnergija Energija(int kupatilo = 100, int spavaca = 100)
 	{
 		PlayerPrefs.SetInt("EnergijaKupatiloSoba", kupatilo);
@@ -49,7 +46,7 @@ public abstract class SobaTest : GameTest, IDisposable
 		a.avatarAnimatorKuce = go.AddComponent<Animator>();
 		a.pustiZvuk = zvuci;
 		a.objekatZaSlushanje = new GameObject("Slusanje");
-		a.trideSve = Grupa("Sve3D", 1)[0];
+		a.trideSve = Inactive("Sve3D");
 		go.SetActive(true);
 		return a;
 	}
@@ -64,29 +61,27 @@ public abstract class SobaTest : GameTest, IDisposable
 		k.animacije = animacije;
 		k.kojiZvuk = zvuci;
 		k.ekrani3d = go.AddComponent<KontrolaEkrana3D>();
-		k.ekrani3d.sobe3D = Grupa("Soba3D", 3);
+		k.ekrani3d.sobe3D = Many("Soba3D", 3);
 		k.ekrani3d.sve3D = new GameObject("Sve3D");
 		k.hudEkrani = go.AddComponent<KontrolaEkranaHUD>();
-		k.hudEkrani.sobe2D = Grupa("Soba2D", 3);
+		k.hudEkrani.sobe2D = Many("Soba2D", 3);
 		k.fullscreenEkrani = go.AddComponent<KontrolaFullScreenEkrana>();
-		k.fullscreenEkrani.ekraniFullScreen = Grupa("Ekran", 20);
+		k.fullscreenEkrani.ekraniFullScreen = Many("Ekran", 20);
 		k.dijalozi = go.AddComponent<KontrolaDijaloga>();
-		k.dijalozi.dijaloziSvi = Grupa("Dijalog", 26);
+		k.dijalozi.dijaloziSvi = Many("Dijalog", 26);
 		k.dijalozi.pustiZvuk = zvuci;
 		k.kontrolaBubbles = go.AddComponent<KontrolaBubbles>();
-		k.kontrolaBubbles.bubbles = Grupa("Bubble", 12);
+		k.kontrolaBubbles.bubbles = Many("Bubble", 12);
 		k.kontrolaBubbles.animacije = animacije;
 		k.ZajednickoZaSobe = new GameObject("ZajednickoZaSobe");
 		k.mainRoom = new GameObject("MainRoom");
-		k.mainLoader = Grupa("Loader", 1)[0];
+		k.mainLoader = Inactive("Loader");
 		go.SetActive(true);
 		return k;
 	}
 
 	protected static void Achievementi() =>
 		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = new GameObject("GPlay").AddComponent<GPlaySkripta>();
-
-	protected static Material Materijal() => new Material(Shader.Find("Standard"));
 }
 
 public class BathTests : SobaTest
@@ -101,7 +96,7 @@ public class BathTests : SobaTest
 
 	static GameObject Zvezdice()
 	{
-		var z = Grupa("Zvezdice", 1)[0];
+		var z = Inactive("Zvezdice");
 		z.AddComponent<KretanjeZvezdica>();
 		return z;
 	}
@@ -319,7 +314,7 @@ public class BathTests : SobaTest
 		k.pozicijaUsta.position = new Vector3(100f, 0f, 0f);
 		k.drzacPene = new GameObject("DrzacPene").transform;
 		k.drzacPene.position = new Vector3(100f, 0f, 0f);
-		k.penaPasta = Grupa("Pena", 1)[0];
+		k.penaPasta = Inactive("Pena");
 		k.penaPasta.AddComponent<CapsuleCollider>().enabled = false;
 		k.efekatKadOpereZube = new GameObject("Efekat");
 		k.Hand = new GameObject("Ruka");
@@ -415,12 +410,12 @@ public class BathTests : SobaTest
 		var go = new GameObject("Pozadina");
 		go.SetActive(false);
 		var materijali = go.AddComponent<PodesiMaterijalePranjeZuba>();
-		materijali.glavniMat = Materijal();
-		materijali.headMat = Materijal();
-		materijali.eyeMat = Materijal();
+		materijali.glavniMat = NewMaterial();
+		materijali.headMat = NewMaterial();
+		materijali.eyeMat = NewMaterial();
 		var pozadina = go.AddComponent<PodesiPozadinePranjeZuba>();
-		pozadina.zidPranjeZuba = Materijal();
-		pozadina.plocicePranjeZuba = Materijal();
+		pozadina.zidPranjeZuba = NewMaterial();
+		pozadina.plocicePranjeZuba = NewMaterial();
 		pozadina.plocicePranjeZuba.mainTextureScale = Vector2.zero;
 		pozadina.sredinaOgledalo = new GameObject("Ogledalo");
 
@@ -444,7 +439,7 @@ public class BathTests : SobaTest
 		var scena = go.AddComponent<PranjeZubaSobaPosebnaScena>();
 		scena.kojiZvuk = zvuci;
 		scena.HudCamera = hud;
-		scena.LoaderZaSobuKupatilo = Grupa("Loader", 1)[0];
+		scena.LoaderZaSobuKupatilo = Inactive("Loader");
 		scena.animacijePranjeZuba = AnimacijePranjaZuba();
 		var oko = Button("DesnoOkoKoliderZaKlik", null, new Vector3(98f, 2f, 0f));
 		var close = Button("CloseDugme", null, new Vector3(100f, 4f, 0f));
@@ -471,21 +466,21 @@ public class BathTests : SobaTest
 		t.HudCamera = hud;
 		t.zvuci = zvuci;
 		t.animacije = Animacije<KontrolaAnimacijaTusiranje>();
-		t.LoaderZaSobuKupatilo = Grupa("Loader", 1)[0];
+		t.LoaderZaSobuKupatilo = Inactive("Loader");
 		t.Scale3DModela = new GameObject("Model").transform;
 		t.SapunAnim = new GameObject("SapunAnim");
 		t.SapunCeoTransform = Button("Sapunce", null, new Vector3(7f, -8f, 66.3f)).transform;
 		t.TusCeoTransform = Button("TUSSS", null, new Vector3(-7f, -6f, 108.3f)).transform;
 		t.drzacPeneVeliki = new GameObject("PenaVelika").transform;
 		t.drzacPeneMali = new GameObject("PenaMala").transform;
-		t.penaPrefab = Grupa("Pena", 4);
+		t.penaPrefab = Many("Pena", 4);
 		foreach (var pena in t.penaPrefab) new GameObject("Mehur").transform.SetParent(pena.transform);
 		t.vodaTus = new GameObject("Voda");
 		t.TusBlandShape = new GameObject("TusOblik").AddComponent<SkinnedMeshRenderer>();
 		t.Hand1 = new GameObject("Ruka1");
 		t.Hand2 = new GameObject("Ruka2");
 		t.muve = new GameObject("Muve");
-		t.strokaMat = Materijal();
+		t.strokaMat = NewMaterial();
 		t.novcic = Novcic();
 		t.zvezdiceEfekat = Zvezdice();
 		t.targetNovcic = new GameObject("Cilj");
@@ -580,12 +575,12 @@ public class BathTests : SobaTest
 		s.MainCamera = main;
 		s.energije = energije;
 		s.zvuci = zvuci;
-		s.zvezdiceSpavanje = Grupa("ZvezdiceSpavanje", 1)[0];
+		s.zvezdiceSpavanje = Inactive("ZvezdiceSpavanje");
 		s.potionDugmeText = new GameObject("PotionText").AddComponent<TextMesh>();
 		s.lampeAnim = new GameObject[0];
 		s.decorScript = new GameObject("Decor").AddComponent<DressBedRoom>();
 		s.dressUpScript = new GameObject("DressUp").AddComponent<DressCharacter>();
-		s.potionSpavanjeEfekat = Grupa("PotionEfekat", 1)[0];
+		s.potionSpavanjeEfekat = Inactive("PotionEfekat");
 		s.potionSpavanjeEfekat.AddComponent<SpavanjeEfekat>();
 		return s;
 	}

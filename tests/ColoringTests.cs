@@ -36,16 +36,6 @@ public class ColoringTests : GameTest
 		Host.Run(0.1f);
 	}
 
-	static T Add<T>(string name, Transform parent) where T : Component
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		if (parent != null) go.transform.SetParent(parent, false);
-		return go.AddComponent<T>();
-	}
-
-	static Material NewMaterial() => new Material(Shader.Find("Standard"));
-
 	Bojanka Build()
 	{
 		var s = new Bojanka();
@@ -54,7 +44,7 @@ public class ColoringTests : GameTest
 		s.loader = new GameObject("Loader");
 		s.loader.SetActive(false);
 
-		s.sounds = Add<SoundControl>("Sounds", null);
+		s.sounds = Inactive<SoundControl>("Sounds", null);
 		s.sounds.Sounds = Enumerable.Range(0, 12).Select(i =>
 		{
 			var a = s.sounds.gameObject.AddComponent<AudioSource>();
@@ -63,15 +53,15 @@ public class ColoringTests : GameTest
 			return a;
 		}).ToArray();
 
-		s.screens = Add<ScreensControl>("Screens", null);
-		s.dialogs = Add<DialogsControl>("DialogsControl", null);
-		var com = Add<CommunicationColoringPages>("CommunicationColoringPages", null);
+		s.screens = Inactive<ScreensControl>("Screens", null);
+		s.dialogs = Inactive<DialogsControl>("DialogsControl", null);
+		var com = Inactive<CommunicationColoringPages>("CommunicationColoringPages", null);
 		com.scrControl = s.screens;
 		com.dialogControl = s.dialogs;
 		com.loader = s.loader;
 
 		// 0: library of 20 pages; page 10 premium, page 12 opens at level 5, the rest cost 50 coins.
-		s.library = Add<LibraryScreen>("LibraryScreen", s.screens.transform);
+		s.library = Inactive<LibraryScreen>("LibraryScreen", s.screens.transform);
 		s.library.HudCamera = s.hud;
 		s.library.screenControl = s.screens;
 		s.library.xml = s.library.gameObject.AddComponent<xmlParserColoringPages>();
@@ -103,13 +93,13 @@ public class ColoringTests : GameTest
 		Button("CoinsHolderDugme", s.library.transform, new Vector3(7f, 4f, 0f));
 
 		// 1: the paint screen, stickers seen by the camera tagged "GameController".
-		var paintScreen = Add<PaintScreen>("PaintScreen", s.screens.transform);
+		var paintScreen = Inactive<PaintScreen>("PaintScreen", s.screens.transform);
 		s.paint = paintScreen.gameObject.AddComponent<PaintControlLogic>();
 		s.paint.paintPlaneMat = NewMaterial();
 		paintScreen.paintControl = s.library.paintControl = s.screens.paintControl = s.paint;
 
 		// 2: sharing: default share, Facebook, Twitter, Instagram, save; and Next.
-		s.share = Add<ShareScreen>("ShareScreen", s.screens.transform);
+		s.share = Inactive<ShareScreen>("ShareScreen", s.screens.transform);
 		s.share.HudCamera = s.hud;
 		s.share.sharePlaneMat = NewMaterial();
 		s.share.screenControl = s.screens;
@@ -119,7 +109,7 @@ public class ColoringTests : GameTest
 		Button("NextButton", s.share.transform, new Vector3(6f, 3f, 0f));
 
 		// 3: room decor.
-		s.decor = Add<ZaRoomDecorEkran>("ZaRoomDecorEkran", s.screens.transform);
+		s.decor = Inactive<ZaRoomDecorEkran>("ZaRoomDecorEkran", s.screens.transform);
 		s.decor.HudCamera = s.hud;
 		s.decor.paintScreen = paintScreen;
 		Button("tapToContinue", s.decor.transform, new Vector3(0f, 3f, 0f));
@@ -128,7 +118,7 @@ public class ColoringTests : GameTest
 		paintScreen.roomDecorScreen = s.decor.gameObject;
 
 		// 5: the coin shop, 18 items on a grid.
-		s.shop = Add<ShopZaCoinsEkranMIniGames>("6ShopZaCoinsEkran", s.screens.transform);
+		s.shop = Inactive<ShopZaCoinsEkranMIniGames>("6ShopZaCoinsEkran", s.screens.transform);
 		s.shop.HudCamera = s.hud;
 		s.shop.screenControl = s.screens;
 		s.shop.kojiZvuk = s.sounds;
@@ -151,7 +141,7 @@ public class ColoringTests : GameTest
 		s.screens.coinsNum = new[] { new GameObject("Coins0").AddComponent<TextMesh>(), new GameObject("Coins1").AddComponent<TextMesh>() };
 
 		// Dialogs, in front of the screens: 0 unlock, 1 low memory, 2 "are you sure".
-		s.unlock = Add<UnlockDialog>("UnlockDialog", s.dialogs.transform);
+		s.unlock = Inactive<UnlockDialog>("UnlockDialog", s.dialogs.transform);
 		s.unlock.HudCamera = s.hud;
 		s.unlock.mainCma = s.mainCam.gameObject;
 		s.unlock.screenControl = s.screens;
@@ -161,11 +151,11 @@ public class ColoringTests : GameTest
 		s.unlock.ButtonsPosition = Enumerable.Range(0, 6).Select(i => new Vector3(-6f + 2.4f * i, -2f, -5f)).ToArray();
 		s.unlock.Buttons = new[] { "WatchVideoButton", "SubscribeButton", "LikeCPButton", "FollowButton", "TwittButton", "DefaultShareButton" }
 			.Select(n => Button(n, s.unlock.transform, Vector3.zero).transform).ToArray();
-		var lowMemo = Add<LowMemoDialog>("LowMemoDialog", s.dialogs.transform);
+		var lowMemo = Inactive<LowMemoDialog>("LowMemoDialog", s.dialogs.transform);
 		lowMemo.HudCamera = s.hud;
 		lowMemo.dialogCon = s.dialogs;
 		Button("OkButton", lowMemo.transform, new Vector3(0f, -2f, -5f));
-		var sure = Add<AreYouSureDialog>("AreYouSureDialog", s.dialogs.transform);
+		var sure = Inactive<AreYouSureDialog>("AreYouSureDialog", s.dialogs.transform);
 		sure.HudCamera = s.hud;
 		sure.dialogCon = s.dialogs;
 		sure.paintScreen = paintScreen;

@@ -52,12 +52,12 @@ public abstract class HudScenaTest : GameTest
 		var full = new GameObject("FullScreen").AddComponent<KontrolaFullScreenEkrana>();
 		full.ekraniFullScreen = ekrani;
 		for (int i = 0; i < ekrani.Length; i++)
-			ekrani[i] = Prazan(i == 2 ? "2LevelUpEkran" : i == 6 ? "6ShopZaCoinsEkran" : i == 17 ? "17LevelUpEkranRaste" : i + "Ekran");
+			ekrani[i] = Inactive(i == 2 ? "2LevelUpEkran" : i == 6 ? "6ShopZaCoinsEkran" : i == 17 ? "17LevelUpEkranRaste" : i + "Ekran");
 		dijalozi = new GameObject("Dijalozi").AddComponent<KontrolaDijaloga>();
 		dijalozi.dijaloziSvi = dijalog;
 		dijalozi.pustiZvuk = zvuk;
 		dijalozi.animacije = animacije;
-		for (int i = 0; i < dijalog.Length; i++) dijalog[i] = Prazan(i + "Dijalog");
+		for (int i = 0; i < dijalog.Length; i++) dijalog[i] = Inactive(i + "Dijalog");
 		protok = Na<KontrolaProtokaKrozEkrane>(new GameObject("KontrolaProtokaKrozEkrane"));
 		protok.ekrani3d = sobe3d;
 		protok.hudEkrani = sobeHud;
@@ -66,18 +66,11 @@ public abstract class HudScenaTest : GameTest
 		protok.rewardObjekti = new[] { new GameObject("Koini"), new GameObject("Beba") };
 		koini = new GameObject("CoinsController").AddComponent<CoinsKontroler>();
 		koini.brojCoinaTextovi = new[] { new GameObject("BrojKoina").AddComponent<TextMesh>() };
-		nivo = Na<LevelKontroler>(Prazan("LevelController"));
+		nivo = Na<LevelKontroler>(Inactive("LevelController"));
 		protok.lvlKontroler = nivo;
 		nivo.gameObject.SetActive(true);
 		var gPlay = new GameObject("GooglePlay").AddComponent<GPlaySkripta>();
 		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = gPlay;
-	}
-
-	protected static GameObject Prazan(string name)
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go;
 	}
 
 	/// Adds a script to an object and fills its inspector fields: the scene's shared parts by type, and for each empty
@@ -91,26 +84,12 @@ public abstract class HudScenaTest : GameTest
 			Object s = System.Array.Find(shared, o => o != null && f.FieldType.IsInstanceOfType(o));
 			if (s != null) f.SetValue(c, s);
 			else if (f.GetValue(c) != null && !f.GetValue(c).Equals(null)) continue;
-			else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Dete(go, f.Name));
+			else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(f.Name, go.transform));
 			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly == typeof(GameObject).Assembly
 				&& !typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
-				f.SetValue(c, Dete(go, f.Name).AddComponent(f.FieldType));
+				f.SetValue(c, Child(f.Name, go.transform).AddComponent(f.FieldType));
 		}
 		return c;
-	}
-
-	protected static GameObject Dete(GameObject parent, string name)
-	{
-		var go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
-	protected static GameObject[] Deca(GameObject parent, string name, int count)
-	{
-		var all = new GameObject[count];
-		for (int i = 0; i < count; i++) all[i] = Dete(parent, name + i);
-		return all;
 	}
 
 	/// A tappable button on a screen or dialog, each at its own place on the HUD.
@@ -122,7 +101,6 @@ public abstract class HudScenaTest : GameTest
 
 	protected void Tap(GameObject button) => Tap(hud, button);
 	protected static void TapPrazno() => Host.Tap(new Vector3(2f, 2f, 0f));
-	protected static void Pritisni(KeyCode key) { Host.KeyDown(key); Host.Frame(); Host.KeyUp(key); Host.Frame(); }
 }
 
 public class EconomyTests : HudScenaTest
@@ -134,12 +112,12 @@ public class EconomyTests : HudScenaTest
 	{
 		PlayerPrefs.SetInt("brojKoina", 500);
 		Soba();
-		var holder = Prazan("CoinsHolderDugme");
-		var dugme = holder.AddComponent<CoinsHolderDugme>();
+		var dugme = Inactive<CoinsHolderDugme>("CoinsHolderDugme");
+		Transform holder = dugme.transform;
 		dugme.brojCoinaTxt = koini.brojCoinaTextovi[0];
-		dugme.grafika1 = Dete(holder, "g1"); dugme.grafika2 = Dete(holder, "g2"); dugme.grafika3 = Dete(holder, "g3");
-		dugme.grafika4 = Dete(holder, "g4"); dugme.grafika5 = Dete(holder, "g5");
-		holder.SetActive(true);
+		dugme.grafika1 = Child("g1", holder); dugme.grafika2 = Child("g2", holder); dugme.grafika3 = Child("g3", holder);
+		dugme.grafika4 = Child("g4", holder); dugme.grafika5 = Child("g5", holder);
+		dugme.gameObject.SetActive(true);
 		var zvezda = new GameObject("Zvezdica");
 		zvezda.SetActive(false);
 		var let = zvezda.AddComponent<KretanjeZvezdica>();
@@ -195,7 +173,7 @@ public class EconomyTests : HudScenaTest
 	{
 		var shop = Na<ShopZaCoinsEkran>(ekrani[6]);
 		shop.ceneInapovaTXT = new TextMesh[6];
-		for (int i = 0; i < 6; i++) shop.ceneInapovaTXT[i] = Dete(ekrani[6], "cena" + i).AddComponent<TextMesh>();
+		for (int i = 0; i < 6; i++) shop.ceneInapovaTXT[i] = Child("cena" + i, ekrani[6].transform).AddComponent<TextMesh>();
 		shop.Dugmici = new Transform[artikli.Length];
 		shop.PozicijeDugmica = new Vector3[artikli.Length];
 		for (int i = 0; i < artikli.Length; i++)
@@ -262,7 +240,7 @@ public class EconomyTests : HudScenaTest
 		protok.UpaliShopZaCoins();
 		Host.Frame();
 		Frizider7Potions.shopIzFrizidera = true;
-		Pritisni(KeyCode.Escape);
+		PressKey(KeyCode.Escape);
 		Assert.False(Frizider7Potions.shopIzFrizidera);
 		Assert.True(dijalog[25].activeSelf);
 	}
@@ -272,11 +250,11 @@ public class EconomyTests : HudScenaTest
 	BuyFullGameEkran KupiIgru()
 	{
 		var buy = Na<BuyFullGameEkran>(ekrani[15]);
-		buy.costumesOut = Deca(ekrani[15], "kostim", 3);
-		buy.costumesHairs = Deca(ekrani[15], "kosa", 3);
-		buy.OutFit = Deca(ekrani[15], "outfit", 4);
-		buy.Kape = Deca(ekrani[15], "kapa", 3);
-		buy.Naocare = Deca(ekrani[15], "naocare", 2);
+		buy.costumesOut = Many("kostim", 3, ekrani[15].transform, true);
+		buy.costumesHairs = Many("kosa", 3, ekrani[15].transform, true);
+		buy.OutFit = Many("outfit", 4, ekrani[15].transform, true);
+		buy.Kape = Many("kapa", 3, ekrani[15].transform, true);
+		buy.Naocare = Many("naocare", 2, ekrani[15].transform, true);
 		return buy;
 	}
 
@@ -289,8 +267,8 @@ public class EconomyTests : HudScenaTest
 		var kupi = Dugme("BuyFullGameDugme", ekrani[15]);
 		Na<PosleKupovineDIjalog>(dijalog[21]);
 		var ok = Dugme("OKDugme", dijalog[21]);
-		var settings = Prazan("settingsEkranCeo").AddComponent<settingsEkranCeo>();
-		settings.restoreDugme = Deca(settings.gameObject, "restore", 1);
+		var settings = Inactive<settingsEkranCeo>("settingsEkranCeo");
+		settings.restoreDugme = Many("restore", 1, settings.transform, true);
 		settings.gameObject.SetActive(true);
 		Host.Frame();
 		Assert.True(settings.restoreDugme[0].activeSelf);
@@ -323,11 +301,11 @@ public class EconomyTests : HudScenaTest
 	{
 		Soba();
 		var offer = Na<SpecialOfferDijalog>(ekrani[18]);
-		offer.costumesOut = Deca(ekrani[18], "kostim", 3);
-		offer.costumesHairs = Deca(ekrani[18], "kosa", 3);
-		offer.OutFit = Deca(ekrani[18], "outfit", 4);
-		offer.Kape = Deca(ekrani[18], "kapa", 3);
-		offer.Naocare = Deca(ekrani[18], "naocare", 2);
+		offer.costumesOut = Many("kostim", 3, ekrani[18].transform, true);
+		offer.costumesHairs = Many("kosa", 3, ekrani[18].transform, true);
+		offer.OutFit = Many("outfit", 4, ekrani[18].transform, true);
+		offer.Kape = Many("kapa", 3, ekrani[18].transform, true);
+		offer.Naocare = Many("naocare", 2, ekrani[18].transform, true);
 		var kupi = Dugme("BuySpecialDugme", ekrani[18]);
 		var x = Dugme("xDugmeBuyFullGame", ekrani[18]);
 		Host.Frame();
@@ -380,7 +358,7 @@ public class EconomyTests : HudScenaTest
 		Soba();
 		Host.Frame();
 		Assert.False(nivo.specialOfferDugme.activeSelf);
-		Pritisni(KeyCode.Y);
+		PressKey(KeyCode.Y);
 		Assert.Equal(5, PlayerPrefs.GetInt("TrenutniLevel"));
 		Assert.True(Komunikacija.prikaziSpecial);
 		Assert.True(nivo.specialOfferDugme.activeSelf);
@@ -397,7 +375,7 @@ public class EconomyTests : HudScenaTest
 		Soba();
 		Host.Frame();
 		Host.NativeSend("Komunikacija", "KupioInApp", "InAppFullGame");
-		Pritisni(KeyCode.Y);
+		PressKey(KeyCode.Y);
 		Assert.Equal(5, PlayerPrefs.GetInt("TrenutniLevel"));
 		Assert.False(Komunikacija.prikaziSpecial);
 		Assert.False(nivo.specialOfferDugme.activeSelf);
@@ -410,7 +388,7 @@ public class EconomyTests : HudScenaTest
 		PlayerPrefs.SetInt("VelicinaPande", 6);
 		Soba();
 		Host.Frame();
-		Pritisni(KeyCode.Y);
+		PressKey(KeyCode.Y);
 		Assert.Equal(6, PlayerPrefs.GetInt("VelicinaPande"));
 		Assert.True(ekrani[2].activeSelf);
 		Assert.False(ekrani[17].activeSelf);
@@ -423,7 +401,7 @@ public class EconomyTests : HudScenaTest
 
 	ItemsControllScript Predmeti(GameObject ekran, params LevelElement[] dnevna)
 	{
-		var items = Na<ItemsControllScript>(Prazan("SetAllElements"));
+		var items = Na<ItemsControllScript>(Inactive("SetAllElements"));
 		var sobe = new GameObject("DressKontrole");
 		items.livingControll = sobe.AddComponent<DressLiving>();
 		items.kitchenControll = sobe.AddComponent<DressKitchen>();
@@ -435,9 +413,9 @@ public class EconomyTests : HudScenaTest
 		foreach (string polje in new[] { "levelUpItem", "levelUpRasteItem" })
 			for (int i = 0; i < 3; i++)
 			{
-				var item = Dete(ekran, polje + i);
+				var item = Child(polje + i, ekran.transform);
 				var prikaz = item.AddComponent<ElementsToUnlockInterface>();
-				prikaz.icons = Deca(item, "ikona", 29);
+				prikaz.icons = Many("ikona", 29, item.transform, true);
 				prikaz.textt = item.AddComponent<TextMesh>();
 				typeof(ItemsControllScript).GetField(polje + i).SetValue(items, item);
 			}
@@ -456,7 +434,7 @@ public class EconomyTests : HudScenaTest
 		ekran.itemsControll = Predmeti(ekrani[2], Element(3, TypeOfDressElement.LivingCarpets, 312),
 			Element(3, TypeOfDressElement.DressHats, 5), Element(4, TypeOfDressElement.LivingFloors, 312));
 		Host.Frame();
-		Pritisni(KeyCode.Y);
+		PressKey(KeyCode.Y);
 		var items = ekran.itemsControll;
 		var prvi = items.levelUpItem0.GetComponent<ElementsToUnlockInterface>();
 		Assert.Equal("Coloring Book", prvi.textt.text);
@@ -486,12 +464,12 @@ public class EconomyTests : HudScenaTest
 		ekran.rasteEkran = true;
 		ekran.itemsControll = Predmeti(ekrani[17], Element(5, TypeOfDressElement.LivingCarpets, 312),
 			Element(5, TypeOfDressElement.BedroomBeds, 312));
-		ekran.cakeNumbers = Deca(ekrani[17], "broj", 3);
+		ekran.cakeNumbers = Many("broj", 3, ekrani[17].transform, true);
 		foreach (GameObject broj in ekran.cakeNumbers) broj.AddComponent<SkinnedMeshRenderer>();
-		ekran.cakeFires = Deca(ekrani[17], "svecica", 6);
-		var konfete = Na<UgasiEmisijuPartiklaKonfetiRaste>(Dete(ekrani[17], "Konfete"));
+		ekran.cakeFires = Many("svecica", 6, ekrani[17].transform, true);
+		var konfete = Na<UgasiEmisijuPartiklaKonfetiRaste>(Child("Konfete", ekrani[17].transform));
 		Host.Frame();
-		Pritisni(KeyCode.Y);
+		PressKey(KeyCode.Y);
 		Assert.Equal(4, PlayerPrefs.GetInt("VelicinaPande"));
 		Assert.True(ekrani[17].activeSelf);
 		Assert.Equal(100f, ekran.cakeNumbers[0].GetComponent<SkinnedMeshRenderer>().GetBlendShapeWeight(4));
@@ -520,7 +498,7 @@ public class EconomyTests : HudScenaTest
 		PlayerPrefs.SetInt("VelicinaPande", 2);
 		Soba();
 		var info = Na<LevelInfoEkran>(ekrani[3]);
-		info.xmlParser = Prazan("Lokalizacija").AddComponent<Localization>();
+		info.xmlParser = Inactive<Localization>("Lokalizacija");
 		var ime = Dugme("IzaberiImeDugme", ekrani[3]);
 		Host.Frame();
 		protok.UpaliLevelInfo();
@@ -548,9 +526,9 @@ public class EconomyTests : HudScenaTest
 		Komunikacija.prikaziDaily = true;
 		Komunikacija.brojDanaDaily = 2;
 		var daily = Na<DailyRewardDialog>(dijalog[24]);
-		daily.trenutni = Deca(dijalog[24], "trenutni", 5);
-		daily.predjeni = Deca(dijalog[24], "predjeni", 5);
-		daily.nepredjeni = Deca(dijalog[24], "nepredjeni", 5);
+		daily.trenutni = Many("trenutni", 5, dijalog[24].transform, true);
+		daily.predjeni = Many("predjeni", 5, dijalog[24].transform, true);
+		daily.nepredjeni = Many("nepredjeni", 5, dijalog[24].transform, true);
 		daily.day3prvi.text = "Day 1";
 		var x = Dugme("xDugmeDaily", dijalog[24]);
 		Host.Frame();
@@ -572,8 +550,8 @@ public class EconomyTests : HudScenaTest
 		PlayerPrefs.SetInt("brojKoina", 500);
 		Soba(2);
 		Na<WatchVideoForCoins>(dijalog[5]);
-		var poklon = Dete(dijalog[5], "PoklonIliKovceg");
-		Deca(poklon, "slika", 2);
+		var poklon = Child("PoklonIliKovceg", dijalog[5].transform);
+		Many("slika", 2, poklon.transform, true);
 		poklon.AddComponent<VideoPoklonIliKovceg>();
 		Na<RewardDijalog>(dijalog[6]);
 		var gledaj = Dugme("WatchDugme", dijalog[5]);
@@ -603,7 +581,7 @@ public class EconomyTests : HudScenaTest
 		dijalog[2].SetActive(true);
 		dijalog[11].SetActive(true);
 		Host.Frame();
-		Pritisni(KeyCode.Escape);
+		PressKey(KeyCode.Escape);
 		Assert.False(dijalog[11].activeSelf);
 		Assert.True(dijalog[2].activeSelf);
 	}

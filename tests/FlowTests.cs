@@ -43,16 +43,6 @@ public class FlowTests : GameTest, IDisposable
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
 
-	static GameObject[] Many(string name, int count, Transform parent = null) => Enumerable.Range(0, count).Select(i =>
-	{
-		var go = new GameObject(name + i);
-		go.transform.SetParent(parent, false);
-		go.SetActive(false);
-		return go;
-	}).ToArray();
-
-	static int[] Shown(GameObject[] objects) => Enumerable.Range(0, objects.Length).Where(i => objects[i].activeSelf).ToArray();
-
 	static readonly int[] Idles = { 0, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 34, 48, 56, 57 };
 
 	/// Scene 24 as the editor would hold it; the rooms' HUD and 3D views start hidden until the hub shows view 0.
@@ -161,7 +151,7 @@ public class FlowTests : GameTest, IDisposable
 		living.animacije = pet;
 		living.zvuci = sounds;
 		living.kovceg = chest;
-		living.slikaNaPlatno = canvas = new Material(Shader.Find("Standard"));
+		living.slikaNaPlatno = canvas = NewMaterial();
 		living.scaleModelaDnevna = new[] { Vector3.one, Vector3.one, Vector3.one };
 		living.decorScript = dress.AddComponent<DressLiving>();
 		living.dressUpScript = dress.AddComponent<DressCharacter>();
@@ -596,25 +586,17 @@ public class FlowTests : GameTest, IDisposable
 		Assert.True(loader.activeSelf);
 	}
 
-	static void Back()
-	{
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
-		Host.Frame();
-	}
-
 	[Fact]
 	public void BackClosesAnAdWithoutAskingToQuit()
 	{
 		EnterLivingRoom();
 		Komunikacija.Chartboost = true;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.Contains("Android.SkloniChartboost(ss)", Host.Calls);
 		Assert.DoesNotContain("ugasi igricu iz Dnevne Sobe", Host.Log);
 
 		Komunikacija.Chartboost = false;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.Contains("ugasi igricu iz Dnevne Sobe", Host.Log);
 	}
 

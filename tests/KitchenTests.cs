@@ -318,7 +318,7 @@ public class KitchenTests : GameTest
 	public void BackInTheKitchenAsksBeforeQuitting()
 	{
 		Kitchen();
-		NeedsTests.Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(dijalozi.dijaloziSvi[27].activeSelf);
 		Assert.True(PlayerPrefs.HasKey("EnergijaKuhinjaSoba"));
 	}

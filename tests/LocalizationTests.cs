@@ -10,7 +10,7 @@ public class LocalizationTests : GameTest
 	const string Mustawa = "مستوى";
 	const string MustawaShaped = "\uFEEF\uFEEE\uFE98\uFEB4\uFEE3";
 	static readonly Font thai = new Font { name = "Thai" }, plain = new Font { name = "Plain" };
-	static readonly Material thaiMat = new Material(Shader.Find("Standard")), plainMat = new Material(Shader.Find("Standard"));
+	static readonly Material thaiMat = NewMaterial(), plainMat = NewMaterial();
 
 	/// A label as the scenes have them: a TextMesh drawn by a MeshRenderer.
 	static TextMesh Label(string name)
@@ -18,14 +18,6 @@ public class LocalizationTests : GameTest
 		var go = new GameObject(name);
 		go.AddComponent<MeshRenderer>();
 		return go.AddComponent<TextMesh>();
-	}
-
-	/// A script on an object that stays inactive until its inspector fields are set.
-	static T Inactive<T>(string name) where T : Component
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go.AddComponent<T>();
 	}
 
 	/// Localization with one entry per node index given.

@@ -24,16 +24,9 @@ public class MakeupTests : GameTest
 		painter = new GameObject("TexturePainter").AddComponent<TexturePainter>();
 		painter.lice = lice.GetComponent<BoxCollider>();
 		painter.poluprecnik = 1;
-		painter.Loader = Neaktivan("Loader");
-		painter.objekatZaSlushanje = Neaktivan("Slusanje");
+		painter.Loader = Inactive("Loader");
+		painter.objekatZaSlushanje = Inactive("Slusanje");
 		TexturePainter.farbanjeAktivno = TexturePainter.puderAktivan = TexturePainter.tribalAktivno = false;
-	}
-
-	internal static GameObject Neaktivan(string name)
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go;
 	}
 
 	GameObject Cetka(string name, Color boja)
@@ -123,7 +116,7 @@ public class MakeupTests : GameTest
 		meni.slika = new GameObject("Slika");
 		meni.SlikanaSlika1 = new Material(Shader.Find("Unlit/Texture"));
 		meni.UgasiObjekat = new GameObject("Dugmici");
-		meni.shareSlikeEkran = Neaktivan("ShareSlikeEkran");
+		meni.shareSlikeEkran = Inactive("ShareSlikeEkran");
 		go.SetActive(true);
 		string[] dugmad = { "PuderDugme", "SenkaDugme", "RumeniloDugme", "RuzDugme", "xDugme", "ScreenshotDugme" };
 		for (int i = 0; i < dugmad.Length; i++) Button(dugmad[i], null, new Vector3(-7f, 4f - i * 1.5f, 0f));
@@ -164,7 +157,7 @@ public class MakeupTests : GameTest
 		Assert.Equal(12, BeetweenScenesManager.sceneToLoad);
 		Assert.True(painter.Loader.activeSelf);
 		painter.Loader.SetActive(false);
-		Host.KeyDown(KeyCode.Escape); Host.Frame(); Host.KeyUp(KeyCode.Escape); Host.Frame();
+		PressKey(KeyCode.Escape);
 		Assert.True(painter.Loader.activeSelf);
 
 		// The next start: Komunikacija's Awake loads what the room saved.
@@ -233,12 +226,12 @@ public class MakeupTests : GameTest
 	[Fact]
 	public void RoomSetUpShowsMakeupTakesTheBathroomDecorAndMasksTheTextures()
 	{
-		var pocetak = Neaktivan("Pocetak");
-		var sminkanjeSve = Neaktivan("SminkanjeSve");
+		var pocetak = Inactive("Pocetak");
+		var sminkanjeSve = Inactive("SminkanjeSve");
 		pocetak.AddComponent<PocetakSminkanjePranje>().sminkanjeSve = sminkanjeSve;
 		var boje = pocetak.AddComponent<PodesiBojeUSminkanje>();
-		boje.gornjiMaterijal = new Material(Shader.Find("Standard"));
-		boje.donjiMaterijal = new Material(Shader.Find("Standard"));
+		boje.gornjiMaterijal = NewMaterial();
+		boje.donjiMaterijal = NewMaterial();
 		DressBathRoom.bojaZaKupatilo = Color.green;
 		DressBathRoom.bojaZaKupatiloDole = Color.blue;
 		DressBathRoom.brojkaTekstureKupatilo = 3;
@@ -266,12 +259,12 @@ public class MakeupTests : GameTest
 	[Fact]
 	public void GrownPetWearsTheSavedHatOrTheSavedCostumeAlone()
 	{
-		var pet = Neaktivan("Pet");
+		var pet = Inactive("Pet");
 		var izgled = pet.AddComponent<PodesiAvataraKadRaste>();
 		GameObject[] Niz(string ime, int n, bool mesh = false) => Enumerable.Range(0, n).Select(i =>
 		{
 			var go = new GameObject(ime + i);
-			if (mesh) go.AddComponent<SkinnedMeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
+			if (mesh) go.AddComponent<SkinnedMeshRenderer>().sharedMaterial = NewMaterial();
 			return go;
 		}).ToArray();
 		izgled.kapeObjekti = Niz("Kapa", 4);
@@ -282,8 +275,8 @@ public class MakeupTests : GameTest
 		izgled.zevsBrada = new GameObject("ZevsBrada"); izgled.kaubojKapa = new GameObject("KaubojKapa");
 		izgled.mornarKapa = new GameObject("MornarKapa"); izgled.piratNaocare = new GameObject("PiratNaocare");
 		izgled.ronilacNaocare = new GameObject("RonilacNaocare");
-		izgled.skinMaterijal = new Material(Shader.Find("Standard"));
-		izgled.okoMaterijal = new Material(Shader.Find("Standard"));
+		izgled.skinMaterijal = NewMaterial();
+		izgled.okoMaterijal = NewMaterial();
 		PlayerPrefs.SetInt("kojeKape", 2);
 
 		pet.SetActive(true);
@@ -309,7 +302,7 @@ public class MakeupTests : GameTest
 		PlayerPrefs.SetInt("costumeSelected", costumeSelected);
 		PlayerPrefs.SetInt("characterActive5", characterActive5);
 		var kape = new GameObject("Kape").AddComponent<SrediKapeIKose>();
-		kape.kape = Enumerable.Range(0, 20).Select(i => Neaktivan("Kapa" + i)).ToArray();
+		kape.kape = Enumerable.Range(0, 20).Select(i => Inactive("Kapa" + i)).ToArray();
 
 		Host.Frame();
 
@@ -320,7 +313,7 @@ public class MakeupTests : GameTest
 	public void PreviewRigChangesHairAndShowsTheLevelOnTheCake()
 	{
 		var rig = new GameObject("Rig").AddComponent<SetCharacterScript>();
-		rig.hairObjects = new[] { Neaktivan("Kosa0"), Neaktivan("Kosa1") };
+		rig.hairObjects = new[] { Inactive("Kosa0"), Inactive("Kosa1") };
 		rig.cakeNumbers = Enumerable.Range(0, 3).Select(i => new GameObject("Cifra" + i)).ToArray();
 		foreach (GameObject cifra in rig.cakeNumbers) cifra.AddComponent<SkinnedMeshRenderer>();
 		SetCharacterScript.curHair = -1;

@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static MakeupTests;
 
 public class ManicureTests : GameTest
 {
@@ -13,8 +12,6 @@ public class ManicureTests : GameTest
 	BojenjeNoktijuSve nokti;
 	KontrolaLakiranja lakiranje;
 	Transform decals, decalsMask;
-
-	static Material Mat() => new Material(Shader.Find("Standard"));
 
 	static KontrolaZvuka Zvuci() => new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
 
@@ -56,24 +53,24 @@ public class ManicureTests : GameTest
 		decals = new GameObject("Decals").transform;
 		decalsMask = new GameObject("DecalsMask").transform;
 
-		GameObject go = Neaktivan("BojenjeNoktiju");
+		GameObject go = Inactive("BojenjeNoktiju");
 		nokti = go.AddComponent<BojenjeNoktijuSve>();
 		nokti.stickerHolder = new GameObject("Stikeri").transform;
 		nokti.rt = new RenderTexture(512, 512, 24);
 		nokti.rtMask = new RenderTexture(512, 512, 24);
 		nokti.tekturaZaNokti = White(); nokti.tekturaZaNoktiBezStikera = White(); nokti.tekturaMaskaZaGlitter = White();
 		nokti.noktiSkin = new GameObject("Nokti").AddComponent<SkinnedMeshRenderer>();
-		nokti.noktiDokBojiMat = Mat(); nokti.noktiNormalanMat = Mat();
+		nokti.noktiDokBojiMat = NewMaterial(); nokti.noktiNormalanMat = NewMaterial();
 		nokti.holderDecals = decals; nokti.holderMaskDecals = decalsMask;
 		new GameObject("StikeriEkran").transform.SetParent(go.transform, false);
-		GameObject lak = Neaktivan("LakiranjeEkran");
+		GameObject lak = Inactive("LakiranjeEkran");
 		lak.transform.SetParent(go.transform, false);
 		new GameObject("Uputstvo").transform.SetParent(lak.transform, false);
 		lakiranje = lak.AddComponent<KontrolaLakiranja>();
 		lakiranje.sounds = Zvuci();
 		lakiranje.MainCamera = kamera;
 		lakiranje.canvasCam = platno;
-		lakiranje.deteKolajder = Neaktivan("DeteKolajder");
+		lakiranje.deteKolajder = Inactive("DeteKolajder");
 		lakiranje.deteKolajder.AddComponent<MeshCollider>().sharedMesh = new Mesh();
 		lakiranje.deteKolajder.transform.localScale = new Vector3(4f, 4f, 1f);
 		lakiranje.maskeIspredZaNokte = new[] { new GameObject("Maska") };
@@ -214,10 +211,10 @@ public class ManicureTests : GameTest
 		CoinsKontroler.brojKoina = koina;
 		PlayerPrefs.SetInt("brojKoina", koina);
 
-		GameObject sadrzaj = Neaktivan("Sadrzaj");
+		GameObject sadrzaj = Inactive("Sadrzaj");
 		var content = sadrzaj.AddComponent<RectTransform>();
 		content.localPosition = new Vector3(-300f, 0f, 0f);
-		GameObject slajderGo = Neaktivan("Slajder");
+		GameObject slajderGo = Inactive("Slajder");
 		slajder = slajderGo.AddComponent<SliderLakovi>();
 		slajder.rectScroll = slajderGo.AddComponent<ScrollRect>();
 		slajder.rectScroll.content = content;
@@ -240,7 +237,7 @@ public class ManicureTests : GameTest
 		prodavnica.HudCamera = hud;
 		prodavnica.MainCamera = kamera;
 		prodavnica.stikeriSlajder = slajder;
-		prodavnica.glavniMeni = Neaktivan("GlavniMeni");
+		prodavnica.glavniMeni = Inactive("GlavniMeni");
 		prodavnica.itemiMeni = new GameObject("ItemiMeni");
 		prodavnica.menuManikir = new GameObject("MainMenuManikir").AddComponent<MainMenuManikir>();
 		string[] dugmad = { "LakDugme1", "LakDugme2", "LakDugme3", "DugmeStrelicaLevo", "DugmeStrelicaDesno", "DugmeClose" };
@@ -274,7 +271,7 @@ public class ManicureTests : GameTest
 		MainMenuManikir.tutorijalManikirAktivan = false;
 		Prodavnica(50);
 		var ekrani = new GameObject("KontrolaFullScreenEkrana").AddComponent<KontrolaFullScreenEkrana>();
-		ekrani.ekraniFullScreen = Enumerable.Range(0, 8).Select(i => Neaktivan("Ekran" + i)).ToArray();
+		ekrani.ekraniFullScreen = Enumerable.Range(0, 8).Select(i => Inactive("Ekran" + i)).ToArray();
 
 		Tap(kamera, GameObject.Find("LakDugme2"));
 
@@ -358,18 +355,18 @@ public class ManicureTests : GameTest
 			poza.rotation = Quaternion.Euler(0f, 10f * i, 0f);
 			return poza;
 		}).ToArray();
-		GameObject go = Neaktivan("PoziranjeEkran");
+		GameObject go = Inactive("PoziranjeEkran");
 		var poziranje = go.AddComponent<PoziranjeEkran>();
 		poziranje.sounds = Zvuci();
 		poziranje.kontrolaKamere = kameraRuke;
 		poziranje.HudCamera = hud;
 		poziranje.MainCamera = kamera;
-		poziranje.strelica = Neaktivan("Strelica");
-		poziranje.glavniMeni = Neaktivan("GlavniMeni");
+		poziranje.strelica = Inactive("Strelica");
+		poziranje.glavniMeni = Inactive("GlavniMeni");
 		poziranje.slika = new GameObject("Slika");
-		poziranje.SlikanaSlika1 = Mat();
+		poziranje.SlikanaSlika1 = NewMaterial();
 		poziranje.UgasiObjekat = new GameObject("Dugmici");
-		poziranje.shareSlikeEkran = Neaktivan("ShareSlikeEkran");
+		poziranje.shareSlikeEkran = Inactive("ShareSlikeEkran");
 		GameObject stanje3 = Button("StanjeDugme3", go.transform, new Vector3(-4f, 0f, 0f));
 		GameObject next = Button("NextDugme", go.transform, new Vector3(4f, 0f, 0f));
 		Host.Frame();
@@ -404,7 +401,7 @@ public class ManicureTests : GameTest
 			var prsten = new GameObject(ime + i);
 			var kamen = new GameObject("Kamen");
 			kamen.transform.SetParent(prsten.transform, false);
-			kamen.AddComponent<MeshRenderer>().sharedMaterial = Mat();
+			kamen.AddComponent<MeshRenderer>().sharedMaterial = NewMaterial();
 			return prsten;
 		}).ToArray();
 		prstenje.srcePrstenje = Prstenovi("Srce");

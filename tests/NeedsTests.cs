@@ -70,15 +70,6 @@ public class NeedsTests : GameTest
 		return k;
 	}
 
-	/// The device's Back key: pressed in one frame, released in the next.
-	internal static void Back()
-	{
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
-		Host.Frame();
-	}
-
 	static TextMesh Text(GameObject parent)
 	{
 		var go = new GameObject("Broj");
@@ -305,11 +296,11 @@ public class NeedsTests : GameTest
 		Host.Frame();
 
 		Komunikacija.Chartboost = true;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(bolestan.gameObject.activeSelf);
 		Assert.Contains("Android.SkloniChartboost(ss)", Host.Calls);
 		Komunikacija.Chartboost = false;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.False(bolestan.gameObject.activeSelf);
 	}
 
@@ -641,7 +632,7 @@ public class NeedsTests : GameTest
 		kokteli.AddComponent<SkinnedMeshRenderer>();
 		var casa = kokteli.AddComponent<SetTypeOfGlass>();
 		casa.assetsForGlass = Enumerable.Range(0, 5).Select(i => new GameObject("Casa" + i)).ToArray();
-		casa.drinkMaterial = new Material(Shader.Find("Standard"));
+		casa.drinkMaterial = NewMaterial();
 		casa.dringSkin = new GameObject("Pice").AddComponent<SkinnedMeshRenderer>();
 		casa.colors = new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.cyan };
 		animacije.kokteli = kokteli;

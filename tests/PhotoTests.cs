@@ -20,7 +20,7 @@ public class PhotoTests : SobaTest
 		var k = new GameObject("ScreenShotKontroler").AddComponent<ScreenShotKontroler>();
 		k.Kamera = new GameObject("Kamera");
 		k.slika = new GameObject("Slika");
-		k.SlikanaSlika1 = Materijal();
+		k.SlikanaSlika1 = NewMaterial();
 		k.kontrolaProtoka = Protok(Animacije<KontrolaAnimacija>());
 		Host.Frame();
 		folder = Directory.GetDirectories(Application.persistentDataPath).Single();
@@ -39,8 +39,8 @@ public class PhotoTests : SobaTest
 		s.HudCamera = hud;
 		s.kojiZvuk = zvuci;
 		s.kontrolaProtoka = k.kontrolaProtoka;
-		s.matGlavni = Materijal();
-		s.matGlavni2 = Materijal();
+		s.matGlavni = NewMaterial();
+		s.matGlavni2 = NewMaterial();
 		s.anim1Slika = new GameObject("Slika1").AddComponent<Animator>();
 		s.anim2Slika = new GameObject("Slika2").AddComponent<Animator>();
 		s.slika = s.anim1Slika.gameObject;
@@ -50,8 +50,8 @@ public class PhotoTests : SobaTest
 		Button("xDugme", ekran.transform, new Vector3(100f, 4f, 0f));
 		Button("DeleteDugme", ekran.transform, new Vector3(100f, -4f, 0f));
 		Button("InstagramDugme", ekran.transform, new Vector3(96f, -4f, 0f));
-		s.poziranjeEkran = Grupa("Poziranje", 1)[0];
-		s.loaderEkran = Grupa("LoaderEkran", 1)[0];
+		s.poziranjeEkran = Inactive("Poziranje");
+		s.loaderEkran = Inactive("LoaderEkran");
 		return s;
 	}
 

@@ -11,7 +11,7 @@ public class SettingsTests : HudScenaTest
 	{
 		JezikEkran.brojJezika = 0;
 		var settings = Na<SettingsEkran>(ekrani[0]);
-		settings.zastaveDrzava = Deca(ekrani[0], "zastava", 26);
+		settings.zastaveDrzava = Many("zastava", 26, ekrani[0].transform, true);
 		return settings;
 	}
 
@@ -168,7 +168,7 @@ public class SettingsTests : HudScenaTest
 		Host.Frame();
 		Tap(link);
 		Assert.Contains("Application.OpenURL(https://www.wwf.or.jp/)", Host.Calls);
-		Pritisni(KeyCode.Escape);
+		PressKey(KeyCode.Escape);
 		Assert.True(ekrani[0].activeSelf);
 	}
 
@@ -241,7 +241,7 @@ public class SettingsTests : HudScenaTest
 		Assert.False(dijalog[8].activeSelf);
 		protok.UpaliTryThese();
 		Host.Frame();
-		Pritisni(KeyCode.Escape);
+		PressKey(KeyCode.Escape);
 		Assert.False(dijalog[10].activeSelf);
 	}
 
@@ -278,7 +278,7 @@ public class SettingsTests : HudScenaTest
 		Host.Frame();
 		dijalog[19].SetActive(true);
 		Host.Frame();
-		Pritisni(KeyCode.Escape);
+		PressKey(KeyCode.Escape);
 		Assert.True(greska.loader.activeSelf);
 		Assert.False(dijalog[19].activeSelf);
 	}
@@ -293,8 +293,8 @@ public class SettingsTests : HudScenaTest
 	SaveGameEkran EkranZaCuvanje()
 	{
 		var ekran = Na<SaveGameEkran>(ekrani[14]);
-		ekran.Slotovi = Deca(ekrani[14], "Slot", 10);
-		ekran.SlotoviPrazni = Deca(ekrani[14], "PrazanSlot", 10);
+		ekran.Slotovi = Many("Slot", 10, ekrani[14].transform, true);
+		ekran.SlotoviPrazni = Many("PrazanSlot", 10, ekrani[14].transform, true);
 		ekran.imenaUredjaja = Tekstovi(ekrani[14], "ime");
 		ekran.level = Tekstovi(ekrani[14], "level");
 		ekran.brojKoina = Tekstovi(ekrani[14], "koini");
@@ -312,7 +312,7 @@ public class SettingsTests : HudScenaTest
 	static TextMesh[] Tekstovi(GameObject parent, string name)
 	{
 		var all = new TextMesh[10];
-		for (int i = 0; i < 10; i++) all[i] = Dete(parent, name + i).AddComponent<TextMesh>();
+		for (int i = 0; i < 10; i++) all[i] = Child(name + i, parent.transform).AddComponent<TextMesh>();
 		return all;
 	}
 
@@ -392,7 +392,7 @@ public class SettingsTests : HudScenaTest
 		Soba();
 		var cuvanje = Cuvanje();
 		var ekran = Na<LoadGameEkran>(ekrani[13]);
-		ekran.Slotovi = Deca(ekrani[13], "Slot", 10);
+		ekran.Slotovi = Many("Slot", 10, ekrani[13].transform, true);
 		ekran.imenaUredjaja = Tekstovi(ekrani[13], "ime");
 		ekran.level = Tekstovi(ekrani[13], "level");
 		ekran.brojKoina = Tekstovi(ekrani[13], "koini");

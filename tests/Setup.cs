@@ -46,6 +46,38 @@ public abstract class GameTest
 	/// Press and release on an object, as the player's finger would, seen through a camera.
 	protected static void Tap(Camera camera, GameObject target) => Host.Tap(camera.WorldToScreenPoint(target.transform.position));
 
+	/// A key pressed in one frame and released in the next (Escape is the device's Back key).
+	protected static void PressKey(KeyCode key)
+	{
+		Host.KeyDown(key);
+		Host.Frame();
+		Host.KeyUp(key);
+		Host.Frame();
+	}
+
+	/// An object under parent (a root when null).
+	protected static GameObject Child(string name, Transform parent, bool active = true)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent, false);
+		go.SetActive(active);
+		return go;
+	}
+
+	/// An inactive object, so that what a test adds to it wakes only once the test has set its fields.
+	protected static GameObject Inactive(string name, Transform parent = null) => Child(name, parent, false);
+
+	protected static T Inactive<T>(string name, Transform parent = null) where T : Component => Inactive(name, parent).AddComponent<T>();
+
+	/// Objects name0, name1, … under parent, inactive unless asked.
+	protected static GameObject[] Many(string name, int count, Transform parent = null, bool active = false) =>
+		Enumerable.Range(0, count).Select(i => Child(name + i, parent, active)).ToArray();
+
+	/// The indices of the active objects.
+	protected static int[] Shown(GameObject[] objects) => Enumerable.Range(0, objects.Length).Where(i => objects[i].activeSelf).ToArray();
+
+	protected static Material NewMaterial() => new Material(Shader.Find("Standard"));
+
 	/// A white texture of size × size (white is no makeup and no polish).
 	protected static Texture2D White(int size = 16)
 	{

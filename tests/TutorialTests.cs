@@ -31,17 +31,6 @@ public class TutorialTests : GameTest, IDisposable
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
 
-	static GameObject Child(string name, Transform parent, bool active = true)
-	{
-		var go = new GameObject(name);
-		go.transform.SetParent(parent, false);
-		go.SetActive(active);
-		return go;
-	}
-
-	static GameObject[] Many(string name, int count, Transform parent) =>
-		Enumerable.Range(0, count).Select(i => Child(name + i, parent, false)).ToArray();
-
 	/// A room's HUD button with its meter, as DugmeSoba draws it.
 	static DugmeSoba Meter(string name, Transform parent)
 	{
@@ -213,7 +202,6 @@ public class TutorialTests : GameTest, IDisposable
 	}
 
 	int Anim() => avatar.GetInteger("BrojAnimacije") - 100;
-	static int[] Shown(GameObject[] objects) => Enumerable.Range(0, objects.Length).Where(i => objects[i].activeSelf).ToArray();
 	string MeterText(int room) => buttons[room].energijaText.text;
 
 	void Press(Camera camera, Vector3 world)
@@ -225,14 +213,6 @@ public class TutorialTests : GameTest, IDisposable
 	void Release()
 	{
 		Host.MouseUp(Input.mousePosition);
-		Host.Frame();
-	}
-
-	static void Back()
-	{
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
 		Host.Frame();
 	}
 
@@ -451,7 +431,7 @@ public class TutorialTests : GameTest, IDisposable
 	public void FirstSkipAsksForTheName()
 	{
 		StartTutorial();
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(PlayerPrefs.HasKey("ImenovaoPeta"));
 		Assert.True(nameYourPet.activeSelf);
 		Assert.False(loader.activeSelf);
@@ -462,7 +442,7 @@ public class TutorialTests : GameTest, IDisposable
 	{
 		StartTutorial();
 		KontrolaDijaloga.aktivanDijalog = true;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(rootHud.activeSelf);
 		Assert.False(PlayerPrefs.HasKey("PrikazaoReward"));
 	}
