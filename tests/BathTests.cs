@@ -1,91 +1,18 @@
-// Bathroom, shower, tooth brushing and bedroom: each room built as its scene holds it, driven by taps and drags.
-using System;
+// Bathroom, shower, tooth brushing and bedroom: each room built as its scene holds it (SobaTest in Setup.cs), driven by
+// taps and drags.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// What the rooms' scenes share: the HUD camera looks at x 100 (buttons there), the main camera at x 0 (the 3D room),
-/// the sounds, the pet's animations, the room flow. A script's exception fails the test.
-public abstract class SobaTest : GameTest, IDisposable
+public class BathTests : SobaTest
 {
-	protected readonly Camera hud;
-	protected readonly Camera main;
-	protected readonly KontrolaZvuka zvuci;
-
-	protected SobaTest()
-	{
-		hud = NewHudCamera(100f);
-		main = NewMainCamera();
-		KontrolaEnergija.bolestanJe = KontrolaEnergija.umoranJe = KontrolaEnergija.gladanJe = KontrolaEnergija.smorenJe = false;
-		KontrolaEnergija.mozeDaKaki = false;
-		KontrolaAnimacija.zabranaKlika = KontrolaAnimacija.PromenioOutfit = false;
-		KontrolaAnimacija.RadujeSeZbogPromeneDekora = KontrolaAnimacija.BioUManikir = false;
-		LevelUpEkran.posleLevelUp = KontrolaDijaloga.aktivanDijalog = Komunikacija.Chartboost = SpavacaSoba.spavaAvatar = false;
-		CoinsKontroler.brojKoina = 0;
-		zvuci = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
-		zvuci.Zvuci = Enumerable.Range(0, 60).Select(_ => zvuci.gameObject.AddComponent<AudioSource>()).ToArray();
-	}
-
-	public void Dispose() => Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
-
-	protected static KontrolaEnergija Energija(int kupatilo = 100, int spavaca = 100)
+	static KontrolaEnergija Energija(int kupatilo = 100, int spavaca = 100)
 	{
 		PlayerPrefs.SetInt("EnergijaKupatiloSoba", kupatilo);
 		PlayerPrefs.SetInt("EnergijaSpavacaSoba", spavaca);
 		return new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 	}
 
-	/// The pet's animations: 80 that neither block taps nor go back to idle by themselves.
-	protected T Animacije<T>() where T : KontrolaAnimacija
-	{
-		var go = new GameObject("Animacije");
-		go.SetActive(false);
-		var a = go.AddComponent<T>();
-		a.niz_animacija = Enumerable.Range(0, 80).Select(i => new KontrolaAnimacija.Animacija
-			{ brojka_animacije = i, blokirajKlik = false, vraca_se_u_idle = false }).ToArray();
-		a.avatarAnimatorKuce = go.AddComponent<Animator>();
-		a.pustiZvuk = zvuci;
-		a.objekatZaSlushanje = new GameObject("Slusanje");
-		a.trideSve = Inactive("Sve3D");
-		go.SetActive(true);
-		return a;
-	}
-
-	/// The room flow: rooms, 20 full-screen screens, 26 dialogs, 12 bubbles and its loader, all off.
-	protected KontrolaProtokaKrozEkrane Protok(KontrolaAnimacija animacije)
-	{
-		var go = new GameObject("KontrolaProtokaKrozEkrane");
-		go.SetActive(false);
-		var k = go.AddComponent<KontrolaProtokaKrozEkrane>();
-		k.aktivnaSoba = TipSobe.Kupatilo;
-		k.animacije = animacije;
-		k.kojiZvuk = zvuci;
-		k.ekrani3d = go.AddComponent<KontrolaEkrana3D>();
-		k.ekrani3d.sobe3D = Many("Soba3D", 3);
-		k.ekrani3d.sve3D = new GameObject("Sve3D");
-		k.hudEkrani = go.AddComponent<KontrolaEkranaHUD>();
-		k.hudEkrani.sobe2D = Many("Soba2D", 3);
-		k.fullscreenEkrani = go.AddComponent<KontrolaFullScreenEkrana>();
-		k.fullscreenEkrani.ekraniFullScreen = Many("Ekran", 20);
-		k.dijalozi = go.AddComponent<KontrolaDijaloga>();
-		k.dijalozi.dijaloziSvi = Many("Dijalog", 26);
-		k.dijalozi.pustiZvuk = zvuci;
-		k.kontrolaBubbles = go.AddComponent<KontrolaBubbles>();
-		k.kontrolaBubbles.bubbles = Many("Bubble", 12);
-		k.kontrolaBubbles.animacije = animacije;
-		k.ZajednickoZaSobe = new GameObject("ZajednickoZaSobe");
-		k.mainRoom = new GameObject("MainRoom");
-		k.mainLoader = Inactive("Loader");
-		go.SetActive(true);
-		return k;
-	}
-
-	protected static void Achievementi() =>
-		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = new GameObject("GPlay").AddComponent<GPlaySkripta>();
-}
-
-public class BathTests : SobaTest
-{
 	/// A coin that pops (its child 0) and the star effect each pop leaves.
 	static GameObject Novcic()
 	{
@@ -118,8 +45,8 @@ public class BathTests : SobaTest
 		var go = new GameObject("KupatiloSoba");
 		go.SetActive(false);
 		var k = go.AddComponent<KupatiloSoba>();
-		k.animacije = Animacije<KontrolaAnimacija>();
-		k.kontrolaProtokaKrozEkrane = Protok(k.animacije);
+		k.animacije = NewPet<KontrolaAnimacija>(zvuci);
+		k.kontrolaProtokaKrozEkrane = NewFlow(zvuci, k.animacije, TipSobe.Kupatilo);
 		k.HudCamera = hud;
 		k.energije = energije;
 		k.zvuci = zvuci;
@@ -258,7 +185,7 @@ public class BathTests : SobaTest
 		var meni = go.AddComponent<PranjeZubaSoba>();
 		meni.kojiZvuk = zvuci;
 		meni.HudCamera = hud;
-		meni.kontrolaProtokaKrozEkrane = Protok(Animacije<KontrolaAnimacija>());
+		meni.kontrolaProtokaKrozEkrane = NewFlow(zvuci, NewPet<KontrolaAnimacija>(zvuci), TipSobe.Kupatilo);
 		meni.DugmiciUgasiti = new[] { new GameObject("Dugmici") };
 		meni.pozPandePoSobama = new GameObject("Pozicije").AddComponent<PozicijePandePoSobama>();
 		meni.pozPandePoSobama.dressCharacter = new GameObject("DressUp").AddComponent<DressCharacter>();
@@ -352,7 +279,7 @@ public class BathTests : SobaTest
 	{
 		PlayerPrefs.SetInt("trenutnaVrednostCistoceZuba", 5);
 		PlayerPrefs.SetInt("TrenutniPoeni", 10);
-		Achievementi();
+		NewAchievements();
 		var k = PranjeZuba();
 		k.gameObject.SetActive(true);
 		Host.Frame();
@@ -465,7 +392,7 @@ public class BathTests : SobaTest
 		var t = go.AddComponent<TusiranjeSoba>();
 		t.HudCamera = hud;
 		t.zvuci = zvuci;
-		t.animacije = Animacije<KontrolaAnimacijaTusiranje>();
+		t.animacije = NewPet<KontrolaAnimacijaTusiranje>(zvuci);
 		t.LoaderZaSobuKupatilo = Inactive("Loader");
 		t.Scale3DModela = new GameObject("Model").transform;
 		t.SapunAnim = new GameObject("SapunAnim");
@@ -519,7 +446,7 @@ public class BathTests : SobaTest
 	public void SoapAndShowerWashTheDirtyPet()
 	{
 		PlayerPrefs.SetInt("trenutnaVrednostCistoce", 2);
-		Achievementi();
+		NewAchievements();
 		var t = Tusiranje();
 		t.gameObject.SetActive(true);
 		Host.Frame();
@@ -568,9 +495,9 @@ public class BathTests : SobaTest
 		var go = new GameObject("3SobaSpavaca2d");
 		go.SetActive(false);
 		var s = go.AddComponent<SpavacaSoba>();
-		s.animacije = Animacije<KontrolaAnimacija>();
+		s.animacije = NewPet<KontrolaAnimacija>(zvuci);
 		s.animacije.spavacaSoba = true;
-		s.kontrolaProtokaKrozEkrane = Protok(s.animacije);
+		s.kontrolaProtokaKrozEkrane = NewFlow(zvuci, s.animacije, TipSobe.Spavaca);
 		s.HudCamera = hud;
 		s.MainCamera = main;
 		s.energije = energije;

@@ -1,107 +1,8 @@
 // Coins, shop, purchases, levels, rewards and achievements (issue 4), through the game's classes in a room scene built
-// as the game's scenes hold it (HudScenaTest). Billing answers unpaid: a purchase arrives only when a test delivers it.
-using System.Reflection;
+// as the game's scenes hold it (HudScenaTest in Setup.cs). Billing answers unpaid: a purchase arrives only when a test
+// delivers it.
 using UnityEngine;
 using Xunit;
-
-/// A room scene: HUD camera, Komunikacija, sounds, the screen flow with its full screens and dialogs (empty inactive
-/// objects a test gives a script with Na), the coin counter on "CoinsController", the level controller on
-/// "LevelController", the sign-in stand-in on "GooglePlay" and the achievement counter on "brojacAchivement".
-public abstract class HudScenaTest : GameTest
-{
-	protected Camera hud;
-	protected KontrolaZvuka zvuk;
-	protected KontrolaAnimacija animacije;
-	protected KontrolaProtokaKrozEkrane protok;
-	protected KontrolaDijaloga dijalozi;
-	protected CoinsKontroler koini;
-	protected LevelKontroler nivo;
-	protected readonly GameObject[] ekrani = new GameObject[20];
-	protected readonly GameObject[] dijalog = new GameObject[28];
-	int dugmad;
-
-	/// Loads scene `scene` holding the room; Start runs on the next frame, so a test adds its screens first.
-	protected void Soba(int scene = 2)
-	{
-		Komunikacija.Chartboost = Komunikacija.prikaziSpecial = Komunikacija.prikaziDaily = Komunikacija.imaVideoReklame = false;
-		Komunikacija.updateDostupan = Komunikacija.upaliVolumeEkran = KontrolaDijaloga.aktivanDijalog = false;
-		Komunikacija.ImaNet = true; Komunikacija.dobitakVideo = 100; Komunikacija.brojDanaDaily = 0;
-		Frizider7Potions.shopIzFrizidera = ShopZaCoinsEkran.buyFullGameIzShopa = SviranjeSoba.shopIzSobeSviranje = false;
-		KontrolaProtokaKrozEkrane.kojaSoba = 0; KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku = KontrolaProtokaKrozEkrane.izMiniIgrica = false;
-		LevelKontroler.levelText = "LEVEL"; LevelUpEkran.posleLevelUp = BeetweenScenesManager.povecaoJeModel = false;
-		Host.Scene(scene, "Soba", Build);
-		Application.LoadLevel(scene);
-		Host.Frame();
-	}
-
-	void Build()
-	{
-		hud = NewHudCamera();
-		NewKomunikacija();
-		zvuk = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
-		animacije = new GameObject("Animacije").AddComponent<KontrolaAnimacija>();
-		animacije.objekatZaSlushanje = new GameObject("Slusanje");
-		animacije.samoObicanIdle = true;   // one plain idle animation
-		animacije.niz_animacija = new[] { new KontrolaAnimacija.Animacija { vraca_se_u_idle = false } };
-		animacije.avatarAnimatorKuce = new GameObject("Panda").AddComponent<Animator>();
-		var sobe3d = new GameObject("Ekrani3D").AddComponent<KontrolaEkrana3D>();
-		sobe3d.sobe3D = new[] { new GameObject("Soba3D"), new GameObject("Dekor3D") };
-		sobe3d.sve3D = new GameObject("Sve3D");
-		var sobeHud = new GameObject("EkraniHUD").AddComponent<KontrolaEkranaHUD>();
-		sobeHud.sobe2D = new[] { new GameObject("SobaHUD"), new GameObject("DekorHUD"), new GameObject("SlikanjeHUD") };
-		var full = new GameObject("FullScreen").AddComponent<KontrolaFullScreenEkrana>();
-		full.ekraniFullScreen = ekrani;
-		for (int i = 0; i < ekrani.Length; i++)
-			ekrani[i] = Inactive(i == 2 ? "2LevelUpEkran" : i == 6 ? "6ShopZaCoinsEkran" : i == 17 ? "17LevelUpEkranRaste" : i + "Ekran");
-		dijalozi = new GameObject("Dijalozi").AddComponent<KontrolaDijaloga>();
-		dijalozi.dijaloziSvi = dijalog;
-		dijalozi.pustiZvuk = zvuk;
-		dijalozi.animacije = animacije;
-		for (int i = 0; i < dijalog.Length; i++) dijalog[i] = Inactive(i + "Dijalog");
-		protok = Na<KontrolaProtokaKrozEkrane>(new GameObject("KontrolaProtokaKrozEkrane"));
-		protok.ekrani3d = sobe3d;
-		protok.hudEkrani = sobeHud;
-		protok.fullscreenEkrani = full;
-		protok.mainLoader.SetActive(false);
-		protok.rewardObjekti = new[] { new GameObject("Koini"), new GameObject("Beba") };
-		koini = new GameObject("CoinsController").AddComponent<CoinsKontroler>();
-		koini.brojCoinaTextovi = new[] { new GameObject("BrojKoina").AddComponent<TextMesh>() };
-		nivo = Na<LevelKontroler>(Inactive("LevelController"));
-		protok.lvlKontroler = nivo;
-		nivo.gameObject.SetActive(true);
-		var gPlay = new GameObject("GooglePlay").AddComponent<GPlaySkripta>();
-		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = gPlay;
-	}
-
-	/// Adds a script to an object and fills its inspector fields: the scene's shared parts by type, and for each empty
-	/// engine component or GameObject field a child of that name holding it. Arrays are the test's to set.
-	protected T Na<T>(GameObject go) where T : MonoBehaviour
-	{
-		T c = go.AddComponent<T>();
-		var shared = new Object[] { hud, zvuk, animacije, protok, dijalozi, koini, nivo };
-		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			Object s = System.Array.Find(shared, o => o != null && f.FieldType.IsInstanceOfType(o));
-			if (s != null) f.SetValue(c, s);
-			else if (f.GetValue(c) != null && !f.GetValue(c).Equals(null)) continue;
-			else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(f.Name, go.transform));
-			else if (typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly == typeof(GameObject).Assembly
-				&& !typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
-				f.SetValue(c, Child(f.Name, go.transform).AddComponent(f.FieldType));
-		}
-		return c;
-	}
-
-	/// A tappable button on a screen or dialog, each at its own place on the HUD.
-	protected GameObject Dugme(string name, GameObject parent)
-	{
-		int n = dugmad++;
-		return Button(name, parent.transform, new Vector3(-8f + n % 10 * 1.7f, -4f + n / 10 * 1.5f, 0f));
-	}
-
-	protected void Tap(GameObject button) => Tap(hud, button);
-	protected static void TapPrazno() => Host.Tap(new Vector3(2f, 2f, 0f));
-}
 
 public class EconomyTests : HudScenaTest
 {
@@ -624,8 +525,7 @@ public class EconomyTests : HudScenaTest
 	[Fact]
 	public void AnEatenHotDogAdvancesItsAchievement()
 	{
-		var gPlay = new GameObject("GooglePlay").AddComponent<GPlaySkripta>();
-		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = gPlay;
+		NewAchievements();
 		GameObject.Find("brojacAchivement").SendMessage("HotDog");
 		GameObject.Find("brojacAchivement").SendMessage("SlikaoSeSaPandom");
 		Assert.Equal(new[] { "GooglePlay.PodesiProgress(1, 14)", "GooglePlay.OtkljucajAch(12)" }, Host.Calls);

@@ -73,23 +73,16 @@ public class FlowTests : GameTest, IDisposable
 		huds = Many("HudSoba", 3);
 		huds[0].name = "0LivingRoom";
 		screens = Many("Ekran", 20);
-		dialogBoxes = Many("Dijalog", 28);
 		bubbles = Many("Bubble", 12);
 		consoleHints = Many("KonzolaAnim", 2);
-		listening = Many("Slusanje", 1)[0];
-		thermometer = Many("Toplomer", 1)[0];
-		nebula = Many("Nebula", 1)[0];
+		listening = Inactive("Slusanje");
+		thermometer = Inactive("Toplomer");
+		nebula = Inactive("Nebula");
 		loader = NewRoomLoader();
 		chest = Button("KovcegCeoDugme", huds[0].transform, new Vector3(50f, -3f, 0f));
 		chest.SetActive(false);
-		rewardText = new GameObject("RewardText").AddComponent<TextMesh>();
-		rewardText.transform.SetParent(dialogBoxes[6].transform, false);
-		var rewardObjects = Many("Nagrada", 2, dialogBoxes[6].transform);
 
-		sounds = new GameObject("KontrolaZvuka").AddComponent<KontrolaZvuka>();
-		sounds.zvuciImplementirani = true;
-		sounds.Zvuci = Enumerable.Range(0, 70).Select(i => sounds.gameObject.AddComponent<AudioSource>()).ToArray();
-		foreach (AudioSource s in sounds.Zvuci) { s.clip = Resources.Load<AudioClip>("Zvuci/zvuk"); s.loop = true; }
+		sounds = NewSounds(loop: true);
 
 		var bubbleControl = new GameObject("Bubbles").AddComponent<KontrolaBubbles>();
 		bubbleControl.bubbles = bubbles;
@@ -122,23 +115,19 @@ public class FlowTests : GameTest, IDisposable
 		fullScreen.ekraniFullScreen = screens;
 		fullScreen.animacije = pet;
 		fullScreen.bubbleKontrola = bubbleControl;
-		dialogs = new GameObject("KontrolaDijaloga").AddComponent<KontrolaDijaloga>();
-		dialogs.dijaloziSvi = dialogBoxes;
-		dialogs.animacije = pet;
+		dialogs = NewDialogs(sounds, pet);
 		dialogs.bubbleKontrola = bubbleControl;
-		dialogs.pustiZvuk = sounds;
 		dialogs.sve3D = all3D;
+		dialogBoxes = dialogs.dijaloziSvi;
+		rewardText = Child("RewardText", dialogBoxes[6].transform).AddComponent<TextMesh>();
+		var rewardObjects = Many("Nagrada", 2, dialogBoxes[6].transform);
 
 		var energy = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 		var backgroundSounds = new GameObject("BackgroundSounds").AddComponent<BackgroundSounds>();
 		music = new[] { backgroundSounds.gameObject.AddComponent<AudioSource>(), backgroundSounds.gameObject.AddComponent<AudioSource>() };
 		foreach (AudioSource s in music) s.clip = Resources.Load<AudioClip>("Zvuci/pozadina");
 		backgroundSounds.zvuciPozadine = music;
-		hungry = new GameObject("13.GladnaExt(24 i 25)");
-		hungry.AddComponent<AudioSource>();
-		var hungrySound = hungry.AddComponent<PodesiZvukGladna>();
-		hungrySound.anim24 = Resources.Load<AudioClip>("Zvuci/anim24");
-		hungrySound.anim25 = Resources.Load<AudioClip>("Zvuci/anim25");
+		hungry = NewHungrySound();
 
 		var dress = new GameObject("Dress");
 		var living = huds[0].AddComponent<DnevnaSoba>();

@@ -32,18 +32,13 @@ public class KitchenTests : GameTest
 	{
 		hud = NewHudCamera();
 		glavna = NewMainCamera(50f);
-		zvuk = NeedsTests.Sounds();
-		dijalozi = NeedsTests.Dialogs(zvuk);
+		zvuk = NewSounds();
 		energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		animacije = NeedsTests.Pet();
+		animacije = NewPet<KontrolaAnimacija>(zvuk, plainIdle: true);
 		animacije.kuhinjaSoba = true;
-		protok = NeedsTests.Flow(dijalozi);
-		protok.mainLoader = new GameObject("MainLoader");
-		protok.mainLoader.SetActive(false);
-		protok.kontrolaBubbles = new GameObject("Bubbles").AddComponent<KontrolaBubbles>();
-		protok.kontrolaBubbles.animacije = animacije;
-		protok.kontrolaBubbles.bubbles = bubbles = Enumerable.Range(0, 3).Select(i => new GameObject("Bubble" + i)).ToArray();
-		foreach (GameObject b in bubbles) b.SetActive(false);
+		protok = NewFlow(zvuk, animacije, TipSobe.Kuhinja, started: false);
+		dijalozi = protok.dijalozi;
+		bubbles = protok.kontrolaBubbles.bubbles;
 		Button("GlavaKol", null, new Vector3(50f, 2.5f, 0f));
 		Button("StomakKol", null, new Vector3(50f, 0f, 0f));
 		Button("UvoLevoKol", null, new Vector3(48.5f, 3f, 0f));
@@ -176,8 +171,7 @@ public class KitchenTests : GameTest
 	{
 		PlayerPrefs.SetInt("EnergijaKuhinjaSoba", 50);
 		Kitchen();
-		var brojac = new GameObject("brojacAchivement").AddComponent<AchCounter>();
-		brojac.gPlay = brojac.gameObject.AddComponent<GPlaySkripta>();
+		NewAchievements();
 		Transform hotDog = sto.hranaFastFood[3];
 		for (int i = 0; i < 48 && !hotDog.gameObject.activeInHierarchy; i++) Tap(hud, GameObject.Find("StrelicaLevoDugme"));
 

@@ -38,7 +38,7 @@ public class LocalizationTests : GameTest
 		var ekran = Inactive<JezikEkran>("JezikEkran");
 		ekran.HudCamera = hud;
 		ekran.sliderHolder = new GameObject("Slider").transform;
-		ekran.kojiZvuk = new GameObject("Zvuk").AddComponent<KontrolaZvuka>();
+		ekran.kojiZvuk = NewSounds();
 		ekran.Obelezivac = new GameObject("Obelezivac").transform;
 		ekran.Providna = new Color(1f, 1f, 1f, 0.5f);
 		ekran.Neprovidna = Color.white;

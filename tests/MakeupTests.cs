@@ -109,7 +109,7 @@ public class MakeupTests : GameTest
 		go.SetActive(false);
 		var meni = go.AddComponent<KontrolaMenijaSminkanje>();
 		meni.painter = painter;
-		meni.zvuci = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
+		meni.zvuci = NewSounds();
 		meni.pozicijaZecice = new GameObject("Zecica").transform;
 		meni.vrsteSminke = Enumerable.Range(0, 4).Select(i => new GameObject("Vrsta" + i)).ToArray();
 		meni.aktivnoObelezi = Enumerable.Range(0, 4).Select(i => new GameObject("Obelezi" + i)).ToArray();

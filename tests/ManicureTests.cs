@@ -13,8 +13,6 @@ public class ManicureTests : GameTest
 	KontrolaLakiranja lakiranje;
 	Transform decals, decalsMask;
 
-	static KontrolaZvuka Zvuci() => new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
-
 	/// A sticker as the prefab StickerManikirZaPrst holds it: a collider on the root, the sprite two levels down,
 	/// and the edit buttons (close, rotate/scale, the frame's four sides, OK) under child 1.
 	static GameObject Stiker(string name)
@@ -67,7 +65,7 @@ public class ManicureTests : GameTest
 		lak.transform.SetParent(go.transform, false);
 		new GameObject("Uputstvo").transform.SetParent(lak.transform, false);
 		lakiranje = lak.AddComponent<KontrolaLakiranja>();
-		lakiranje.sounds = Zvuci();
+		lakiranje.sounds = NewSounds();
 		lakiranje.MainCamera = kamera;
 		lakiranje.canvasCam = platno;
 		lakiranje.deteKolajder = Inactive("DeteKolajder");
@@ -181,7 +179,7 @@ public class ManicureTests : GameTest
 		nokti.tekturaZaNokti.SetPixel(1, 1, Color.red);
 		var dijalog = new GameObject("ResetDijalog").AddComponent<Resetmanikir>();
 		dijalog.HudCamera = hud;
-		dijalog.kojiZvuk = Zvuci();
+		dijalog.kojiZvuk = NewSounds();
 		dijalog.manikirSkripta = lakiranje.menuManikir;
 		GameObject yes = Button("YesDugme", dijalog.transform, new Vector3(100f, 0f, 0f));
 		Host.Frame();
@@ -222,7 +220,7 @@ public class ManicureTests : GameTest
 		slajderGo.SetActive(true);
 
 		prodavnica = new GameObject("PodesiStikeri").AddComponent<PodesiStikeri>();
-		prodavnica.sounds = Zvuci();
+		prodavnica.sounds = NewSounds();
 		prodavnica.drzaciStikera = Enumerable.Range(0, 3).Select(i => new GameObject("Drzac" + i).transform).ToArray();
 		prodavnica.ceneLakova = Enumerable.Range(0, 3).Select(i =>
 		{
@@ -357,7 +355,7 @@ public class ManicureTests : GameTest
 		}).ToArray();
 		GameObject go = Inactive("PoziranjeEkran");
 		var poziranje = go.AddComponent<PoziranjeEkran>();
-		poziranje.sounds = Zvuci();
+		poziranje.sounds = NewSounds();
 		poziranje.kontrolaKamere = kameraRuke;
 		poziranje.HudCamera = hud;
 		poziranje.MainCamera = kamera;

@@ -22,52 +22,15 @@ public class NeedsTests : GameTest
 		KontrolaProtokaKrozEkrane.toTiredIzMiniGames = false;
 	}
 
-	/// The sound player, the HUD camera, the dialogs (28, all hidden), the energy controller and the flow object.
+	/// The sound player, the HUD camera, the energy controller and the flow, unstarted (its Start lays out the rooms: the
+	/// flow's job), with its dialogs (28, all hidden): the rooms and dialogs only call its methods.
 	void Room()
 	{
-		zvuk = Sounds();
+		zvuk = NewSounds();
 		hud = NewHudCamera();
-		dijalozi = Dialogs(zvuk);
 		energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		protok = Flow(dijalozi);
-	}
-
-	/// The dialogs' holder with its 28 dialogs, all hidden.
-	internal static KontrolaDijaloga Dialogs(KontrolaZvuka zvuk)
-	{
-		var go = new GameObject("Dijalozi");
-		var d = go.AddComponent<KontrolaDijaloga>();
-		d.pustiZvuk = zvuk;
-		d.dijaloziSvi = new GameObject[28];
-		for (int i = 0; i < 28; i++)
-		{
-			d.dijaloziSvi[i] = new GameObject("Dijalog" + i);
-			d.dijaloziSvi[i].transform.SetParent(go.transform, false);
-			d.dijaloziSvi[i].SetActive(false);
-		}
-		return d;
-	}
-
-	internal static KontrolaProtokaKrozEkrane Flow(KontrolaDijaloga dijalozi)
-	{
-		var k = new GameObject("KontrolaProtokaKrozEkrane").AddComponent<KontrolaProtokaKrozEkrane>();
-		k.enabled = false; // its Start lays out the rooms (the flow's job); the rooms and dialogs only call its methods
-		k.dijalozi = dijalozi;
-		return k;
-	}
-
-	internal static KontrolaZvuka Sounds()
-	{
-		var go = new GameObject("SoundController");
-		var k = go.AddComponent<KontrolaZvuka>();
-		k.Zvuci = new AudioSource[60];
-		for (int i = 0; i < k.Zvuci.Length; i++)
-		{
-			k.Zvuci[i] = go.AddComponent<AudioSource>();
-			k.Zvuci[i].clip = Resources.Load<AudioClip>("Zvuci/zvuk" + i);
-		}
-		k.zvuciImplementirani = true;
-		return k;
+		protok = NewFlow(zvuk, null, TipSobe.Dnevna, started: false);
+		dijalozi = protok.dijalozi;
 	}
 
 	static TextMesh Text(GameObject parent)
@@ -77,36 +40,6 @@ public class NeedsTests : GameTest
 		return go.AddComponent<TextMesh>();
 	}
 
-	/// The pet's animation controller; each animation sets BrojAnimacije to its own index and stays.
-	internal static KontrolaAnimacija Pet()
-	{
-		var go = new GameObject("Pet");
-		var a = go.AddComponent<KontrolaAnimacija>();
-		a.avatarAnimatorKuce = go.AddComponent<Animator>();
-		a.niz_animacija = Enumerable.Range(0, 100).Select(i => new KontrolaAnimacija.Animacija { brojka_animacije = i, vraca_se_u_idle = false, blokirajKlik = false }).ToArray();
-		a.samoObicanIdle = true;
-		a.objekatZaSlushanje = new GameObject("Slusanje");
-		return a;
-	}
-
-	static DugmeSoba RoomButton(string name)
-	{
-		var go = new GameObject(name);
-		var b = go.AddComponent<DugmeSoba>();
-		b.energijaText = Text(go);
-		b.particle = new GameObject("Particle");
-		b.crvenoSve = new GameObject("CrvenoSve");
-		b.crvenoSve.transform.SetParent(go.transform, false);
-		b.crvenoSve.AddComponent<Animator>();
-		b.crvenoSve.AddComponent<CrvenoZaDugme>();
-		b.crvenoSve.SetActive(false);
-		b.gradColor = new Gradient();
-		b.progressGame = new GameObject("Progress").transform;
-		b.bojaProgress1 = go.AddComponent<SpriteRenderer>();
-		b.bojaProgress2 = b.progressGame.gameObject.AddComponent<SpriteRenderer>();
-		return b;
-	}
-
 	// ---- room meters and needs over time ----
 
 	[Fact]
@@ -114,7 +47,8 @@ public class NeedsTests : GameTest
 	{
 		PlayerPrefs.SetInt("EnergijaKuhinjaSoba", 2);
 		Camera hudCamera = NewHudCamera();
-		DugmeSoba[] dugmad = { RoomButton("DnevnaDugme"), RoomButton("KuhinjaDugme"), RoomButton("KupatiloDugme"), RoomButton("SpavacaDugme") };
+		DugmeSoba[] dugmad = new[] { "DnevnaDugme", "KuhinjaDugme", "KupatiloDugme", "SpavacaDugme" }
+			.Select(ime => NewRoomButton(ime, null, Vector3.zero)).ToArray();
 		var sredina = new GameObject("DugmiciSredina").AddComponent<DugmiciSredina>();
 		sredina.HUDCamera = hudCamera;
 		sredina.dugmiciEnergija = dugmad.Select(d => d.transform).ToArray();
@@ -182,13 +116,13 @@ public class NeedsTests : GameTest
 		PlayerPrefs.SetInt("EnergijaSpavacaSoba", 99);
 		PlayerPrefs.SetString("OstavljenDaSpava", "da");
 		var energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		KontrolaAnimacija animacije = Pet();
+		KontrolaAnimacija animacije = NewPet<KontrolaAnimacija>(null, plainIdle: true);
 		var go = new GameObject("3SobaSpavaca2d");
 		go.SetActive(false);
 		var spavaca = go.AddComponent<SpavacaSoba>();
 		spavaca.enabled = false; // the bedroom's own entry is the bedroom issue's; the wake-up is a message to it
 		spavaca.energije = energije;
-		spavaca.zvuci = Sounds();
+		spavaca.zvuci = NewSounds();
 		spavaca.animacije = animacije;
 		go.SetActive(true);
 		Assert.True(SpavacaSoba.spavaAvatar);
@@ -569,7 +503,7 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void SomeSoundsPlayOverOthersAndSceneTwentyEightSparesOnlySixteen()
 	{
-		KontrolaZvuka zvuk = Sounds();
+		KontrolaZvuka zvuk = NewSounds();
 		UnityEngine.Object.DontDestroyOnLoad(zvuk.gameObject);
 		zvuk.Zvuci[8].Play();
 		zvuk.PustiZvuk(38);
@@ -589,7 +523,7 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void SoundThirtyTwoPlaysClipFiveInTheSmallScenes()
 	{
-		KontrolaZvuka zvuk = Sounds();
+		KontrolaZvuka zvuk = NewSounds();
 		UnityEngine.Object.DontDestroyOnLoad(zvuk.gameObject);
 		Application.LoadLevel(12);
 		Host.Frame();
@@ -602,7 +536,7 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void StopAllSparesFiftySixLoopsDoNotRestartAndSoundOffPlaysNothing()
 	{
-		KontrolaZvuka zvuk = Sounds();
+		KontrolaZvuka zvuk = NewSounds();
 		zvuk.PustiLoop(20);
 		Host.Run(0.5f);
 		zvuk.PustiLoop(20);
@@ -626,7 +560,7 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void ACocktailShowsItsGlassAfterTheSipStartsAndHidesAgain()
 	{
-		KontrolaAnimacija animacije = Pet();
+		KontrolaAnimacija animacije = NewPet<KontrolaAnimacija>(null, plainIdle: true);
 		var kokteli = new GameObject("Kokteli");
 		kokteli.SetActive(false);
 		kokteli.AddComponent<SkinnedMeshRenderer>();

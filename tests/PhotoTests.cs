@@ -21,7 +21,7 @@ public class PhotoTests : SobaTest
 		k.Kamera = new GameObject("Kamera");
 		k.slika = new GameObject("Slika");
 		k.SlikanaSlika1 = NewMaterial();
-		k.kontrolaProtoka = Protok(Animacije<KontrolaAnimacija>());
+		k.kontrolaProtoka = NewFlow(zvuci, NewPet<KontrolaAnimacija>(zvuci), TipSobe.Kupatilo);
 		Host.Frame();
 		folder = Directory.GetDirectories(Application.persistentDataPath).Single();
 		return k;
@@ -141,7 +141,7 @@ public class PhotoTests : SobaTest
 		Slika(folder, 1, 10);
 		PlayerPrefs.SetInt("brojka", 1);
 		NewKomunikacija();
-		Achievementi();
+		NewAchievements();
 		Share(k);
 		k.kontrolaProtoka.UpaliShare();
 		Host.Frame();
@@ -193,7 +193,7 @@ public class PhotoTests : SobaTest
 		m.AvatarDete = new GameObject("AvatarDete").transform;
 		m.AvatarDete.SetParent(m.Avatar, false);
 		m.avatarAnimator = m.Avatar.gameObject.AddComponent<Animator>();
-		m.kontrolaAnimacija = Animacije<KontrolaAnimacija>();
+		m.kontrolaAnimacija = NewPet<KontrolaAnimacija>(zvuci);
 		m.MainKamera = main;
 		m.modelCollider = Button("3DModelKol", null, Vector3.zero);
 		m.modelCollider.SetActive(false);

@@ -390,7 +390,7 @@ public class StartTests : GameTest
 		dijalog.SetActive(false);
 		var prompt = dijalog.AddComponent<notifPermisijaDijalog>();
 		prompt.HudCamera = hud;
-		prompt.kojiZvuk = new GameObject("Zvuk").AddComponent<KontrolaZvuka>();
+		prompt.kojiZvuk = NewSounds();
 		GameObject ok = Button("OKDugme", dijalog.transform, Vector3.zero);
 
 		dijalog.SetActive(true);
@@ -412,7 +412,7 @@ public class StartTests : GameTest
 		dijalog.SetActive(false);
 		var prompt = dijalog.AddComponent<MIkrofonEkranGlavnaScena>();
 		prompt.HudCamera = hud;
-		prompt.kojiZvuk = new GameObject("Zvuk").AddComponent<KontrolaZvuka>();
+		prompt.kojiZvuk = NewSounds();
 		GameObject ok = Button("OkDugme", dijalog.transform, Vector3.zero);
 
 		dijalog.SetActive(true);

@@ -31,39 +31,14 @@ public class TutorialTests : GameTest, IDisposable
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
 
-	/// A room's HUD button with its meter, as DugmeSoba draws it.
-	static DugmeSoba Meter(string name, Transform parent)
-	{
-		GameObject button = Button(name, parent, new Vector3(50f, -4f, 0f));
-		button.SetActive(false);
-		var meter = button.AddComponent<DugmeSoba>();
-		meter.energijaText = Child("Tekst", button.transform).AddComponent<TextMesh>();
-		meter.particle = Child("Partikl", button.transform);
-		meter.crvenoSve = Child("Crveno", button.transform, false);
-		meter.crvenoSve.AddComponent<Animator>();
-		meter.crvenoSve.AddComponent<CrvenoZaDugme>();
-		meter.gradColor = new Gradient();
-		meter.progressGame = Child("Progres", button.transform).transform;
-		meter.bojaProgress1 = Child("Boja1", button.transform).AddComponent<SpriteRenderer>();
-		meter.bojaProgress2 = Child("Boja2", button.transform).AddComponent<SpriteRenderer>();
-		return meter;
-	}
-
 	/// The tutorial scene; its rooms start hidden until the flow opens the living room.
 	void BuildTutorial()
 	{
 		main = NewMainCamera();
 		hud = NewHudCamera(50f);
 
-		var sounds = new GameObject("KontrolaZvuka").AddComponent<KontrolaZvuka>();
-		sounds.zvuciImplementirani = true;
-		sounds.Zvuci = Enumerable.Range(0, 90).Select(i => sounds.gameObject.AddComponent<AudioSource>()).ToArray();
-		foreach (AudioSource s in sounds.Zvuci) { s.clip = Resources.Load<AudioClip>("Zvuci/zvuk"); s.loop = true; }
-		hungry = new GameObject("13.GladnaExt(24 i 25)");
-		hungry.AddComponent<AudioSource>();
-		var hungrySound = hungry.AddComponent<PodesiZvukGladna>();
-		hungrySound.anim24 = Resources.Load<AudioClip>("Zvuci/anim24");
-		hungrySound.anim25 = Resources.Load<AudioClip>("Zvuci/anim25");
+		KontrolaZvuka sounds = NewSounds(loop: true);
+		hungry = NewHungrySound();
 
 		root3D = new GameObject("3D");
 		var views3D = root3D.AddComponent<KontrolaEkrana3DTut>();
@@ -80,7 +55,8 @@ public class TutorialTests : GameTest, IDisposable
 		var viewsHud = rootHud.AddComponent<KontrolaEkranaHUDTut>();
 		viewsHud.sobe2D = huds = Many("HudSoba", 5, rootHud.transform);
 		buttons = new[] { "DnevnaSobaDugme", "KuhinjaSobaDugme", "KupatiloSobaDugme", "SpavacaSobaDugme" }
-			.Select(name => Meter(name, rootHud.transform)).ToArray();
+			.Select(name => NewRoomButton(name, rootHud.transform, new Vector3(50f, -4f, 0f), active: false))
+			.ToArray();
 		shared = buttons.Select(b => b.gameObject).ToArray();
 		var spread = rootHud.AddComponent<DugmiciSredinaTut>();
 		spread.HUDCamera = hud;
