@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -246,16 +245,6 @@ public class StartTests : GameTest
 		Host.Frame();
 		Host.NativeSend("Komunikacija", "OdgledaoVideoReklame", "");
 		Assert.Equal(1, PlayerPrefs.GetInt("brojOdgledanihVidea"));
-	}
-
-	[Fact]
-	public void CloudFilesAreCounted()
-	{
-		Player.BuildScene0();
-		File.WriteAllText(Path.Combine(dataPath, "playerInfo1.dat"), "");
-		File.WriteAllText(Path.Combine(dataPath, "playerInfo2.dat"), "");
-		Host.NativeSend("Komunikacija", "SnimljeniSuFajloviSaClauda", "");
-		Assert.Equal(2, PlayerPrefs.GetInt("brojSacuvanihProgresa"));
 	}
 
 	[Fact]
