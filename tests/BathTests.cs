@@ -42,8 +42,7 @@ public class BathTests : SobaTest
 
 	KupatiloSoba Kupatilo(KontrolaEnergija energije)
 	{
-		var go = new GameObject("KupatiloSoba");
-		go.SetActive(false);
+		var go = Inactive("KupatiloSoba");
 		var k = go.AddComponent<KupatiloSoba>();
 		k.animacije = NewPet<KontrolaAnimacija>(zvuci);
 		k.kontrolaProtokaKrozEkrane = NewFlow(zvuci, k.animacije, TipSobe.Kupatilo);
@@ -180,8 +179,7 @@ public class BathTests : SobaTest
 	public void SinkMenuShowsNewItemsAndGivesTheButtonsBack()
 	{
 		LevelKontroler.level = 3;
-		var go = new GameObject("PranjeZubaSoba");
-		go.SetActive(false);
+		var go = Inactive("PranjeZubaSoba");
 		var meni = go.AddComponent<PranjeZubaSoba>();
 		meni.kojiZvuk = zvuci;
 		meni.HudCamera = hud;
@@ -226,8 +224,7 @@ public class BathTests : SobaTest
 	/// The brushing scene: six mouth zones in front of the HUD camera, the brush (its own tip) pinned in the cup.
 	KontrolaPranjaZuba PranjeZuba()
 	{
-		var go = new GameObject("KontrolaPranjaZuba");
-		go.SetActive(false);
+		var go = Inactive("KontrolaPranjaZuba");
 		var k = go.AddComponent<KontrolaPranjaZuba>();
 		k.HudCamera = hud;
 		k.kojiZvuk = zvuci;
@@ -249,8 +246,7 @@ public class BathTests : SobaTest
 		k.zvezdiceEfekat = Zvezdice();
 		var cetkica = Button("Cetkica", null, new Vector3(95f, -3f, -8f));
 		k.CetkicaCelaTransform = k.vrhCetkice = cetkica.transform;
-		var casa = new GameObject("Casa");
-		casa.SetActive(false);
+		var casa = Inactive("Casa");
 		var zalepi = casa.AddComponent<zalepiLevoCasa>();
 		zalepi.GlavnaKamera = hud;
 		zalepi.cetkica = cetkica.transform;
@@ -334,8 +330,7 @@ public class BathTests : SobaTest
 	{
 		PlayerPrefs.SetInt("characterActive1", 3);
 		PlayerPrefs.SetInt("characterActive2", 2);
-		var go = new GameObject("Pozadina");
-		go.SetActive(false);
+		var go = Inactive("Pozadina");
 		var materijali = go.AddComponent<PodesiMaterijalePranjeZuba>();
 		materijali.glavniMat = NewMaterial();
 		materijali.headMat = NewMaterial();
@@ -361,8 +356,7 @@ public class BathTests : SobaTest
 	public void BrushingSceneReactsAndClosesToTheBathroom()
 	{
 		PlayerPrefs.SetInt("VelicinaPande", 6);
-		var go = new GameObject("PranjeZubaSobaPosebnaScena");
-		go.SetActive(false);
+		var go = Inactive("PranjeZubaSobaPosebnaScena");
 		var scena = go.AddComponent<PranjeZubaSobaPosebnaScena>();
 		scena.kojiZvuk = zvuci;
 		scena.HudCamera = hud;
@@ -387,8 +381,7 @@ public class BathTests : SobaTest
 	TusiranjeSoba Tusiranje()
 	{
 		main.transform.position = new Vector3(0f, -10f, -10f);
-		var go = new GameObject("TusiranjeSoba");
-		go.SetActive(false);
+		var go = Inactive("TusiranjeSoba");
 		var t = go.AddComponent<TusiranjeSoba>();
 		t.HudCamera = hud;
 		t.zvuci = zvuci;
@@ -492,8 +485,7 @@ public class BathTests : SobaTest
 
 	SpavacaSoba Spavaca(KontrolaEnergija energije)
 	{
-		var go = new GameObject("3SobaSpavaca2d");
-		go.SetActive(false);
+		var go = Inactive("3SobaSpavaca2d");
 		var s = go.AddComponent<SpavacaSoba>();
 		s.animacije = NewPet<KontrolaAnimacija>(zvuci);
 		s.animacije.spavacaSoba = true;

@@ -41,8 +41,7 @@ public class ColoringTests : GameTest
 		var s = new Bojanka();
 		s.hud = NewHudCamera();
 		s.mainCam = NewCamera("MainCam", new Vector3(100f, 0f, 0f), "GameController");
-		s.loader = new GameObject("Loader");
-		s.loader.SetActive(false);
+		s.loader = Inactive("Loader");
 
 		s.sounds = Inactive<SoundControl>("Sounds", null);
 		s.sounds.Sounds = Enumerable.Range(0, 12).Select(i =>

@@ -19,8 +19,7 @@ public class EconomyTests : HudScenaTest
 		dugme.grafika1 = Child("g1", holder); dugme.grafika2 = Child("g2", holder); dugme.grafika3 = Child("g3", holder);
 		dugme.grafika4 = Child("g4", holder); dugme.grafika5 = Child("g5", holder);
 		dugme.gameObject.SetActive(true);
-		var zvezda = new GameObject("Zvezdica");
-		zvezda.SetActive(false);
+		var zvezda = Inactive("Zvezdica");
 		var let = zvezda.AddComponent<KretanjeZvezdica>();
 		let.target = new Vector3(4f, 0f, 0f);
 		let.speed = 10f;

@@ -51,8 +51,7 @@ public class FlowTests : GameTest, IDisposable
 		main = NewMainCamera();
 		main.gameObject.AddComponent<MoveHipnotised>();
 		hud = NewHudCamera(50f);
-		var hubObject = new GameObject("KontrolaProtokaKrozEkrane");
-		hubObject.SetActive(false);
+		var hubObject = Inactive("KontrolaProtokaKrozEkrane");
 
 		all3D = new GameObject("Sve3D");
 		rooms = Many("Soba3D", 2, all3D.transform);
@@ -68,8 +67,7 @@ public class FlowTests : GameTest, IDisposable
 		eyeTarget = new GameObject("OkoDesno").transform;
 		eyeTarget.position = new Vector3(0f, 0f, -8.95f); // 1.05 in front of the main camera: a 1.5 s flight
 
-		shared = new GameObject("ZajednickoZaSobe");
-		shared.SetActive(false);
+		shared = Inactive("ZajednickoZaSobe");
 		huds = Many("HudSoba", 3);
 		huds[0].name = "0LivingRoom";
 		screens = Many("Ekran", 20);
@@ -399,8 +397,7 @@ public class FlowTests : GameTest, IDisposable
 	public void FullGamePurchaseReturnsToTheRoomWithItsDialog()
 	{
 		EnterLivingRoom();
-		var levels = new GameObject("LevelKontroler");
-		levels.SetActive(false);
+		var levels = Inactive("LevelKontroler");
 		hub.lvlKontroler = levels.AddComponent<LevelKontroler>();
 		hub.lvlKontroler.specialOfferDugme = new GameObject("DiscountDugme");
 		levels.SetActive(true);
@@ -665,11 +662,9 @@ public class FlowTests : GameTest, IDisposable
 	public void DecorShowsTheChosenConsoleAndSwingsTheLamps()
 	{
 		PlayerPrefs.SetInt("livingActive3", 2);
-		var consoles = new GameObject("Konzole");
-		consoles.SetActive(false);
+		var consoles = Inactive("Konzole");
 		consoles.AddComponent<SetGameConsole>().consoles = Many("Konzola", 3, consoles.transform);
-		var lamps = new GameObject("Lampe");
-		lamps.SetActive(false);
+		var lamps = Inactive("Lampe");
 		lamps.AddComponent<WallAnimsLampe>();
 		Animator[] swinging = Many("Lampa", 3, lamps.transform).Select(l => { l.SetActive(true); return l.AddComponent<Animator>(); }).ToArray();
 		consoles.SetActive(true);

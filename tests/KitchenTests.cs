@@ -44,12 +44,10 @@ public class KitchenTests : GameTest
 		Button("UvoLevoKol", null, new Vector3(48.5f, 3f, 0f));
 		Button("UvoDesnoKol", null, new Vector3(51.5f, 3f, 0f));
 
-		var stol = new GameObject("TanjiriHrane");
-		stol.SetActive(false);
+		var stol = Inactive("TanjiriHrane");
 		sto = stol.AddComponent<KontrolaHraneNova>();
 		sto.holderZaOstaluHranu = new GameObject("OstalaHrana").transform;
-		sto.strelice = new GameObject("Strelice");
-		sto.strelice.SetActive(false);
+		sto.strelice = Inactive("Strelice");
 		sto.TanjiriHolderiHrane = new Transform[4];
 		sto.brojHraneNaTanjiru = new TextMesh[4];
 		for (int i = 0; i < 4; i++)
@@ -76,8 +74,7 @@ public class KitchenTests : GameTest
 		sto.hranaVeggies = Foods("HranaVeggies");
 		sto.hranaPotions = Enumerable.Range(0, 4).Select(i => Button("HranaPotions" + i, null, new Vector3(2f + 2f * i, -3f, 0f)).transform).ToArray();
 
-		var soba = new GameObject("KuhinjaSoba");
-		soba.SetActive(false);
+		var soba = Inactive("KuhinjaSoba");
 		kuhinja = soba.AddComponent<KuhinjaSoba>();
 		kuhinja.animacije = animacije;
 		kuhinja.avatarAnim = animacije.avatarAnimatorKuce;
@@ -87,8 +84,7 @@ public class KitchenTests : GameTest
 		kuhinja.zvuci = zvuk;
 		kuhinja.kontrolaHrane = sto;
 		kuhinja.kontrolaProtokaKrozEkrane = protok;
-		kuhinja.efekatHrana = new GameObject("EfekatHrana");
-		kuhinja.efekatHrana.SetActive(false);
+		kuhinja.efekatHrana = Inactive("EfekatHrana");
 		kuhinja.tanjiriAnim = sto.TanjiriHolderiHrane.Select(t => t.gameObject.AddComponent<Animator>()).ToArray();
 		kuhinja.Velicina3DModela = new GameObject("Model").transform;
 		kuhinja.scaleModelaKuhinja = new[] { new Vector3(0.6f, 0.6f, 0.6f), new Vector3(0.8f, 0.8f, 0.8f), Vector3.one };

@@ -11,8 +11,7 @@ public class LayoutTests : GameTest
 	/// An inactive object with the component, so the inspector fields are set before Awake / OnEnable.
 	static T Inactive<T>(string name, out GameObject go) where T : Component
 	{
-		go = new GameObject(name);
-		go.SetActive(false);
+		go = Inactive(name);
 		go.transform.position = new Vector3(1f, 2f, 3f);
 		return go.AddComponent<T>();
 	}
@@ -179,8 +178,7 @@ public class LayoutTests : GameTest
 		HintsManager hints = Inactive<HintsManager>("hints", out GameObject hintsGo);
 		for (int i = 0; i < 9; i++)
 		{
-			var hint = new GameObject("hint" + i);
-			hint.SetActive(false);
+			var hint = Inactive("hint" + i);
 			hint.transform.SetParent(hintsGo.transform);
 		}
 		hintsGo.SetActive(true);
@@ -223,8 +221,7 @@ public class LayoutTests : GameTest
 	/// A category strip of eight buttons between two arrows, seen through the HUD camera.
 	static Slajder_i_Kliker Strip(Camera hud, out Transform strip, out Transform right)
 	{
-		var root = new GameObject("kategorije");
-		root.SetActive(false);
+		var root = Inactive("kategorije");
 		Slajder_i_Kliker slider = root.AddComponent<Slajder_i_Kliker>();
 		slider.HUDCamera = hud;
 		strip = new GameObject("strip").transform;
@@ -281,8 +278,7 @@ public class LayoutTests : GameTest
 	/// A scrolling list of 13 buttons in a column, over a background, seen through the HUD camera.
 	static SliderClickerNoSnap List(Camera hud, out Transform list, out Receiver receiver, out Transform background)
 	{
-		var root = new GameObject("lista");
-		root.SetActive(false);
+		var root = Inactive("lista");
 		SliderClickerNoSnap slider = root.AddComponent<SliderClickerNoSnap>();
 		slider.HUDCamera = hud;
 		list = new GameObject("strip").transform;

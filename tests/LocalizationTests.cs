@@ -127,8 +127,7 @@ public class LocalizationTests : GameTest
 			PlayerPrefs.SetString("language", jezik);
 			foreach (Type t in scripts)
 			{
-				var go = new GameObject(t.Name);
-				go.SetActive(false);
+				var go = Inactive(t.Name);
 				Component c = go.AddComponent(t);
 				t.GetField("Tekstovi").SetValue(c, Enumerable.Range(0, 54).Select(i => Label("L" + i)).ToArray());
 				go.SetActive(true);

@@ -33,12 +33,7 @@ public class NeedsTests : GameTest
 		dijalozi = protok.dijalozi;
 	}
 
-	static TextMesh Text(GameObject parent)
-	{
-		var go = new GameObject("Broj");
-		go.transform.SetParent(parent.transform, false);
-		return go.AddComponent<TextMesh>();
-	}
+	static TextMesh Text(GameObject parent) => Child("Broj", parent.transform).AddComponent<TextMesh>();
 
 	// ---- room meters and needs over time ----
 
@@ -117,8 +112,7 @@ public class NeedsTests : GameTest
 		PlayerPrefs.SetString("OstavljenDaSpava", "da");
 		var energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 		KontrolaAnimacija animacije = NewPet<KontrolaAnimacija>(null, plainIdle: true);
-		var go = new GameObject("3SobaSpavaca2d");
-		go.SetActive(false);
+		var go = Inactive("3SobaSpavaca2d");
 		var spavaca = go.AddComponent<SpavacaSoba>();
 		spavaca.enabled = false; // the bedroom's own entry is the bedroom issue's; the wake-up is a message to it
 		spavaca.energije = energije;
@@ -256,8 +250,7 @@ public class NeedsTests : GameTest
 	/// The mini-games screen, open, with the button of mini game 7.
 	MiniGamesEkran MiniGames()
 	{
-		var go = new GameObject("4MiniGamesEkran");
-		go.SetActive(false);
+		var go = Inactive("4MiniGamesEkran");
 		var m = go.AddComponent<MiniGamesEkran>();
 		m.sliderHolderOrig = new GameObject("SliderHolder").transform;
 		m.sliderHolderOrig.SetParent(go.transform, false);
@@ -265,8 +258,7 @@ public class NeedsTests : GameTest
 		m.HudCamera = hud;
 		m.kontrolaProtoka = protok;
 		m.kojiZvuk = zvuk;
-		m.loaderZaMini = new GameObject("LoaderZaMini");
-		m.loaderZaMini.SetActive(false);
+		m.loaderZaMini = Inactive("LoaderZaMini");
 		go.SetActive(true);
 		Button("Igra7", m.sliderHolderOrig, new Vector3(3f, 3f, 0f));
 		return m;
@@ -414,11 +406,9 @@ public class NeedsTests : GameTest
 	{
 		PlayerPrefs.SetInt("BolestanJe", 1);
 		new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		var dugme = new GameObject("PotionsDugme");
-		dugme.SetActive(false);
+		var dugme = Inactive("PotionsDugme");
 		var zdravlje = dugme.AddComponent<PotionsDugmeCheckHealt>();
-		zdravlje.pulseBolestan = new GameObject("PulseBolestan");
-		zdravlje.pulseBolestan.SetActive(false);
+		zdravlje.pulseBolestan = Inactive("PulseBolestan");
 		var visina = dugme.AddComponent<SetButtonHeightPotions>();
 		visina.gore = new GameObject("Gore").transform;
 		visina.dole = new GameObject("Dole").transform;
@@ -561,8 +551,7 @@ public class NeedsTests : GameTest
 	public void ACocktailShowsItsGlassAfterTheSipStartsAndHidesAgain()
 	{
 		KontrolaAnimacija animacije = NewPet<KontrolaAnimacija>(null, plainIdle: true);
-		var kokteli = new GameObject("Kokteli");
-		kokteli.SetActive(false);
+		var kokteli = Inactive("Kokteli");
 		kokteli.AddComponent<SkinnedMeshRenderer>();
 		var casa = kokteli.AddComponent<SetTypeOfGlass>();
 		casa.assetsForGlass = Enumerable.Range(0, 5).Select(i => new GameObject("Casa" + i)).ToArray();
@@ -570,8 +559,7 @@ public class NeedsTests : GameTest
 		casa.dringSkin = new GameObject("Pice").AddComponent<SkinnedMeshRenderer>();
 		casa.colors = new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.cyan };
 		animacije.kokteli = kokteli;
-		animacije.plato = new GameObject("Plato");
-		animacije.plato.SetActive(false);
+		animacije.plato = Inactive("Plato");
 
 		animacije.AnimacijaKokteli(3);
 		Host.Run(0.6f);

@@ -186,8 +186,7 @@ public class PhotoTests : SobaTest
 	public void PosingDragsPinchesAndResetsThePet()
 	{
 		var senka = new GameObject("SenkaIspodModela");
-		var go = new GameObject("Slikanje");
-		go.SetActive(false);
+		var go = Inactive("Slikanje");
 		var m = go.AddComponent<KontrolaModelaSlikanje>();
 		m.Avatar = new GameObject("Avatar").transform;
 		m.AvatarDete = new GameObject("AvatarDete").transform;

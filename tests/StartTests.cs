@@ -273,8 +273,7 @@ public class StartTests : GameTest
 	{
 		Player.RegisterScenes();
 		BeetweenScenesManager.sceneToLoad = 1;
-		var intro = new GameObject("Intro");
-		intro.SetActive(false);
+		var intro = Inactive("Intro");
 		var kontrola = intro.AddComponent<IntroControll>();
 		kontrola.introPocetni = intro.AddComponent<AudioSource>();
 		kontrola.introLoop = intro.AddComponent<AudioSource>();
@@ -307,8 +306,7 @@ public class StartTests : GameTest
 	[Fact]
 	public void SplashLoaderHidesUgasiZeroesTheBarAndLoadsSceneOne()
 	{
-		var splash = new GameObject("Splash");
-		splash.SetActive(false);
+		var splash = Inactive("Splash");
 		var loader = splash.AddComponent<Loader>();
 		loader.loader_bar = new GameObject("loader_bar").transform;
 		loader.Ugasi = new GameObject("Ugasi");
@@ -326,8 +324,7 @@ public class StartTests : GameTest
 	public void InstalledGamesShowTheirInstalledIcons()
 	{
 		Player.BuildScene0();
-		var ikonice = new GameObject("KontrolaInstaliranih");
-		ikonice.SetActive(false);
+		var ikonice = Inactive("KontrolaInstaliranih");
 		var kontrola = ikonice.AddComponent<KontrolaInstaliranih>();
 		kontrola.DecaIkonice = Enumerable.Range(0, 4).Select(i => new GameObject("Ikonica" + i)).ToArray();
 		kontrola.DecaIkoniceInstalirane = Enumerable.Range(0, 4).Select(i => new GameObject("Instalirana" + i)).ToArray();
@@ -352,8 +349,7 @@ public class StartTests : GameTest
 	[Fact]
 	public void StartupPreferencesUnlockWorldsAndApplyTheSavedLanguage()
 	{
-		var stalno = new GameObject("PermanentStuff");
-		stalno.SetActive(false);
+		var stalno = Inactive("PermanentStuff");
 		stalno.AddComponent<PermanentStuff>().unlockAll = true;
 		stalno.SetActive(true);
 		new GameObject("GeneralPreferences").AddComponent<GeneralPreferences>();
@@ -375,8 +371,7 @@ public class StartTests : GameTest
 	public void NotificationPromptPausesTheGameUntilOkIsTapped()
 	{
 		Camera hud = NewHudCamera();
-		var dijalog = new GameObject("NotifPermisija");
-		dijalog.SetActive(false);
+		var dijalog = Inactive("NotifPermisija");
 		var prompt = dijalog.AddComponent<notifPermisijaDijalog>();
 		prompt.HudCamera = hud;
 		prompt.kojiZvuk = NewSounds();
@@ -397,8 +392,7 @@ public class StartTests : GameTest
 	public void MicrophonePromptInTheRoomPausesTheGameUntilOkIsTapped()
 	{
 		Camera hud = NewHudCamera();
-		var dijalog = new GameObject("MikrofonGlavna");
-		dijalog.SetActive(false);
+		var dijalog = Inactive("MikrofonGlavna");
 		var prompt = dijalog.AddComponent<MIkrofonEkranGlavnaScena>();
 		prompt.HudCamera = hud;
 		prompt.kojiZvuk = NewSounds();
@@ -421,15 +415,13 @@ public class StartTests : GameTest
 	{
 		if (tutorijalVidjen) PlayerPrefs.SetString("tutorijal111", "sss");
 		Camera hud = NewHudCamera();
-		var ekran = new GameObject("MikrofonEkran");
-		ekran.SetActive(false);
+		var ekran = Inactive("MikrofonEkran");
 		var mikrofon = ekran.AddComponent<MikrofonEkranPrvaScena>();
 		ekran.AddComponent<AudioSource>();
 		mikrofon.hudCamera = hud;
 		GameObject ok = Button("OkDugme", ekran.transform, Vector3.zero);
 		mikrofon.dugme = ok.AddComponent<AudioSource>();
-		mikrofon.loader = new GameObject("Loader");
-		mikrofon.loader.SetActive(false);
+		mikrofon.loader = Inactive("Loader");
 		ekran.SetActive(true);
 
 		Host.Frame();
@@ -447,8 +439,7 @@ public class StartTests : GameTest
 	public void RecordingButtonIsHiddenAtStart()
 	{
 		var snimanje = new GameObject("EveryPlay").AddComponent<EveryPlayKontrola>();
-		snimanje.recordDugme = new GameObject("RecordDugme");
-		snimanje.recordDugme.SetActive(false);
+		snimanje.recordDugme = Inactive("RecordDugme");
 		snimanje.recordDugme.AddComponent<RecordCamkordDugme>().everyPlay = snimanje;
 		snimanje.recordDugme.SetActive(true);
 		Host.Frame();

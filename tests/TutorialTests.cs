@@ -78,8 +78,7 @@ public class TutorialTests : GameTest, IDisposable
 		pet.pustiZvuk = sounds;
 		pet.trideSve = root3D;
 
-		var flowObject = new GameObject("KontrolaProtokaKrozEkraneTut");
-		flowObject.SetActive(false);
+		var flowObject = Inactive("KontrolaProtokaKrozEkraneTut");
 		flow = flowObject.AddComponent<KontrolaProtokaKrozEkraneTut>();
 		flow.ekrani3d = views3D;
 		flow.hudEkrani = viewsHud;
@@ -93,8 +92,7 @@ public class TutorialTests : GameTest, IDisposable
 		flow.rukaKupatilo = handBathroom;
 		flow.rukaSpavaca = handBedroom;
 
-		var energyObject = new GameObject("EnergyController");
-		energyObject.SetActive(false);
+		var energyObject = Inactive("EnergyController");
 		meters = energyObject.AddComponent<KontrolaEnergijaTut>();
 		meters.otvoriSobu = flow;
 		(meters.dnevnaDugme, meters.kuhinjaDugme, meters.kupatiloDugme, meters.spavacaDugme) = (buttons[0], buttons[1], buttons[2], buttons[3]);
@@ -428,8 +426,7 @@ public class TutorialTests : GameTest, IDisposable
 	[Fact]
 	public void HandHintsPickTheirAnimationAndWrapAround()
 	{
-		var sticker = new GameObject("Ruka");
-		sticker.SetActive(false);
+		var sticker = Inactive("Ruka");
 		var stickerAnimator = sticker.AddComponent<Animator>();
 		stickerAnimator.SetInteger("BrojAnimacije", 7);
 		sticker.AddComponent<RukaTutorijal>().tipPokazivanja = VrstaPokazivaca.ManikirStickerDrag;
