@@ -79,7 +79,7 @@ public class ColoringTests : GameTest
 		s.library.boxElement = Enumerable.Range(0, 20).Select(i =>
 		{
 			GameObject box = Button("PaintsBoxes" + i, s.library.sliderHolder, Vector3.zero);
-			for (int c = 0; c < 8; c++) new GameObject("c" + c).transform.SetParent(box.transform, false);
+			for (int c = 0; c < 8; c++) Child("c" + c, box.transform);
 			for (int t = 0; t < 2; t++)
 			{
 				var label = new GameObject("Label" + t);
@@ -294,14 +294,12 @@ public class ColoringTests : GameTest
 	{
 		scene.screens.EnableScreen(1);
 		GameObject sticker = Button("Sticker1", GameObject.Find("PaintScreen").transform, new Vector3(100f, 0f, 0f));
-		new GameObject("Slika").transform.SetParent(sticker.transform, false);
-		var buttons = new GameObject("ComandButtons");
-		buttons.transform.SetParent(sticker.transform, false);
+		Child("Slika", sticker.transform);
+		var buttons = Child("ComandButtons", sticker.transform);
 		Button("CloseButton1", buttons.transform, new Vector3(102f, 2f, -1f));
 		Button("ScaleButton1", buttons.transform, new Vector3(98f, -2f, -1f));
-		var frame = new GameObject("WhiteLine");
-		frame.transform.SetParent(buttons.transform, false);
-		for (int i = 0; i < 4; i++) new GameObject("Line" + i).transform.SetParent(frame.transform, false);
+		var frame = Child("WhiteLine", buttons.transform);
+		for (int i = 0; i < 4; i++) Child("Line" + i, frame.transform);
 		buttons.SetActive(false);
 		sticker.AddComponent<StickerControl>().comandButtons = buttons;
 		Host.Frame();

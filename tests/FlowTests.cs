@@ -55,11 +55,9 @@ public class FlowTests : GameTest, IDisposable
 
 		all3D = new GameObject("Sve3D");
 		rooms = Many("Soba3D", 2, all3D.transform);
-		var model = new GameObject("Panda");
-		model.transform.SetParent(rooms[0].transform, false);
+		var model = Child("Panda", rooms[0].transform);
 		avatar = model.AddComponent<Animator>();
-		var mouth = new GameObject("Usta");
-		mouth.transform.SetParent(model.transform, false);
+		var mouth = Child("Usta", model.transform);
 		belly = Button("StomakKol", model.transform, new Vector3(0f, -1f, 0f)).transform;
 		ear = Button("UvoLevoKol", model.transform, new Vector3(-2f, 2f, 0f)).transform;
 		eye = Button("EyeLocator", model.transform, new Vector3(2f, 2f, 0f)).transform;

@@ -79,8 +79,7 @@ public class MakeupTests : GameTest
 		holder.cetke = new CetkaSenka[10];
 		for (int i = 0; i < 10; i++)
 		{
-			var go = new GameObject("CetkaRuz" + i);
-			go.transform.SetParent(holder.transform, false);
+			var go = Child("CetkaRuz" + i, holder.transform);
 			holder.cetke[i] = go.AddComponent<CetkaSenka>();
 			holder.cetke[i].ruzJe = true;
 		}
@@ -102,11 +101,8 @@ public class MakeupTests : GameTest
 	KontrolaMenijaSminkanje Meni()
 	{
 		var ekran = new GameObject("MeniEkran");
-		var sredina = new GameObject("Meni");
-		sredina.transform.SetParent(ekran.transform, false);
-		var go = new GameObject("KontrolaMenija");
-		go.transform.SetParent(sredina.transform, false);
-		go.SetActive(false);
+		var sredina = Child("Meni", ekran.transform);
+		var go = Inactive("KontrolaMenija", sredina.transform);
 		var meni = go.AddComponent<KontrolaMenijaSminkanje>();
 		meni.painter = painter;
 		meni.zvuci = NewSounds();

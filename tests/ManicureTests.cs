@@ -19,19 +19,15 @@ public class ManicureTests : GameTest
 	{
 		var root = new GameObject(name);
 		root.AddComponent<BoxCollider>();
-		var slika = new GameObject("Slika");
-		slika.transform.SetParent(root.transform, false);
-		var sprite = new GameObject("Sprite");
-		sprite.transform.SetParent(slika.transform, false);
+		var slika = Child("Slika", root.transform);
+		var sprite = Child("Sprite", slika.transform);
 		sprite.AddComponent<SpriteRenderer>();
 		sprite.AddComponent<ProracunajSvojuPoziciju>();
-		var dugmici = new GameObject("Dugmici");
-		dugmici.transform.SetParent(root.transform, false);
+		var dugmici = Child("Dugmici", root.transform);
 		Button("CloseButton", dugmici.transform, new Vector3(1.5f, 1.5f, 0f));
 		Button("RotScaleButton", dugmici.transform, new Vector3(-1.5f, -1.5f, 0f));
-		var okvir = new GameObject("Okvir");
-		okvir.transform.SetParent(dugmici.transform, false);
-		for (int i = 0; i < 4; i++) new GameObject("Strana" + i).transform.SetParent(okvir.transform, false);
+		var okvir = Child("Okvir", dugmici.transform);
+		for (int i = 0; i < 4; i++) Child("Strana" + i, okvir.transform);
 		Button("OkButton", dugmici.transform, new Vector3(1.5f, -1.5f, 0f));
 		dugmici.SetActive(false);
 		return root;
@@ -60,10 +56,10 @@ public class ManicureTests : GameTest
 		nokti.noktiSkin = new GameObject("Nokti").AddComponent<SkinnedMeshRenderer>();
 		nokti.noktiDokBojiMat = NewMaterial(); nokti.noktiNormalanMat = NewMaterial();
 		nokti.holderDecals = decals; nokti.holderMaskDecals = decalsMask;
-		new GameObject("StikeriEkran").transform.SetParent(go.transform, false);
+		Child("StikeriEkran", go.transform);
 		GameObject lak = Inactive("LakiranjeEkran");
 		lak.transform.SetParent(go.transform, false);
-		new GameObject("Uputstvo").transform.SetParent(lak.transform, false);
+		Child("Uputstvo", lak.transform);
 		lakiranje = lak.AddComponent<KontrolaLakiranja>();
 		lakiranje.sounds = NewSounds();
 		lakiranje.MainCamera = kamera;
@@ -201,7 +197,7 @@ public class ManicureTests : GameTest
 		kamera = NewMainCamera();
 		hud = NewHudCamera(100f);
 		var stikerPrefab = new GameObject("StikerManikir");
-		new GameObject("Okvir").transform.SetParent(stikerPrefab.transform, false);
+		Child("Okvir", stikerPrefab.transform);
 		var slika = new GameObject("Slika");
 		slika.AddComponent<SpriteRenderer>();
 		slika.transform.SetParent(stikerPrefab.transform.GetChild(0), false);
@@ -225,7 +221,7 @@ public class ManicureTests : GameTest
 		prodavnica.ceneLakova = Enumerable.Range(0, 3).Select(i =>
 		{
 			var cena = new GameObject("Cena" + i);
-			new GameObject("Ikona").transform.SetParent(cena.transform, false);
+			Child("Ikona", cena.transform);
 			var tekst = new GameObject("Tekst");
 			tekst.AddComponent<TextMesh>();
 			tekst.transform.SetParent(cena.transform, false);
@@ -397,8 +393,7 @@ public class ManicureTests : GameTest
 		GameObject[] Prstenovi(string ime) => Enumerable.Range(0, 3).Select(i =>
 		{
 			var prsten = new GameObject(ime + i);
-			var kamen = new GameObject("Kamen");
-			kamen.transform.SetParent(prsten.transform, false);
+			var kamen = Child("Kamen", prsten.transform);
 			kamen.AddComponent<MeshRenderer>().sharedMaterial = NewMaterial();
 			return prsten;
 		}).ToArray();

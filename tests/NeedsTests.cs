@@ -154,9 +154,7 @@ public class NeedsTests : GameTest
 		PlayerPrefs.SetInt("EnergijaKupatiloSoba", 2);
 		new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 		var tus = new GameObject("Tus").AddComponent<TusKontroler>();
-		var prljavstina = new GameObject("Prljavstina");
-		prljavstina.transform.SetParent(tus.transform, false);
-		prljavstina.SetActive(false);
+		var prljavstina = Inactive("Prljavstina", tus.transform);
 
 		Host.Frame();
 		Assert.True(prljavstina.activeSelf);
@@ -325,10 +323,9 @@ public class NeedsTests : GameTest
 			s.playOnAwake = false;
 			s.clip = Resources.Load<AudioClip>("Zvuci/potion");
 		}
-		var sadrzaj = new GameObject("Sadrzaj");
-		sadrzaj.transform.SetParent(d.transform, false);
-		for (int i = 0; i < 6; i++) new GameObject("Deo" + i).transform.SetParent(sadrzaj.transform, false);
-		for (int i = 0; i < 2; i++) new GameObject("Velicina" + i).transform.SetParent(sadrzaj.transform.GetChild(5), false);
+		var sadrzaj = Child("Sadrzaj", d.transform);
+		for (int i = 0; i < 6; i++) Child("Deo" + i, sadrzaj.transform);
+		for (int i = 0; i < 2; i++) Child("Velicina" + i, sadrzaj.transform.GetChild(5));
 		for (int i = 0; i < 4; i++) Button("PotionDugme" + i, d.transform, new Vector3(-3f + 2f * i, 2f, 0f));
 		return p;
 	}
