@@ -94,12 +94,14 @@ public abstract class GameTest
 	}
 
 	/// Scene 0's "Komunikacija" (the native bridge, kept across loads) with its five textures, white, set before Awake
-	/// as the inspector sets them. host/Start.cs's Player.BuildScene0 builds it with the rest of scene 0.
+	/// as the inspector sets them, and the sign-in service on its child "GooglePlay" as saljiSkor. host/Start.cs's
+	/// Player.BuildScene0 builds it with the rest of scene 0.
 	protected static Komunikacija NewKomunikacija(int size = 2)
 	{
 		var k = Inactive<Komunikacija>("Komunikacija");
 		k.tekturaZaNokti = White(size); k.tekturaZaNoktiBezStikera = White(size); k.tekturaMaskaZaGlitter = White(size);
 		k.tekturaZaSminku = White(size); k.tekturaZaSminkuGlitter = White(size);
+		k.saljiSkor = Child("GooglePlay", k.transform).AddComponent<GPlaySkripta>();
 		k.gameObject.SetActive(true);
 		return k;
 	}
