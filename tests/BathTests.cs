@@ -1,110 +1,18 @@
-// Bathroom, shower, tooth brushing and bedroom: each room built as its scene holds it, driven by taps and drags.
-using System;
+// Bathroom, shower, tooth brushing and bedroom: each room built as its scene holds it (SobaTest in Setup.cs), driven by
+// taps and drags.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// What the rooms' scenes share: the HUD camera looks at x 100 (buttons there), the main camera at x 0 (the 3D room),
-/// the sounds, the pet's animations, the room flow. A script's exception fails the test.
-public abstract class SobaTest : GameTest, IDisposable
+public class BathTests : SobaTest
 {
-	protected readonly Camera hud;
-	protected readonly Camera main;
-	protected readonly KontrolaZvuka zvuci;
-
-	protected SobaTest()
-	{
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
-		main = NewCamera("MainCamera", Vector3.zero, "MainCamera");
-		KontrolaEnergija.bolestanJe = KontrolaEnergija.umoranJe = KontrolaEnergija.gladanJe = KontrolaEnergija.smorenJe = false;
-		KontrolaEnergija.mozeDaKaki = false;
-		KontrolaAnimacija.zabranaKlika = KontrolaAnimacija.PromenioOutfit = false;
-		KontrolaAnimacija.RadujeSeZbogPromeneDekora = KontrolaAnimacija.BioUManikir = false;
-		LevelUpEkran.posleLevelUp = KontrolaDijaloga.aktivanDijalog = Komunikacija.Chartboost = SpavacaSoba.spavaAvatar = false;
-		CoinsKontroler.brojKoina = 0;
-		zvuci = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
-		zvuci.Zvuci = Enumerable.Range(0, 60).Select(_ => zvuci.gameObject.AddComponent<AudioSource>()).ToArray();
-	}
-
-	public void Dispose() => Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
-
-	protected static GameObject[] Grupa(string ime, int n) =>
-		Enumerable.Range(0, n).Select(i => { var g = new GameObject(ime + i); g.SetActive(false); return g; }).ToArray();
-
-	protected static KontrolaEnergija Energija(int kupatilo = 100, int spavaca = 100)
+	static KontrolaEnergija Energija(int kupatilo = 100, int spavaca = 100)
 	{
 		PlayerPrefs.SetInt("EnergijaKupatiloSoba", kupatilo);
 		PlayerPrefs.SetInt("EnergijaSpavacaSoba", spavaca);
 		return new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 	}
 
-	/// The pet's animations: 80 that neither block taps nor go back to idle by themselves.
-	protected T Animacije<T>() where T : KontrolaAnimacija
-	{
-		var go = new GameObject("Animacije");
-		go.SetActive(false);
-		var a = go.AddComponent<T>();
-		a.niz_animacija = Enumerable.Range(0, 80).Select(i => new KontrolaAnimacija.Animacija
-			{ brojka_animacije = i, blokirajKlik = false, vraca_se_u_idle = false }).ToArray();
-		a.avatarAnimatorKuce = go.AddComponent<Animator>();
-		a.pustiZvuk = zvuci;
-		a.objekatZaSlushanje = new GameObject("Slusanje");
-		a.trideSve = Grupa("Sve3D", 1)[0];
-		go.SetActive(true);
-		return a;
-	}
-
-	/// The room flow: rooms, 20 full-screen screens, 26 dialogs, 12 bubbles and its loader, all off.
-	protected KontrolaProtokaKrozEkrane Protok(KontrolaAnimacija animacije)
-	{
-		var go = new GameObject("KontrolaProtokaKrozEkrane");
-		go.SetActive(false);
-		var k = go.AddComponent<KontrolaProtokaKrozEkrane>();
-		k.aktivnaSoba = TipSobe.Kupatilo;
-		k.animacije = animacije;
-		k.kojiZvuk = zvuci;
-		k.ekrani3d = go.AddComponent<KontrolaEkrana3D>();
-		k.ekrani3d.sobe3D = Grupa("Soba3D", 3);
-		k.ekrani3d.sve3D = new GameObject("Sve3D");
-		k.hudEkrani = go.AddComponent<KontrolaEkranaHUD>();
-		k.hudEkrani.sobe2D = Grupa("Soba2D", 3);
-		k.fullscreenEkrani = go.AddComponent<KontrolaFullScreenEkrana>();
-		k.fullscreenEkrani.ekraniFullScreen = Grupa("Ekran", 20);
-		k.dijalozi = go.AddComponent<KontrolaDijaloga>();
-		k.dijalozi.dijaloziSvi = Grupa("Dijalog", 26);
-		k.dijalozi.pustiZvuk = zvuci;
-		k.kontrolaBubbles = go.AddComponent<KontrolaBubbles>();
-		k.kontrolaBubbles.bubbles = Grupa("Bubble", 12);
-		k.kontrolaBubbles.animacije = animacije;
-		k.ZajednickoZaSobe = new GameObject("ZajednickoZaSobe");
-		k.mainRoom = new GameObject("MainRoom");
-		k.mainLoader = Grupa("Loader", 1)[0];
-		go.SetActive(true);
-		return k;
-	}
-
-	protected static Komunikacija NovaKomunikacija()
-	{
-		var go = new GameObject("Komunikacija");
-		go.SetActive(false);
-		var k = go.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = new Texture2D(4, 4);
-		k.tekturaZaNoktiBezStikera = new Texture2D(4, 4);
-		k.tekturaMaskaZaGlitter = new Texture2D(4, 4);
-		k.tekturaZaSminku = new Texture2D(4, 4);
-		k.tekturaZaSminkuGlitter = new Texture2D(4, 4);
-		go.SetActive(true);
-		return k;
-	}
-
-	protected static void Achievementi() =>
-		new GameObject("brojacAchivement").AddComponent<AchCounter>().gPlay = new GameObject("GPlay").AddComponent<GPlaySkripta>();
-
-	protected static Material Materijal() => new Material(Shader.Find("Standard"));
-}
-
-public class BathTests : SobaTest
-{
 	/// A coin that pops (its child 0) and the star effect each pop leaves.
 	static GameObject Novcic()
 	{
@@ -115,7 +23,7 @@ public class BathTests : SobaTest
 
 	static GameObject Zvezdice()
 	{
-		var z = Grupa("Zvezdice", 1)[0];
+		var z = Inactive("Zvezdice");
 		z.AddComponent<KretanjeZvezdica>();
 		return z;
 	}
@@ -134,11 +42,10 @@ public class BathTests : SobaTest
 
 	KupatiloSoba Kupatilo(KontrolaEnergija energije)
 	{
-		var go = new GameObject("KupatiloSoba");
-		go.SetActive(false);
+		var go = Inactive("KupatiloSoba");
 		var k = go.AddComponent<KupatiloSoba>();
-		k.animacije = Animacije<KontrolaAnimacija>();
-		k.kontrolaProtokaKrozEkrane = Protok(k.animacije);
+		k.animacije = NewPet<KontrolaAnimacija>(zvuci);
+		k.kontrolaProtokaKrozEkrane = NewFlow(zvuci, k.animacije, TipSobe.Kupatilo);
 		k.HudCamera = hud;
 		k.energije = energije;
 		k.zvuci = zvuci;
@@ -272,12 +179,11 @@ public class BathTests : SobaTest
 	public void SinkMenuShowsNewItemsAndGivesTheButtonsBack()
 	{
 		LevelKontroler.level = 3;
-		var go = new GameObject("PranjeZubaSoba");
-		go.SetActive(false);
+		var go = Inactive("PranjeZubaSoba");
 		var meni = go.AddComponent<PranjeZubaSoba>();
 		meni.kojiZvuk = zvuci;
 		meni.HudCamera = hud;
-		meni.kontrolaProtokaKrozEkrane = Protok(Animacije<KontrolaAnimacija>());
+		meni.kontrolaProtokaKrozEkrane = NewFlow(zvuci, NewPet<KontrolaAnimacija>(zvuci), TipSobe.Kupatilo);
 		meni.DugmiciUgasiti = new[] { new GameObject("Dugmici") };
 		meni.pozPandePoSobama = new GameObject("Pozicije").AddComponent<PozicijePandePoSobama>();
 		meni.pozPandePoSobama.dressCharacter = new GameObject("DressUp").AddComponent<DressCharacter>();
@@ -318,8 +224,7 @@ public class BathTests : SobaTest
 	/// The brushing scene: six mouth zones in front of the HUD camera, the brush (its own tip) pinned in the cup.
 	KontrolaPranjaZuba PranjeZuba()
 	{
-		var go = new GameObject("KontrolaPranjaZuba");
-		go.SetActive(false);
+		var go = Inactive("KontrolaPranjaZuba");
 		var k = go.AddComponent<KontrolaPranjaZuba>();
 		k.HudCamera = hud;
 		k.kojiZvuk = zvuci;
@@ -333,7 +238,7 @@ public class BathTests : SobaTest
 		k.pozicijaUsta.position = new Vector3(100f, 0f, 0f);
 		k.drzacPene = new GameObject("DrzacPene").transform;
 		k.drzacPene.position = new Vector3(100f, 0f, 0f);
-		k.penaPasta = Grupa("Pena", 1)[0];
+		k.penaPasta = Inactive("Pena");
 		k.penaPasta.AddComponent<CapsuleCollider>().enabled = false;
 		k.efekatKadOpereZube = new GameObject("Efekat");
 		k.Hand = new GameObject("Ruka");
@@ -341,8 +246,7 @@ public class BathTests : SobaTest
 		k.zvezdiceEfekat = Zvezdice();
 		var cetkica = Button("Cetkica", null, new Vector3(95f, -3f, -8f));
 		k.CetkicaCelaTransform = k.vrhCetkice = cetkica.transform;
-		var casa = new GameObject("Casa");
-		casa.SetActive(false);
+		var casa = Inactive("Casa");
 		var zalepi = casa.AddComponent<zalepiLevoCasa>();
 		zalepi.GlavnaKamera = hud;
 		zalepi.cetkica = cetkica.transform;
@@ -371,7 +275,7 @@ public class BathTests : SobaTest
 	{
 		PlayerPrefs.SetInt("trenutnaVrednostCistoceZuba", 5);
 		PlayerPrefs.SetInt("TrenutniPoeni", 10);
-		Achievementi();
+		NewAchievements();
 		var k = PranjeZuba();
 		k.gameObject.SetActive(true);
 		Host.Frame();
@@ -426,15 +330,14 @@ public class BathTests : SobaTest
 	{
 		PlayerPrefs.SetInt("characterActive1", 3);
 		PlayerPrefs.SetInt("characterActive2", 2);
-		var go = new GameObject("Pozadina");
-		go.SetActive(false);
+		var go = Inactive("Pozadina");
 		var materijali = go.AddComponent<PodesiMaterijalePranjeZuba>();
-		materijali.glavniMat = Materijal();
-		materijali.headMat = Materijal();
-		materijali.eyeMat = Materijal();
+		materijali.glavniMat = NewMaterial();
+		materijali.headMat = NewMaterial();
+		materijali.eyeMat = NewMaterial();
 		var pozadina = go.AddComponent<PodesiPozadinePranjeZuba>();
-		pozadina.zidPranjeZuba = Materijal();
-		pozadina.plocicePranjeZuba = Materijal();
+		pozadina.zidPranjeZuba = NewMaterial();
+		pozadina.plocicePranjeZuba = NewMaterial();
 		pozadina.plocicePranjeZuba.mainTextureScale = Vector2.zero;
 		pozadina.sredinaOgledalo = new GameObject("Ogledalo");
 
@@ -453,12 +356,11 @@ public class BathTests : SobaTest
 	public void BrushingSceneReactsAndClosesToTheBathroom()
 	{
 		PlayerPrefs.SetInt("VelicinaPande", 6);
-		var go = new GameObject("PranjeZubaSobaPosebnaScena");
-		go.SetActive(false);
+		var go = Inactive("PranjeZubaSobaPosebnaScena");
 		var scena = go.AddComponent<PranjeZubaSobaPosebnaScena>();
 		scena.kojiZvuk = zvuci;
 		scena.HudCamera = hud;
-		scena.LoaderZaSobuKupatilo = Grupa("Loader", 1)[0];
+		scena.LoaderZaSobuKupatilo = Inactive("Loader");
 		scena.animacijePranjeZuba = AnimacijePranjaZuba();
 		var oko = Button("DesnoOkoKoliderZaKlik", null, new Vector3(98f, 2f, 0f));
 		var close = Button("CloseDugme", null, new Vector3(100f, 4f, 0f));
@@ -479,27 +381,26 @@ public class BathTests : SobaTest
 	TusiranjeSoba Tusiranje()
 	{
 		main.transform.position = new Vector3(0f, -10f, -10f);
-		var go = new GameObject("TusiranjeSoba");
-		go.SetActive(false);
+		var go = Inactive("TusiranjeSoba");
 		var t = go.AddComponent<TusiranjeSoba>();
 		t.HudCamera = hud;
 		t.zvuci = zvuci;
-		t.animacije = Animacije<KontrolaAnimacijaTusiranje>();
-		t.LoaderZaSobuKupatilo = Grupa("Loader", 1)[0];
+		t.animacije = NewPet<KontrolaAnimacijaTusiranje>(zvuci);
+		t.LoaderZaSobuKupatilo = Inactive("Loader");
 		t.Scale3DModela = new GameObject("Model").transform;
 		t.SapunAnim = new GameObject("SapunAnim");
 		t.SapunCeoTransform = Button("Sapunce", null, new Vector3(7f, -8f, 66.3f)).transform;
 		t.TusCeoTransform = Button("TUSSS", null, new Vector3(-7f, -6f, 108.3f)).transform;
 		t.drzacPeneVeliki = new GameObject("PenaVelika").transform;
 		t.drzacPeneMali = new GameObject("PenaMala").transform;
-		t.penaPrefab = Grupa("Pena", 4);
+		t.penaPrefab = Many("Pena", 4);
 		foreach (var pena in t.penaPrefab) new GameObject("Mehur").transform.SetParent(pena.transform);
 		t.vodaTus = new GameObject("Voda");
 		t.TusBlandShape = new GameObject("TusOblik").AddComponent<SkinnedMeshRenderer>();
 		t.Hand1 = new GameObject("Ruka1");
 		t.Hand2 = new GameObject("Ruka2");
 		t.muve = new GameObject("Muve");
-		t.strokaMat = Materijal();
+		t.strokaMat = NewMaterial();
 		t.novcic = Novcic();
 		t.zvezdiceEfekat = Zvezdice();
 		t.targetNovcic = new GameObject("Cilj");
@@ -538,7 +439,7 @@ public class BathTests : SobaTest
 	public void SoapAndShowerWashTheDirtyPet()
 	{
 		PlayerPrefs.SetInt("trenutnaVrednostCistoce", 2);
-		Achievementi();
+		NewAchievements();
 		var t = Tusiranje();
 		t.gameObject.SetActive(true);
 		Host.Frame();
@@ -584,22 +485,21 @@ public class BathTests : SobaTest
 
 	SpavacaSoba Spavaca(KontrolaEnergija energije)
 	{
-		var go = new GameObject("3SobaSpavaca2d");
-		go.SetActive(false);
+		var go = Inactive("3SobaSpavaca2d");
 		var s = go.AddComponent<SpavacaSoba>();
-		s.animacije = Animacije<KontrolaAnimacija>();
+		s.animacije = NewPet<KontrolaAnimacija>(zvuci);
 		s.animacije.spavacaSoba = true;
-		s.kontrolaProtokaKrozEkrane = Protok(s.animacije);
+		s.kontrolaProtokaKrozEkrane = NewFlow(zvuci, s.animacije, TipSobe.Spavaca);
 		s.HudCamera = hud;
 		s.MainCamera = main;
 		s.energije = energije;
 		s.zvuci = zvuci;
-		s.zvezdiceSpavanje = Grupa("ZvezdiceSpavanje", 1)[0];
+		s.zvezdiceSpavanje = Inactive("ZvezdiceSpavanje");
 		s.potionDugmeText = new GameObject("PotionText").AddComponent<TextMesh>();
 		s.lampeAnim = new GameObject[0];
 		s.decorScript = new GameObject("Decor").AddComponent<DressBedRoom>();
 		s.dressUpScript = new GameObject("DressUp").AddComponent<DressCharacter>();
-		s.potionSpavanjeEfekat = Grupa("PotionEfekat", 1)[0];
+		s.potionSpavanjeEfekat = Inactive("PotionEfekat");
 		s.potionSpavanjeEfekat.AddComponent<SpavanjeEfekat>();
 		return s;
 	}
@@ -607,7 +507,7 @@ public class BathTests : SobaTest
 	[Fact]
 	public void LampPutsThePetToSleepAndWakesIt()
 	{
-		NovaKomunikacija();
+		NewKomunikacija();
 		var s = Spavaca(Energija(spavaca: 50));
 		var lampa = Button("LampaCol", null, new Vector3(3f, 3f, 0f));
 		s.gameObject.SetActive(true);
@@ -678,7 +578,7 @@ public class BathTests : SobaTest
 	[Fact]
 	public void BedroomLogsTheNailSalonVisitWithoutAPotionFirst()
 	{
-		NovaKomunikacija();
+		NewKomunikacija();
 		var s = Spavaca(Energija());
 		var salon = Button("Animacija3Dugme", null, new Vector3(100f, -4f, 0f));
 		s.gameObject.SetActive(true);

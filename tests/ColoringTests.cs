@@ -23,7 +23,6 @@ public class ColoringTests : GameTest
 	}
 
 	Bojanka scene;
-	Komunikacija kom;
 
 	public ColoringTests()
 	{
@@ -31,35 +30,20 @@ public class ColoringTests : GameTest
 		DialogsControl.dialogActive = false;
 		Komunikacija.imaVideoReklame = Komunikacija.Chartboost = Komunikacija.prikaziSpecial = false;
 		KontrolaProtokaKrozEkrane.otvoriDressUpNaPocetku = KontrolaProtokaKrozEkrane.paliBojankeIzDekora = false;
-		var komGo = new GameObject("Komunikacija");
-		komGo.SetActive(false);
-		kom = komGo.AddComponent<Komunikacija>();
-		kom.tekturaZaNokti = kom.tekturaZaNoktiBezStikera = kom.tekturaMaskaZaGlitter = kom.tekturaZaSminku = kom.tekturaZaSminkuGlitter = new Texture2D(2, 2);
-		komGo.SetActive(true);
+		NewKomunikacija();
 		Host.Scene(12, "Bojanka", () => scene = Build());
 		Application.LoadLevel(12);
 		Host.Run(0.1f);
 	}
 
-	static T Add<T>(string name, Transform parent) where T : Component
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		if (parent != null) go.transform.SetParent(parent, false);
-		return go.AddComponent<T>();
-	}
-
-	static Material NewMaterial() => new Material(Shader.Find("Standard"));
-
 	Bojanka Build()
 	{
 		var s = new Bojanka();
-		s.hud = NewCamera("HudCamera", Vector3.zero);
+		s.hud = NewHudCamera();
 		s.mainCam = NewCamera("MainCam", new Vector3(100f, 0f, 0f), "GameController");
-		s.loader = new GameObject("Loader");
-		s.loader.SetActive(false);
+		s.loader = Inactive("Loader");
 
-		s.sounds = Add<SoundControl>("Sounds", null);
+		s.sounds = Inactive<SoundControl>("Sounds", null);
 		s.sounds.Sounds = Enumerable.Range(0, 12).Select(i =>
 		{
 			var a = s.sounds.gameObject.AddComponent<AudioSource>();
@@ -68,15 +52,15 @@ public class ColoringTests : GameTest
 			return a;
 		}).ToArray();
 
-		s.screens = Add<ScreensControl>("Screens", null);
-		s.dialogs = Add<DialogsControl>("DialogsControl", null);
-		var com = Add<CommunicationColoringPages>("CommunicationColoringPages", null);
+		s.screens = Inactive<ScreensControl>("Screens", null);
+		s.dialogs = Inactive<DialogsControl>("DialogsControl", null);
+		var com = Inactive<CommunicationColoringPages>("CommunicationColoringPages", null);
 		com.scrControl = s.screens;
 		com.dialogControl = s.dialogs;
 		com.loader = s.loader;
 
 		// 0: library of 20 pages; page 10 premium, page 12 opens at level 5, the rest cost 50 coins.
-		s.library = Add<LibraryScreen>("LibraryScreen", s.screens.transform);
+		s.library = Inactive<LibraryScreen>("LibraryScreen", s.screens.transform);
 		s.library.HudCamera = s.hud;
 		s.library.screenControl = s.screens;
 		s.library.xml = s.library.gameObject.AddComponent<xmlParserColoringPages>();
@@ -95,7 +79,7 @@ public class ColoringTests : GameTest
 		s.library.boxElement = Enumerable.Range(0, 20).Select(i =>
 		{
 			GameObject box = Button("PaintsBoxes" + i, s.library.sliderHolder, Vector3.zero);
-			for (int c = 0; c < 8; c++) new GameObject("c" + c).transform.SetParent(box.transform, false);
+			for (int c = 0; c < 8; c++) Child("c" + c, box.transform);
 			for (int t = 0; t < 2; t++)
 			{
 				var label = new GameObject("Label" + t);
@@ -108,13 +92,13 @@ public class ColoringTests : GameTest
 		Button("CoinsHolderDugme", s.library.transform, new Vector3(7f, 4f, 0f));
 
 		// 1: the paint screen, stickers seen by the camera tagged "GameController".
-		var paintScreen = Add<PaintScreen>("PaintScreen", s.screens.transform);
+		var paintScreen = Inactive<PaintScreen>("PaintScreen", s.screens.transform);
 		s.paint = paintScreen.gameObject.AddComponent<PaintControlLogic>();
 		s.paint.paintPlaneMat = NewMaterial();
 		paintScreen.paintControl = s.library.paintControl = s.screens.paintControl = s.paint;
 
 		// 2: sharing: default share, Facebook, Twitter, Instagram, save; and Next.
-		s.share = Add<ShareScreen>("ShareScreen", s.screens.transform);
+		s.share = Inactive<ShareScreen>("ShareScreen", s.screens.transform);
 		s.share.HudCamera = s.hud;
 		s.share.sharePlaneMat = NewMaterial();
 		s.share.screenControl = s.screens;
@@ -124,7 +108,7 @@ public class ColoringTests : GameTest
 		Button("NextButton", s.share.transform, new Vector3(6f, 3f, 0f));
 
 		// 3: room decor.
-		s.decor = Add<ZaRoomDecorEkran>("ZaRoomDecorEkran", s.screens.transform);
+		s.decor = Inactive<ZaRoomDecorEkran>("ZaRoomDecorEkran", s.screens.transform);
 		s.decor.HudCamera = s.hud;
 		s.decor.paintScreen = paintScreen;
 		Button("tapToContinue", s.decor.transform, new Vector3(0f, 3f, 0f));
@@ -133,7 +117,7 @@ public class ColoringTests : GameTest
 		paintScreen.roomDecorScreen = s.decor.gameObject;
 
 		// 5: the coin shop, 18 items on a grid.
-		s.shop = Add<ShopZaCoinsEkranMIniGames>("6ShopZaCoinsEkran", s.screens.transform);
+		s.shop = Inactive<ShopZaCoinsEkranMIniGames>("6ShopZaCoinsEkran", s.screens.transform);
 		s.shop.HudCamera = s.hud;
 		s.shop.screenControl = s.screens;
 		s.shop.kojiZvuk = s.sounds;
@@ -156,7 +140,7 @@ public class ColoringTests : GameTest
 		s.screens.coinsNum = new[] { new GameObject("Coins0").AddComponent<TextMesh>(), new GameObject("Coins1").AddComponent<TextMesh>() };
 
 		// Dialogs, in front of the screens: 0 unlock, 1 low memory, 2 "are you sure".
-		s.unlock = Add<UnlockDialog>("UnlockDialog", s.dialogs.transform);
+		s.unlock = Inactive<UnlockDialog>("UnlockDialog", s.dialogs.transform);
 		s.unlock.HudCamera = s.hud;
 		s.unlock.mainCma = s.mainCam.gameObject;
 		s.unlock.screenControl = s.screens;
@@ -166,11 +150,11 @@ public class ColoringTests : GameTest
 		s.unlock.ButtonsPosition = Enumerable.Range(0, 6).Select(i => new Vector3(-6f + 2.4f * i, -2f, -5f)).ToArray();
 		s.unlock.Buttons = new[] { "WatchVideoButton", "SubscribeButton", "LikeCPButton", "FollowButton", "TwittButton", "DefaultShareButton" }
 			.Select(n => Button(n, s.unlock.transform, Vector3.zero).transform).ToArray();
-		var lowMemo = Add<LowMemoDialog>("LowMemoDialog", s.dialogs.transform);
+		var lowMemo = Inactive<LowMemoDialog>("LowMemoDialog", s.dialogs.transform);
 		lowMemo.HudCamera = s.hud;
 		lowMemo.dialogCon = s.dialogs;
 		Button("OkButton", lowMemo.transform, new Vector3(0f, -2f, -5f));
-		var sure = Add<AreYouSureDialog>("AreYouSureDialog", s.dialogs.transform);
+		var sure = Inactive<AreYouSureDialog>("AreYouSureDialog", s.dialogs.transform);
 		sure.HudCamera = s.hud;
 		sure.dialogCon = s.dialogs;
 		sure.paintScreen = paintScreen;
@@ -310,14 +294,12 @@ public class ColoringTests : GameTest
 	{
 		scene.screens.EnableScreen(1);
 		GameObject sticker = Button("Sticker1", GameObject.Find("PaintScreen").transform, new Vector3(100f, 0f, 0f));
-		new GameObject("Slika").transform.SetParent(sticker.transform, false);
-		var buttons = new GameObject("ComandButtons");
-		buttons.transform.SetParent(sticker.transform, false);
+		Child("Slika", sticker.transform);
+		var buttons = Child("ComandButtons", sticker.transform);
 		Button("CloseButton1", buttons.transform, new Vector3(102f, 2f, -1f));
 		Button("ScaleButton1", buttons.transform, new Vector3(98f, -2f, -1f));
-		var frame = new GameObject("WhiteLine");
-		frame.transform.SetParent(buttons.transform, false);
-		for (int i = 0; i < 4; i++) new GameObject("Line" + i).transform.SetParent(frame.transform, false);
+		var frame = Child("WhiteLine", buttons.transform);
+		for (int i = 0; i < 4; i++) Child("Line" + i, frame.transform);
 		buttons.SetActive(false);
 		sticker.AddComponent<StickerControl>().comandButtons = buttons;
 		Host.Frame();

@@ -38,72 +38,26 @@ public class FlowTests : GameTest, IDisposable
 		MainMenuManikir.otverenManikirIzScene = 0;
 		BeetweenScenesManager.sceneToLoad = 1;
 
-		BuildKomunikacija();
-	}
-
-	/// Scene 0's bridge to the native side, kept across loads.
-	internal static void BuildKomunikacija()
-	{
-		var kom = new GameObject("Komunikacija");
-		kom.SetActive(false);
-		var k = kom.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = k.tekturaZaNoktiBezStikera = k.tekturaMaskaZaGlitter = new Texture2D(2, 2);
-		k.tekturaZaSminku = k.tekturaZaSminkuGlitter = new Texture2D(2, 2);
-		kom.SetActive(true);
-	}
-
-	/// Scene 1: the between-scenes loader, which loads BeetweenScenesManager.sceneToLoad.
-	internal static void RegisterLoaderScene() => Host.Scene(1, "MedjuScena", () =>
-	{
-		var medju = new GameObject("MedjuScenaLoader");
-		medju.SetActive(false);
-		var bar = new GameObject("loader_bar");
-		bar.transform.SetParent(medju.transform, false);
-		medju.AddComponent<MedjuScenaLoader>().loader_bar = bar.transform;
-		medju.SetActive(true);
-	});
-
-	/// A room's loader: switched on, it loads scene 1.
-	internal static GameObject NewLoader()
-	{
-		var loader = new GameObject("Loader");
-		loader.SetActive(false);
-		var bar = new GameObject("loader_bar");
-		bar.transform.SetParent(loader.transform, false);
-		loader.AddComponent<Loader>().loader_bar = bar.transform;
-		return loader;
+		NewKomunikacija();
 	}
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
-
-	static GameObject[] Many(string name, int count, Transform parent = null) => Enumerable.Range(0, count).Select(i =>
-	{
-		var go = new GameObject(name + i);
-		go.transform.SetParent(parent, false);
-		go.SetActive(false);
-		return go;
-	}).ToArray();
-
-	static int[] Shown(GameObject[] objects) => Enumerable.Range(0, objects.Length).Where(i => objects[i].activeSelf).ToArray();
 
 	static readonly int[] Idles = { 0, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 34, 48, 56, 57 };
 
 	/// Scene 24 as the editor would hold it; the rooms' HUD and 3D views start hidden until the hub shows view 0.
 	void BuildLivingRoom()
 	{
-		main = NewCamera("Main Camera", Vector3.zero, "MainCamera");
+		main = NewMainCamera();
 		main.gameObject.AddComponent<MoveHipnotised>();
-		hud = NewCamera("HudCamera", new Vector3(50f, 0f, 0f));
-		var hubObject = new GameObject("KontrolaProtokaKrozEkrane");
-		hubObject.SetActive(false);
+		hud = NewHudCamera(50f);
+		var hubObject = Inactive("KontrolaProtokaKrozEkrane");
 
 		all3D = new GameObject("Sve3D");
 		rooms = Many("Soba3D", 2, all3D.transform);
-		var model = new GameObject("Panda");
-		model.transform.SetParent(rooms[0].transform, false);
+		var model = Child("Panda", rooms[0].transform);
 		avatar = model.AddComponent<Animator>();
-		var mouth = new GameObject("Usta");
-		mouth.transform.SetParent(model.transform, false);
+		var mouth = Child("Usta", model.transform);
 		belly = Button("StomakKol", model.transform, new Vector3(0f, -1f, 0f)).transform;
 		ear = Button("UvoLevoKol", model.transform, new Vector3(-2f, 2f, 0f)).transform;
 		eye = Button("EyeLocator", model.transform, new Vector3(2f, 2f, 0f)).transform;
@@ -111,28 +65,20 @@ public class FlowTests : GameTest, IDisposable
 		eyeTarget = new GameObject("OkoDesno").transform;
 		eyeTarget.position = new Vector3(0f, 0f, -8.95f); // 1.05 in front of the main camera: a 1.5 s flight
 
-		shared = new GameObject("ZajednickoZaSobe");
-		shared.SetActive(false);
+		shared = Inactive("ZajednickoZaSobe");
 		huds = Many("HudSoba", 3);
 		huds[0].name = "0LivingRoom";
 		screens = Many("Ekran", 20);
-		dialogBoxes = Many("Dijalog", 28);
 		bubbles = Many("Bubble", 12);
 		consoleHints = Many("KonzolaAnim", 2);
-		listening = Many("Slusanje", 1)[0];
-		thermometer = Many("Toplomer", 1)[0];
-		nebula = Many("Nebula", 1)[0];
-		loader = NewLoader();
+		listening = Inactive("Slusanje");
+		thermometer = Inactive("Toplomer");
+		nebula = Inactive("Nebula");
+		loader = NewRoomLoader();
 		chest = Button("KovcegCeoDugme", huds[0].transform, new Vector3(50f, -3f, 0f));
 		chest.SetActive(false);
-		rewardText = new GameObject("RewardText").AddComponent<TextMesh>();
-		rewardText.transform.SetParent(dialogBoxes[6].transform, false);
-		var rewardObjects = Many("Nagrada", 2, dialogBoxes[6].transform);
 
-		sounds = new GameObject("KontrolaZvuka").AddComponent<KontrolaZvuka>();
-		sounds.zvuciImplementirani = true;
-		sounds.Zvuci = Enumerable.Range(0, 70).Select(i => sounds.gameObject.AddComponent<AudioSource>()).ToArray();
-		foreach (AudioSource s in sounds.Zvuci) { s.clip = Resources.Load<AudioClip>("Zvuci/zvuk"); s.loop = true; }
+		sounds = NewSounds(loop: true);
 
 		var bubbleControl = new GameObject("Bubbles").AddComponent<KontrolaBubbles>();
 		bubbleControl.bubbles = bubbles;
@@ -165,23 +111,19 @@ public class FlowTests : GameTest, IDisposable
 		fullScreen.ekraniFullScreen = screens;
 		fullScreen.animacije = pet;
 		fullScreen.bubbleKontrola = bubbleControl;
-		dialogs = new GameObject("KontrolaDijaloga").AddComponent<KontrolaDijaloga>();
-		dialogs.dijaloziSvi = dialogBoxes;
-		dialogs.animacije = pet;
+		dialogs = NewDialogs(sounds, pet);
 		dialogs.bubbleKontrola = bubbleControl;
-		dialogs.pustiZvuk = sounds;
 		dialogs.sve3D = all3D;
+		dialogBoxes = dialogs.dijaloziSvi;
+		rewardText = Child("RewardText", dialogBoxes[6].transform).AddComponent<TextMesh>();
+		var rewardObjects = Many("Nagrada", 2, dialogBoxes[6].transform);
 
 		var energy = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 		var backgroundSounds = new GameObject("BackgroundSounds").AddComponent<BackgroundSounds>();
 		music = new[] { backgroundSounds.gameObject.AddComponent<AudioSource>(), backgroundSounds.gameObject.AddComponent<AudioSource>() };
 		foreach (AudioSource s in music) s.clip = Resources.Load<AudioClip>("Zvuci/pozadina");
 		backgroundSounds.zvuciPozadine = music;
-		hungry = new GameObject("13.GladnaExt(24 i 25)");
-		hungry.AddComponent<AudioSource>();
-		var hungrySound = hungry.AddComponent<PodesiZvukGladna>();
-		hungrySound.anim24 = Resources.Load<AudioClip>("Zvuci/anim24");
-		hungrySound.anim25 = Resources.Load<AudioClip>("Zvuci/anim25");
+		hungry = NewHungrySound();
 
 		var dress = new GameObject("Dress");
 		var living = huds[0].AddComponent<DnevnaSoba>();
@@ -194,7 +136,7 @@ public class FlowTests : GameTest, IDisposable
 		living.animacije = pet;
 		living.zvuci = sounds;
 		living.kovceg = chest;
-		living.slikaNaPlatno = canvas = new Material(Shader.Find("Standard"));
+		living.slikaNaPlatno = canvas = NewMaterial();
 		living.scaleModelaDnevna = new[] { Vector3.one, Vector3.one, Vector3.one };
 		living.decorScript = dress.AddComponent<DressLiving>();
 		living.dressUpScript = dress.AddComponent<DressCharacter>();
@@ -453,8 +395,7 @@ public class FlowTests : GameTest, IDisposable
 	public void FullGamePurchaseReturnsToTheRoomWithItsDialog()
 	{
 		EnterLivingRoom();
-		var levels = new GameObject("LevelKontroler");
-		levels.SetActive(false);
+		var levels = Inactive("LevelKontroler");
 		hub.lvlKontroler = levels.AddComponent<LevelKontroler>();
 		hub.lvlKontroler.specialOfferDugme = new GameObject("DiscountDugme");
 		levels.SetActive(true);
@@ -629,25 +570,17 @@ public class FlowTests : GameTest, IDisposable
 		Assert.True(loader.activeSelf);
 	}
 
-	static void Back()
-	{
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
-		Host.Frame();
-	}
-
 	[Fact]
 	public void BackClosesAnAdWithoutAskingToQuit()
 	{
 		EnterLivingRoom();
 		Komunikacija.Chartboost = true;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.Contains("Android.SkloniChartboost(ss)", Host.Calls);
 		Assert.DoesNotContain("ugasi igricu iz Dnevne Sobe", Host.Log);
 
 		Komunikacija.Chartboost = false;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.Contains("ugasi igricu iz Dnevne Sobe", Host.Log);
 	}
 
@@ -727,11 +660,9 @@ public class FlowTests : GameTest, IDisposable
 	public void DecorShowsTheChosenConsoleAndSwingsTheLamps()
 	{
 		PlayerPrefs.SetInt("livingActive3", 2);
-		var consoles = new GameObject("Konzole");
-		consoles.SetActive(false);
+		var consoles = Inactive("Konzole");
 		consoles.AddComponent<SetGameConsole>().consoles = Many("Konzola", 3, consoles.transform);
-		var lamps = new GameObject("Lampe");
-		lamps.SetActive(false);
+		var lamps = Inactive("Lampe");
 		lamps.AddComponent<WallAnimsLampe>();
 		Animator[] swinging = Many("Lampa", 3, lamps.transform).Select(l => { l.SetActive(true); return l.AddComponent<Animator>(); }).ToArray();
 		consoles.SetActive(true);

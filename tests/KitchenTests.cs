@@ -30,31 +30,24 @@ public class KitchenTests : GameTest
 	/// (colliders seen by the main camera, the mouth in HUD coordinates), the energy controller, the flow and the dialogs.
 	void Kitchen()
 	{
-		hud = NewCamera("HUDCamera", Vector3.zero);
-		glavna = NewCamera("Main Camera", new Vector3(50f, 0f), "MainCamera");
-		zvuk = NeedsTests.Sounds();
-		dijalozi = NeedsTests.Dialogs(zvuk);
+		hud = NewHudCamera();
+		glavna = NewMainCamera(50f);
+		zvuk = NewSounds();
 		energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		animacije = NeedsTests.Pet();
+		animacije = NewPet<KontrolaAnimacija>(zvuk, plainIdle: true);
 		animacije.kuhinjaSoba = true;
-		protok = NeedsTests.Flow(dijalozi);
-		protok.mainLoader = new GameObject("MainLoader");
-		protok.mainLoader.SetActive(false);
-		protok.kontrolaBubbles = new GameObject("Bubbles").AddComponent<KontrolaBubbles>();
-		protok.kontrolaBubbles.animacije = animacije;
-		protok.kontrolaBubbles.bubbles = bubbles = Enumerable.Range(0, 3).Select(i => new GameObject("Bubble" + i)).ToArray();
-		foreach (GameObject b in bubbles) b.SetActive(false);
+		protok = NewFlow(zvuk, animacije, TipSobe.Kuhinja, started: false);
+		dijalozi = protok.dijalozi;
+		bubbles = protok.kontrolaBubbles.bubbles;
 		Button("GlavaKol", null, new Vector3(50f, 2.5f, 0f));
 		Button("StomakKol", null, new Vector3(50f, 0f, 0f));
 		Button("UvoLevoKol", null, new Vector3(48.5f, 3f, 0f));
 		Button("UvoDesnoKol", null, new Vector3(51.5f, 3f, 0f));
 
-		var stol = new GameObject("TanjiriHrane");
-		stol.SetActive(false);
+		var stol = Inactive("TanjiriHrane");
 		sto = stol.AddComponent<KontrolaHraneNova>();
 		sto.holderZaOstaluHranu = new GameObject("OstalaHrana").transform;
-		sto.strelice = new GameObject("Strelice");
-		sto.strelice.SetActive(false);
+		sto.strelice = Inactive("Strelice");
 		sto.TanjiriHolderiHrane = new Transform[4];
 		sto.brojHraneNaTanjiru = new TextMesh[4];
 		for (int i = 0; i < 4; i++)
@@ -81,8 +74,7 @@ public class KitchenTests : GameTest
 		sto.hranaVeggies = Foods("HranaVeggies");
 		sto.hranaPotions = Enumerable.Range(0, 4).Select(i => Button("HranaPotions" + i, null, new Vector3(2f + 2f * i, -3f, 0f)).transform).ToArray();
 
-		var soba = new GameObject("KuhinjaSoba");
-		soba.SetActive(false);
+		var soba = Inactive("KuhinjaSoba");
 		kuhinja = soba.AddComponent<KuhinjaSoba>();
 		kuhinja.animacije = animacije;
 		kuhinja.avatarAnim = animacije.avatarAnimatorKuce;
@@ -92,8 +84,7 @@ public class KitchenTests : GameTest
 		kuhinja.zvuci = zvuk;
 		kuhinja.kontrolaHrane = sto;
 		kuhinja.kontrolaProtokaKrozEkrane = protok;
-		kuhinja.efekatHrana = new GameObject("EfekatHrana");
-		kuhinja.efekatHrana.SetActive(false);
+		kuhinja.efekatHrana = Inactive("EfekatHrana");
 		kuhinja.tanjiriAnim = sto.TanjiriHolderiHrane.Select(t => t.gameObject.AddComponent<Animator>()).ToArray();
 		kuhinja.Velicina3DModela = new GameObject("Model").transform;
 		kuhinja.scaleModelaKuhinja = new[] { new Vector3(0.6f, 0.6f, 0.6f), new Vector3(0.8f, 0.8f, 0.8f), Vector3.one };
@@ -176,8 +167,7 @@ public class KitchenTests : GameTest
 	{
 		PlayerPrefs.SetInt("EnergijaKuhinjaSoba", 50);
 		Kitchen();
-		var brojac = new GameObject("brojacAchivement").AddComponent<AchCounter>();
-		brojac.gPlay = brojac.gameObject.AddComponent<GPlaySkripta>();
+		NewAchievements();
 		Transform hotDog = sto.hranaFastFood[3];
 		for (int i = 0; i < 48 && !hotDog.gameObject.activeInHierarchy; i++) Tap(hud, GameObject.Find("StrelicaLevoDugme"));
 
@@ -318,7 +308,7 @@ public class KitchenTests : GameTest
 	public void BackInTheKitchenAsksBeforeQuitting()
 	{
 		Kitchen();
-		NeedsTests.Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(dijalozi.dijaloziSvi[27].activeSelf);
 		Assert.True(PlayerPrefs.HasKey("EnergijaKuhinjaSoba"));
 	}

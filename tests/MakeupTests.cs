@@ -17,42 +17,16 @@ public class MakeupTests : GameTest
 	/// (its texture spans the box: x and y from −2 to 2) and the painter.
 	void Soba()
 	{
-		kamera = NewCamera("Main Camera", Vector3.zero, "MainCamera");
-		komunikacija = NovaKomunikacija();
+		kamera = NewMainCamera();
+		komunikacija = NewKomunikacija(16);
 		lice = Button("Lice", null, Vector3.zero);
 		lice.transform.localScale = new Vector3(4f, 4f, 1f);
 		painter = new GameObject("TexturePainter").AddComponent<TexturePainter>();
 		painter.lice = lice.GetComponent<BoxCollider>();
 		painter.poluprecnik = 1;
-		painter.Loader = Neaktivan("Loader");
-		painter.objekatZaSlushanje = Neaktivan("Slusanje");
+		painter.Loader = Inactive("Loader");
+		painter.objekatZaSlushanje = Inactive("Slusanje");
 		TexturePainter.farbanjeAktivno = TexturePainter.puderAktivan = TexturePainter.tribalAktivno = false;
-	}
-
-	/// Komunikacija with its five textures set before Awake, as the inspector sets them.
-	internal static Komunikacija NovaKomunikacija()
-	{
-		var go = new GameObject("Komunikacija");
-		go.SetActive(false);
-		var k = go.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = Bela(); k.tekturaZaNoktiBezStikera = Bela(); k.tekturaMaskaZaGlitter = Bela();
-		k.tekturaZaSminku = Bela(); k.tekturaZaSminkuGlitter = Bela();
-		go.SetActive(true);
-		return k;
-	}
-
-	internal static Texture2D Bela()
-	{
-		var t = new Texture2D(16, 16);
-		t.SetPixels(Enumerable.Repeat(Color.white, 256).ToArray());
-		return t;
-	}
-
-	internal static GameObject Neaktivan(string name)
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go;
 	}
 
 	GameObject Cetka(string name, Color boja)
@@ -105,8 +79,7 @@ public class MakeupTests : GameTest
 		holder.cetke = new CetkaSenka[10];
 		for (int i = 0; i < 10; i++)
 		{
-			var go = new GameObject("CetkaRuz" + i);
-			go.transform.SetParent(holder.transform, false);
+			var go = Child("CetkaRuz" + i, holder.transform);
 			holder.cetke[i] = go.AddComponent<CetkaSenka>();
 			holder.cetke[i].ruzJe = true;
 		}
@@ -128,21 +101,18 @@ public class MakeupTests : GameTest
 	KontrolaMenijaSminkanje Meni()
 	{
 		var ekran = new GameObject("MeniEkran");
-		var sredina = new GameObject("Meni");
-		sredina.transform.SetParent(ekran.transform, false);
-		var go = new GameObject("KontrolaMenija");
-		go.transform.SetParent(sredina.transform, false);
-		go.SetActive(false);
+		var sredina = Child("Meni", ekran.transform);
+		var go = Inactive("KontrolaMenija", sredina.transform);
 		var meni = go.AddComponent<KontrolaMenijaSminkanje>();
 		meni.painter = painter;
-		meni.zvuci = new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
+		meni.zvuci = NewSounds();
 		meni.pozicijaZecice = new GameObject("Zecica").transform;
 		meni.vrsteSminke = Enumerable.Range(0, 4).Select(i => new GameObject("Vrsta" + i)).ToArray();
 		meni.aktivnoObelezi = Enumerable.Range(0, 4).Select(i => new GameObject("Obelezi" + i)).ToArray();
 		meni.slika = new GameObject("Slika");
 		meni.SlikanaSlika1 = new Material(Shader.Find("Unlit/Texture"));
 		meni.UgasiObjekat = new GameObject("Dugmici");
-		meni.shareSlikeEkran = Neaktivan("ShareSlikeEkran");
+		meni.shareSlikeEkran = Inactive("ShareSlikeEkran");
 		go.SetActive(true);
 		string[] dugmad = { "PuderDugme", "SenkaDugme", "RumeniloDugme", "RuzDugme", "xDugme", "ScreenshotDugme" };
 		for (int i = 0; i < dugmad.Length; i++) Button(dugmad[i], null, new Vector3(-7f, 4f - i * 1.5f, 0f));
@@ -183,12 +153,12 @@ public class MakeupTests : GameTest
 		Assert.Equal(12, BeetweenScenesManager.sceneToLoad);
 		Assert.True(painter.Loader.activeSelf);
 		painter.Loader.SetActive(false);
-		Host.KeyDown(KeyCode.Escape); Host.Frame(); Host.KeyUp(KeyCode.Escape); Host.Frame();
+		PressKey(KeyCode.Escape);
 		Assert.True(painter.Loader.activeSelf);
 
 		// The next start: Komunikacija's Awake loads what the room saved.
 		Host.Reset(dataPath);
-		Komunikacija sledeca = NovaKomunikacija();
+		Komunikacija sledeca = NewKomunikacija(16);
 		Assert.Equal(Color.red, sledeca.tekturaZaSminku.GetPixel(12, 12));
 		Assert.Equal(Color.blue, sledeca.tekturaZaSminkuGlitter.GetPixel(3, 3));
 	}
@@ -252,19 +222,19 @@ public class MakeupTests : GameTest
 	[Fact]
 	public void RoomSetUpShowsMakeupTakesTheBathroomDecorAndMasksTheTextures()
 	{
-		var pocetak = Neaktivan("Pocetak");
-		var sminkanjeSve = Neaktivan("SminkanjeSve");
+		var pocetak = Inactive("Pocetak");
+		var sminkanjeSve = Inactive("SminkanjeSve");
 		pocetak.AddComponent<PocetakSminkanjePranje>().sminkanjeSve = sminkanjeSve;
 		var boje = pocetak.AddComponent<PodesiBojeUSminkanje>();
-		boje.gornjiMaterijal = new Material(Shader.Find("Standard"));
-		boje.donjiMaterijal = new Material(Shader.Find("Standard"));
+		boje.gornjiMaterijal = NewMaterial();
+		boje.donjiMaterijal = NewMaterial();
 		DressBathRoom.bojaZaKupatilo = Color.green;
 		DressBathRoom.bojaZaKupatiloDole = Color.blue;
 		DressBathRoom.brojkaTekstureKupatilo = 3;
 		DressBathRoom.brojkaTekstureKupatiloDole = 5;
 		var maske = pocetak.AddComponent<SrediTekstureSminkanje>();
-		maske.tekstura = Bela();
-		maske.teksturaUsta = Bela();
+		maske.tekstura = White();
+		maske.teksturaUsta = White();
 		maske.tekstura.SetPixel(1, 1, Color.red);
 		maske.teksturaUsta.SetPixel(2, 2, new Color(1f, 1f, 1f, 0.5f));
 		pocetak.SetActive(true);
@@ -285,12 +255,12 @@ public class MakeupTests : GameTest
 	[Fact]
 	public void GrownPetWearsTheSavedHatOrTheSavedCostumeAlone()
 	{
-		var pet = Neaktivan("Pet");
+		var pet = Inactive("Pet");
 		var izgled = pet.AddComponent<PodesiAvataraKadRaste>();
 		GameObject[] Niz(string ime, int n, bool mesh = false) => Enumerable.Range(0, n).Select(i =>
 		{
 			var go = new GameObject(ime + i);
-			if (mesh) go.AddComponent<SkinnedMeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
+			if (mesh) go.AddComponent<SkinnedMeshRenderer>().sharedMaterial = NewMaterial();
 			return go;
 		}).ToArray();
 		izgled.kapeObjekti = Niz("Kapa", 4);
@@ -301,8 +271,8 @@ public class MakeupTests : GameTest
 		izgled.zevsBrada = new GameObject("ZevsBrada"); izgled.kaubojKapa = new GameObject("KaubojKapa");
 		izgled.mornarKapa = new GameObject("MornarKapa"); izgled.piratNaocare = new GameObject("PiratNaocare");
 		izgled.ronilacNaocare = new GameObject("RonilacNaocare");
-		izgled.skinMaterijal = new Material(Shader.Find("Standard"));
-		izgled.okoMaterijal = new Material(Shader.Find("Standard"));
+		izgled.skinMaterijal = NewMaterial();
+		izgled.okoMaterijal = NewMaterial();
 		PlayerPrefs.SetInt("kojeKape", 2);
 
 		pet.SetActive(true);
@@ -328,7 +298,7 @@ public class MakeupTests : GameTest
 		PlayerPrefs.SetInt("costumeSelected", costumeSelected);
 		PlayerPrefs.SetInt("characterActive5", characterActive5);
 		var kape = new GameObject("Kape").AddComponent<SrediKapeIKose>();
-		kape.kape = Enumerable.Range(0, 20).Select(i => Neaktivan("Kapa" + i)).ToArray();
+		kape.kape = Enumerable.Range(0, 20).Select(i => Inactive("Kapa" + i)).ToArray();
 
 		Host.Frame();
 
@@ -339,7 +309,7 @@ public class MakeupTests : GameTest
 	public void PreviewRigChangesHairAndShowsTheLevelOnTheCake()
 	{
 		var rig = new GameObject("Rig").AddComponent<SetCharacterScript>();
-		rig.hairObjects = new[] { Neaktivan("Kosa0"), Neaktivan("Kosa1") };
+		rig.hairObjects = new[] { Inactive("Kosa0"), Inactive("Kosa1") };
 		rig.cakeNumbers = Enumerable.Range(0, 3).Select(i => new GameObject("Cifra" + i)).ToArray();
 		foreach (GameObject cifra in rig.cakeNumbers) cifra.AddComponent<SkinnedMeshRenderer>();
 		SetCharacterScript.curHair = -1;

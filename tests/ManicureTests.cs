@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static MakeupTests;
 
 public class ManicureTests : GameTest
 {
@@ -14,29 +13,21 @@ public class ManicureTests : GameTest
 	KontrolaLakiranja lakiranje;
 	Transform decals, decalsMask;
 
-	static Material Mat() => new Material(Shader.Find("Standard"));
-
-	static KontrolaZvuka Zvuci() => new GameObject("Zvuci").AddComponent<KontrolaZvuka>();
-
 	/// A sticker as the prefab StickerManikirZaPrst holds it: a collider on the root, the sprite two levels down,
 	/// and the edit buttons (close, rotate/scale, the frame's four sides, OK) under child 1.
 	static GameObject Stiker(string name)
 	{
 		var root = new GameObject(name);
 		root.AddComponent<BoxCollider>();
-		var slika = new GameObject("Slika");
-		slika.transform.SetParent(root.transform, false);
-		var sprite = new GameObject("Sprite");
-		sprite.transform.SetParent(slika.transform, false);
+		var slika = Child("Slika", root.transform);
+		var sprite = Child("Sprite", slika.transform);
 		sprite.AddComponent<SpriteRenderer>();
 		sprite.AddComponent<ProracunajSvojuPoziciju>();
-		var dugmici = new GameObject("Dugmici");
-		dugmici.transform.SetParent(root.transform, false);
+		var dugmici = Child("Dugmici", root.transform);
 		Button("CloseButton", dugmici.transform, new Vector3(1.5f, 1.5f, 0f));
 		Button("RotScaleButton", dugmici.transform, new Vector3(-1.5f, -1.5f, 0f));
-		var okvir = new GameObject("Okvir");
-		okvir.transform.SetParent(dugmici.transform, false);
-		for (int i = 0; i < 4; i++) new GameObject("Strana" + i).transform.SetParent(okvir.transform, false);
+		var okvir = Child("Okvir", dugmici.transform);
+		for (int i = 0; i < 4; i++) Child("Strana" + i, okvir.transform);
 		Button("OkButton", dugmici.transform, new Vector3(1.5f, -1.5f, 0f));
 		dugmici.SetActive(false);
 		return root;
@@ -46,8 +37,8 @@ public class ManicureTests : GameTest
 	/// (child 1, KontrolaLakiranja, off), the finger collider, the decal holders and the cameras.
 	void Salon()
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
+		kamera = NewMainCamera();
+		hud = NewHudCamera(100f);
 		Camera platno = NewCamera("CanvasCamera", new Vector3(200f, 0f, 0f));
 		Host.Prefab("ResourcesManikir/Stickers/StickerManikirZaPrst", Stiker("StickerManikirZaPrst"));
 		var decal = new GameObject("BrushDecal");
@@ -56,24 +47,24 @@ public class ManicureTests : GameTest
 		decals = new GameObject("Decals").transform;
 		decalsMask = new GameObject("DecalsMask").transform;
 
-		GameObject go = Neaktivan("BojenjeNoktiju");
+		GameObject go = Inactive("BojenjeNoktiju");
 		nokti = go.AddComponent<BojenjeNoktijuSve>();
 		nokti.stickerHolder = new GameObject("Stikeri").transform;
 		nokti.rt = new RenderTexture(512, 512, 24);
 		nokti.rtMask = new RenderTexture(512, 512, 24);
-		nokti.tekturaZaNokti = Bela(); nokti.tekturaZaNoktiBezStikera = Bela(); nokti.tekturaMaskaZaGlitter = Bela();
+		nokti.tekturaZaNokti = White(); nokti.tekturaZaNoktiBezStikera = White(); nokti.tekturaMaskaZaGlitter = White();
 		nokti.noktiSkin = new GameObject("Nokti").AddComponent<SkinnedMeshRenderer>();
-		nokti.noktiDokBojiMat = Mat(); nokti.noktiNormalanMat = Mat();
+		nokti.noktiDokBojiMat = NewMaterial(); nokti.noktiNormalanMat = NewMaterial();
 		nokti.holderDecals = decals; nokti.holderMaskDecals = decalsMask;
-		new GameObject("StikeriEkran").transform.SetParent(go.transform, false);
-		GameObject lak = Neaktivan("LakiranjeEkran");
+		Child("StikeriEkran", go.transform);
+		GameObject lak = Inactive("LakiranjeEkran");
 		lak.transform.SetParent(go.transform, false);
-		new GameObject("Uputstvo").transform.SetParent(lak.transform, false);
+		Child("Uputstvo", lak.transform);
 		lakiranje = lak.AddComponent<KontrolaLakiranja>();
-		lakiranje.sounds = Zvuci();
+		lakiranje.sounds = NewSounds();
 		lakiranje.MainCamera = kamera;
 		lakiranje.canvasCam = platno;
-		lakiranje.deteKolajder = Neaktivan("DeteKolajder");
+		lakiranje.deteKolajder = Inactive("DeteKolajder");
 		lakiranje.deteKolajder.AddComponent<MeshCollider>().sharedMesh = new Mesh();
 		lakiranje.deteKolajder.transform.localScale = new Vector3(4f, 4f, 1f);
 		lakiranje.maskeIspredZaNokte = new[] { new GameObject("Maska") };
@@ -184,7 +175,7 @@ public class ManicureTests : GameTest
 		nokti.tekturaZaNokti.SetPixel(1, 1, Color.red);
 		var dijalog = new GameObject("ResetDijalog").AddComponent<Resetmanikir>();
 		dijalog.HudCamera = hud;
-		dijalog.kojiZvuk = Zvuci();
+		dijalog.kojiZvuk = NewSounds();
 		dijalog.manikirSkripta = lakiranje.menuManikir;
 		GameObject yes = Button("YesDugme", dijalog.transform, new Vector3(100f, 0f, 0f));
 		Host.Frame();
@@ -203,10 +194,10 @@ public class ManicureTests : GameTest
 	/// The sticker shop: three holders with price tags (price 100, none owned), the buttons, the page slider.
 	void Prodavnica(int koina)
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
+		kamera = NewMainCamera();
+		hud = NewHudCamera(100f);
 		var stikerPrefab = new GameObject("StikerManikir");
-		new GameObject("Okvir").transform.SetParent(stikerPrefab.transform, false);
+		Child("Okvir", stikerPrefab.transform);
 		var slika = new GameObject("Slika");
 		slika.AddComponent<SpriteRenderer>();
 		slika.transform.SetParent(stikerPrefab.transform.GetChild(0), false);
@@ -214,10 +205,10 @@ public class ManicureTests : GameTest
 		CoinsKontroler.brojKoina = koina;
 		PlayerPrefs.SetInt("brojKoina", koina);
 
-		GameObject sadrzaj = Neaktivan("Sadrzaj");
+		GameObject sadrzaj = Inactive("Sadrzaj");
 		var content = sadrzaj.AddComponent<RectTransform>();
 		content.localPosition = new Vector3(-300f, 0f, 0f);
-		GameObject slajderGo = Neaktivan("Slajder");
+		GameObject slajderGo = Inactive("Slajder");
 		slajder = slajderGo.AddComponent<SliderLakovi>();
 		slajder.rectScroll = slajderGo.AddComponent<ScrollRect>();
 		slajder.rectScroll.content = content;
@@ -225,12 +216,12 @@ public class ManicureTests : GameTest
 		slajderGo.SetActive(true);
 
 		prodavnica = new GameObject("PodesiStikeri").AddComponent<PodesiStikeri>();
-		prodavnica.sounds = Zvuci();
+		prodavnica.sounds = NewSounds();
 		prodavnica.drzaciStikera = Enumerable.Range(0, 3).Select(i => new GameObject("Drzac" + i).transform).ToArray();
 		prodavnica.ceneLakova = Enumerable.Range(0, 3).Select(i =>
 		{
 			var cena = new GameObject("Cena" + i);
-			new GameObject("Ikona").transform.SetParent(cena.transform, false);
+			Child("Ikona", cena.transform);
 			var tekst = new GameObject("Tekst");
 			tekst.AddComponent<TextMesh>();
 			tekst.transform.SetParent(cena.transform, false);
@@ -240,7 +231,7 @@ public class ManicureTests : GameTest
 		prodavnica.HudCamera = hud;
 		prodavnica.MainCamera = kamera;
 		prodavnica.stikeriSlajder = slajder;
-		prodavnica.glavniMeni = Neaktivan("GlavniMeni");
+		prodavnica.glavniMeni = Inactive("GlavniMeni");
 		prodavnica.itemiMeni = new GameObject("ItemiMeni");
 		prodavnica.menuManikir = new GameObject("MainMenuManikir").AddComponent<MainMenuManikir>();
 		string[] dugmad = { "LakDugme1", "LakDugme2", "LakDugme3", "DugmeStrelicaLevo", "DugmeStrelicaDesno", "DugmeClose" };
@@ -274,7 +265,7 @@ public class ManicureTests : GameTest
 		MainMenuManikir.tutorijalManikirAktivan = false;
 		Prodavnica(50);
 		var ekrani = new GameObject("KontrolaFullScreenEkrana").AddComponent<KontrolaFullScreenEkrana>();
-		ekrani.ekraniFullScreen = Enumerable.Range(0, 8).Select(i => Neaktivan("Ekran" + i)).ToArray();
+		ekrani.ekraniFullScreen = Enumerable.Range(0, 8).Select(i => Inactive("Ekran" + i)).ToArray();
 
 		Tap(kamera, GameObject.Find("LakDugme2"));
 
@@ -322,7 +313,7 @@ public class ManicureTests : GameTest
 	[Fact]
 	public void StickerIsSelectedMovedAndClosed()
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
+		kamera = NewMainCamera();
 		GameObject stiker = Stiker("1Nalepnica");
 		var kontrola = stiker.AddComponent<StikerControlManikir>();
 		kontrola.comandButtons = stiker.transform.GetChild(1).gameObject;
@@ -346,9 +337,9 @@ public class ManicureTests : GameTest
 	[Fact]
 	public void PosingMovesTheCameraAndThePhotoEndsIt()
 	{
-		kamera = NewCamera("MainCamera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(100f, 0f, 0f));
-		NovaKomunikacija();
+		kamera = NewMainCamera();
+		hud = NewHudCamera(100f);
+		NewKomunikacija();
 		var kameraRuke = new GameObject("KameraRuke").AddComponent<KontrolaKamereManikir>();
 		kameraRuke.transform.position = new Vector3(0f, 5f, -20f);
 		kameraRuke.pozePoziranja = Enumerable.Range(0, 3).Select(i =>
@@ -358,18 +349,18 @@ public class ManicureTests : GameTest
 			poza.rotation = Quaternion.Euler(0f, 10f * i, 0f);
 			return poza;
 		}).ToArray();
-		GameObject go = Neaktivan("PoziranjeEkran");
+		GameObject go = Inactive("PoziranjeEkran");
 		var poziranje = go.AddComponent<PoziranjeEkran>();
-		poziranje.sounds = Zvuci();
+		poziranje.sounds = NewSounds();
 		poziranje.kontrolaKamere = kameraRuke;
 		poziranje.HudCamera = hud;
 		poziranje.MainCamera = kamera;
-		poziranje.strelica = Neaktivan("Strelica");
-		poziranje.glavniMeni = Neaktivan("GlavniMeni");
+		poziranje.strelica = Inactive("Strelica");
+		poziranje.glavniMeni = Inactive("GlavniMeni");
 		poziranje.slika = new GameObject("Slika");
-		poziranje.SlikanaSlika1 = Mat();
+		poziranje.SlikanaSlika1 = NewMaterial();
 		poziranje.UgasiObjekat = new GameObject("Dugmici");
-		poziranje.shareSlikeEkran = Neaktivan("ShareSlikeEkran");
+		poziranje.shareSlikeEkran = Inactive("ShareSlikeEkran");
 		GameObject stanje3 = Button("StanjeDugme3", go.transform, new Vector3(-4f, 0f, 0f));
 		GameObject next = Button("NextDugme", go.transform, new Vector3(4f, 0f, 0f));
 		Host.Frame();
@@ -402,9 +393,8 @@ public class ManicureTests : GameTest
 		GameObject[] Prstenovi(string ime) => Enumerable.Range(0, 3).Select(i =>
 		{
 			var prsten = new GameObject(ime + i);
-			var kamen = new GameObject("Kamen");
-			kamen.transform.SetParent(prsten.transform, false);
-			kamen.AddComponent<MeshRenderer>().sharedMaterial = Mat();
+			var kamen = Child("Kamen", prsten.transform);
+			kamen.AddComponent<MeshRenderer>().sharedMaterial = NewMaterial();
 			return prsten;
 		}).ToArray();
 		prstenje.srcePrstenje = Prstenovi("Srce");

@@ -22,99 +22,18 @@ public class NeedsTests : GameTest
 		KontrolaProtokaKrozEkrane.toTiredIzMiniGames = false;
 	}
 
-	/// The sound player, the HUD camera, the dialogs (28, all hidden), the energy controller and the flow object.
+	/// The sound player, the HUD camera, the energy controller and the flow, unstarted (its Start lays out the rooms: the
+	/// flow's job), with its dialogs (28, all hidden): the rooms and dialogs only call its methods.
 	void Room()
 	{
-		zvuk = Sounds();
-		hud = NewCamera("HUDCamera", Vector3.zero);
-		dijalozi = Dialogs(zvuk);
+		zvuk = NewSounds();
+		hud = NewHudCamera();
 		energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		protok = Flow(dijalozi);
+		protok = NewFlow(zvuk, null, TipSobe.Dnevna, started: false);
+		dijalozi = protok.dijalozi;
 	}
 
-	/// The dialogs' holder with its 28 dialogs, all hidden.
-	internal static KontrolaDijaloga Dialogs(KontrolaZvuka zvuk)
-	{
-		var go = new GameObject("Dijalozi");
-		var d = go.AddComponent<KontrolaDijaloga>();
-		d.pustiZvuk = zvuk;
-		d.dijaloziSvi = new GameObject[28];
-		for (int i = 0; i < 28; i++)
-		{
-			d.dijaloziSvi[i] = new GameObject("Dijalog" + i);
-			d.dijaloziSvi[i].transform.SetParent(go.transform, false);
-			d.dijaloziSvi[i].SetActive(false);
-		}
-		return d;
-	}
-
-	internal static KontrolaProtokaKrozEkrane Flow(KontrolaDijaloga dijalozi)
-	{
-		var k = new GameObject("KontrolaProtokaKrozEkrane").AddComponent<KontrolaProtokaKrozEkrane>();
-		k.enabled = false; // its Start lays out the rooms (the flow's job); the rooms and dialogs only call its methods
-		k.dijalozi = dijalozi;
-		return k;
-	}
-
-	internal static KontrolaZvuka Sounds()
-	{
-		var go = new GameObject("SoundController");
-		var k = go.AddComponent<KontrolaZvuka>();
-		k.Zvuci = new AudioSource[60];
-		for (int i = 0; i < k.Zvuci.Length; i++)
-		{
-			k.Zvuci[i] = go.AddComponent<AudioSource>();
-			k.Zvuci[i].clip = Resources.Load<AudioClip>("Zvuci/zvuk" + i);
-		}
-		k.zvuciImplementirani = true;
-		return k;
-	}
-
-	/// The device's Back key: pressed in one frame, released in the next.
-	internal static void Back()
-	{
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
-		Host.Frame();
-	}
-
-	static TextMesh Text(GameObject parent)
-	{
-		var go = new GameObject("Broj");
-		go.transform.SetParent(parent.transform, false);
-		return go.AddComponent<TextMesh>();
-	}
-
-	/// The pet's animation controller; each animation sets BrojAnimacije to its own index and stays.
-	internal static KontrolaAnimacija Pet()
-	{
-		var go = new GameObject("Pet");
-		var a = go.AddComponent<KontrolaAnimacija>();
-		a.avatarAnimatorKuce = go.AddComponent<Animator>();
-		a.niz_animacija = Enumerable.Range(0, 100).Select(i => new KontrolaAnimacija.Animacija { brojka_animacije = i, vraca_se_u_idle = false, blokirajKlik = false }).ToArray();
-		a.samoObicanIdle = true;
-		a.objekatZaSlushanje = new GameObject("Slusanje");
-		return a;
-	}
-
-	static DugmeSoba RoomButton(string name)
-	{
-		var go = new GameObject(name);
-		var b = go.AddComponent<DugmeSoba>();
-		b.energijaText = Text(go);
-		b.particle = new GameObject("Particle");
-		b.crvenoSve = new GameObject("CrvenoSve");
-		b.crvenoSve.transform.SetParent(go.transform, false);
-		b.crvenoSve.AddComponent<Animator>();
-		b.crvenoSve.AddComponent<CrvenoZaDugme>();
-		b.crvenoSve.SetActive(false);
-		b.gradColor = new Gradient();
-		b.progressGame = new GameObject("Progress").transform;
-		b.bojaProgress1 = go.AddComponent<SpriteRenderer>();
-		b.bojaProgress2 = b.progressGame.gameObject.AddComponent<SpriteRenderer>();
-		return b;
-	}
+	static TextMesh Text(GameObject parent) => Child("Broj", parent.transform).AddComponent<TextMesh>();
 
 	// ---- room meters and needs over time ----
 
@@ -122,8 +41,9 @@ public class NeedsTests : GameTest
 	public void RoomButtonsShowTheMetersAndTheLowFoodOverlayFades()
 	{
 		PlayerPrefs.SetInt("EnergijaKuhinjaSoba", 2);
-		Camera hudCamera = NewCamera("HUDCamera", Vector3.zero);
-		DugmeSoba[] dugmad = { RoomButton("DnevnaDugme"), RoomButton("KuhinjaDugme"), RoomButton("KupatiloDugme"), RoomButton("SpavacaDugme") };
+		Camera hudCamera = NewHudCamera();
+		DugmeSoba[] dugmad = new[] { "DnevnaDugme", "KuhinjaDugme", "KupatiloDugme", "SpavacaDugme" }
+			.Select(ime => NewRoomButton(ime, null, Vector3.zero)).ToArray();
 		var sredina = new GameObject("DugmiciSredina").AddComponent<DugmiciSredina>();
 		sredina.HUDCamera = hudCamera;
 		sredina.dugmiciEnergija = dugmad.Select(d => d.transform).ToArray();
@@ -191,13 +111,12 @@ public class NeedsTests : GameTest
 		PlayerPrefs.SetInt("EnergijaSpavacaSoba", 99);
 		PlayerPrefs.SetString("OstavljenDaSpava", "da");
 		var energije = new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		KontrolaAnimacija animacije = Pet();
-		var go = new GameObject("3SobaSpavaca2d");
-		go.SetActive(false);
+		KontrolaAnimacija animacije = NewPet<KontrolaAnimacija>(null, plainIdle: true);
+		var go = Inactive("3SobaSpavaca2d");
 		var spavaca = go.AddComponent<SpavacaSoba>();
 		spavaca.enabled = false; // the bedroom's own entry is the bedroom issue's; the wake-up is a message to it
 		spavaca.energije = energije;
-		spavaca.zvuci = Sounds();
+		spavaca.zvuci = NewSounds();
 		spavaca.animacije = animacije;
 		go.SetActive(true);
 		Assert.True(SpavacaSoba.spavaAvatar);
@@ -235,9 +154,7 @@ public class NeedsTests : GameTest
 		PlayerPrefs.SetInt("EnergijaKupatiloSoba", 2);
 		new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
 		var tus = new GameObject("Tus").AddComponent<TusKontroler>();
-		var prljavstina = new GameObject("Prljavstina");
-		prljavstina.transform.SetParent(tus.transform, false);
-		prljavstina.SetActive(false);
+		var prljavstina = Inactive("Prljavstina", tus.transform);
 
 		Host.Frame();
 		Assert.True(prljavstina.activeSelf);
@@ -300,20 +217,16 @@ public class NeedsTests : GameTest
 	{
 		Room();
 		BolestanDijalog bolestan = SickDialog();
-		var kom = new GameObject("Komunikacija");
-		kom.SetActive(false);
-		var k = kom.AddComponent<Komunikacija>();
-		k.tekturaZaNokti = k.tekturaZaNoktiBezStikera = k.tekturaMaskaZaGlitter = k.tekturaZaSminku = k.tekturaZaSminkuGlitter = new Texture2D(2, 2);
-		kom.SetActive(true);
+		NewKomunikacija();
 		protok.UpaliBolestanDijalog();
 		Host.Frame();
 
 		Komunikacija.Chartboost = true;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(bolestan.gameObject.activeSelf);
 		Assert.Contains("Android.SkloniChartboost(ss)", Host.Calls);
 		Komunikacija.Chartboost = false;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.False(bolestan.gameObject.activeSelf);
 	}
 
@@ -335,8 +248,7 @@ public class NeedsTests : GameTest
 	/// The mini-games screen, open, with the button of mini game 7.
 	MiniGamesEkran MiniGames()
 	{
-		var go = new GameObject("4MiniGamesEkran");
-		go.SetActive(false);
+		var go = Inactive("4MiniGamesEkran");
 		var m = go.AddComponent<MiniGamesEkran>();
 		m.sliderHolderOrig = new GameObject("SliderHolder").transform;
 		m.sliderHolderOrig.SetParent(go.transform, false);
@@ -344,8 +256,7 @@ public class NeedsTests : GameTest
 		m.HudCamera = hud;
 		m.kontrolaProtoka = protok;
 		m.kojiZvuk = zvuk;
-		m.loaderZaMini = new GameObject("LoaderZaMini");
-		m.loaderZaMini.SetActive(false);
+		m.loaderZaMini = Inactive("LoaderZaMini");
 		go.SetActive(true);
 		Button("Igra7", m.sliderHolderOrig, new Vector3(3f, 3f, 0f));
 		return m;
@@ -412,10 +323,9 @@ public class NeedsTests : GameTest
 			s.playOnAwake = false;
 			s.clip = Resources.Load<AudioClip>("Zvuci/potion");
 		}
-		var sadrzaj = new GameObject("Sadrzaj");
-		sadrzaj.transform.SetParent(d.transform, false);
-		for (int i = 0; i < 6; i++) new GameObject("Deo" + i).transform.SetParent(sadrzaj.transform, false);
-		for (int i = 0; i < 2; i++) new GameObject("Velicina" + i).transform.SetParent(sadrzaj.transform.GetChild(5), false);
+		var sadrzaj = Child("Sadrzaj", d.transform);
+		for (int i = 0; i < 6; i++) Child("Deo" + i, sadrzaj.transform);
+		for (int i = 0; i < 2; i++) Child("Velicina" + i, sadrzaj.transform.GetChild(5));
 		for (int i = 0; i < 4; i++) Button("PotionDugme" + i, d.transform, new Vector3(-3f + 2f * i, 2f, 0f));
 		return p;
 	}
@@ -493,11 +403,9 @@ public class NeedsTests : GameTest
 	{
 		PlayerPrefs.SetInt("BolestanJe", 1);
 		new GameObject("EnergyController").AddComponent<KontrolaEnergija>();
-		var dugme = new GameObject("PotionsDugme");
-		dugme.SetActive(false);
+		var dugme = Inactive("PotionsDugme");
 		var zdravlje = dugme.AddComponent<PotionsDugmeCheckHealt>();
-		zdravlje.pulseBolestan = new GameObject("PulseBolestan");
-		zdravlje.pulseBolestan.SetActive(false);
+		zdravlje.pulseBolestan = Inactive("PulseBolestan");
 		var visina = dugme.AddComponent<SetButtonHeightPotions>();
 		visina.gore = new GameObject("Gore").transform;
 		visina.dole = new GameObject("Dole").transform;
@@ -582,7 +490,7 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void SomeSoundsPlayOverOthersAndSceneTwentyEightSparesOnlySixteen()
 	{
-		KontrolaZvuka zvuk = Sounds();
+		KontrolaZvuka zvuk = NewSounds();
 		UnityEngine.Object.DontDestroyOnLoad(zvuk.gameObject);
 		zvuk.Zvuci[8].Play();
 		zvuk.PustiZvuk(38);
@@ -602,7 +510,7 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void SoundThirtyTwoPlaysClipFiveInTheSmallScenes()
 	{
-		KontrolaZvuka zvuk = Sounds();
+		KontrolaZvuka zvuk = NewSounds();
 		UnityEngine.Object.DontDestroyOnLoad(zvuk.gameObject);
 		Application.LoadLevel(12);
 		Host.Frame();
@@ -615,7 +523,7 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void StopAllSparesFiftySixLoopsDoNotRestartAndSoundOffPlaysNothing()
 	{
-		KontrolaZvuka zvuk = Sounds();
+		KontrolaZvuka zvuk = NewSounds();
 		zvuk.PustiLoop(20);
 		Host.Run(0.5f);
 		zvuk.PustiLoop(20);
@@ -639,18 +547,16 @@ public class NeedsTests : GameTest
 	[Fact]
 	public void ACocktailShowsItsGlassAfterTheSipStartsAndHidesAgain()
 	{
-		KontrolaAnimacija animacije = Pet();
-		var kokteli = new GameObject("Kokteli");
-		kokteli.SetActive(false);
+		KontrolaAnimacija animacije = NewPet<KontrolaAnimacija>(null, plainIdle: true);
+		var kokteli = Inactive("Kokteli");
 		kokteli.AddComponent<SkinnedMeshRenderer>();
 		var casa = kokteli.AddComponent<SetTypeOfGlass>();
 		casa.assetsForGlass = Enumerable.Range(0, 5).Select(i => new GameObject("Casa" + i)).ToArray();
-		casa.drinkMaterial = new Material(Shader.Find("Standard"));
+		casa.drinkMaterial = NewMaterial();
 		casa.dringSkin = new GameObject("Pice").AddComponent<SkinnedMeshRenderer>();
 		casa.colors = new[] { Color.red, Color.green, Color.blue, Color.yellow, Color.cyan };
 		animacije.kokteli = kokteli;
-		animacije.plato = new GameObject("Plato");
-		animacije.plato.SetActive(false);
+		animacije.plato = Inactive("Plato");
 
 		animacije.AnimacijaKokteli(3);
 		Host.Run(0.6f);

@@ -20,8 +20,8 @@ public class PhotoTests : SobaTest
 		var k = new GameObject("ScreenShotKontroler").AddComponent<ScreenShotKontroler>();
 		k.Kamera = new GameObject("Kamera");
 		k.slika = new GameObject("Slika");
-		k.SlikanaSlika1 = Materijal();
-		k.kontrolaProtoka = Protok(Animacije<KontrolaAnimacija>());
+		k.SlikanaSlika1 = NewMaterial();
+		k.kontrolaProtoka = NewFlow(zvuci, NewPet<KontrolaAnimacija>(zvuci), TipSobe.Kupatilo);
 		Host.Frame();
 		folder = Directory.GetDirectories(Application.persistentDataPath).Single();
 		return k;
@@ -39,8 +39,8 @@ public class PhotoTests : SobaTest
 		s.HudCamera = hud;
 		s.kojiZvuk = zvuci;
 		s.kontrolaProtoka = k.kontrolaProtoka;
-		s.matGlavni = Materijal();
-		s.matGlavni2 = Materijal();
+		s.matGlavni = NewMaterial();
+		s.matGlavni2 = NewMaterial();
 		s.anim1Slika = new GameObject("Slika1").AddComponent<Animator>();
 		s.anim2Slika = new GameObject("Slika2").AddComponent<Animator>();
 		s.slika = s.anim1Slika.gameObject;
@@ -50,8 +50,8 @@ public class PhotoTests : SobaTest
 		Button("xDugme", ekran.transform, new Vector3(100f, 4f, 0f));
 		Button("DeleteDugme", ekran.transform, new Vector3(100f, -4f, 0f));
 		Button("InstagramDugme", ekran.transform, new Vector3(96f, -4f, 0f));
-		s.poziranjeEkran = Grupa("Poziranje", 1)[0];
-		s.loaderEkran = Grupa("LoaderEkran", 1)[0];
+		s.poziranjeEkran = Inactive("Poziranje");
+		s.loaderEkran = Inactive("LoaderEkran");
 		return s;
 	}
 
@@ -59,7 +59,7 @@ public class PhotoTests : SobaTest
 	public void RoomPhotoOpensOnTheShareScreen()
 	{
 		var k = Kontroler(out string folder);
-		NovaKomunikacija();
+		NewKomunikacija();
 
 		k.Slikaj();
 		k.Slikaj();
@@ -140,8 +140,8 @@ public class PhotoTests : SobaTest
 		var k = Kontroler(out string folder);
 		Slika(folder, 1, 10);
 		PlayerPrefs.SetInt("brojka", 1);
-		NovaKomunikacija();
-		Achievementi();
+		NewKomunikacija();
+		NewAchievements();
 		Share(k);
 		k.kontrolaProtoka.UpaliShare();
 		Host.Frame();
@@ -186,14 +186,13 @@ public class PhotoTests : SobaTest
 	public void PosingDragsPinchesAndResetsThePet()
 	{
 		var senka = new GameObject("SenkaIspodModela");
-		var go = new GameObject("Slikanje");
-		go.SetActive(false);
+		var go = Inactive("Slikanje");
 		var m = go.AddComponent<KontrolaModelaSlikanje>();
 		m.Avatar = new GameObject("Avatar").transform;
 		m.AvatarDete = new GameObject("AvatarDete").transform;
 		m.AvatarDete.SetParent(m.Avatar, false);
 		m.avatarAnimator = m.Avatar.gameObject.AddComponent<Animator>();
-		m.kontrolaAnimacija = Animacije<KontrolaAnimacija>();
+		m.kontrolaAnimacija = NewPet<KontrolaAnimacija>(zvuci);
 		m.MainKamera = main;
 		m.modelCollider = Button("3DModelKol", null, Vector3.zero);
 		m.modelCollider.SetActive(false);

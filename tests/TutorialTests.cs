@@ -25,56 +25,20 @@ public class TutorialTests : GameTest, IDisposable
 		KontrolaDijaloga.aktivanDijalog = KontrolaAnimacija.zabranaKlika = SpavacaSoba.spavaAvatar = false;
 		KontrolaEnergija.bolestanJe = false;
 		BeetweenScenesManager.sceneToLoad = 1;
-		FlowTests.BuildKomunikacija();
-		FlowTests.RegisterLoaderScene();
+		NewKomunikacija();
+		RegisterLoaderScene();
 	}
 
 	public void Dispose() => Assert.DoesNotContain(Host.Log, line => line.StartsWith("Exception"));
 
-	static GameObject Child(string name, Transform parent, bool active = true)
-	{
-		var go = new GameObject(name);
-		go.transform.SetParent(parent, false);
-		go.SetActive(active);
-		return go;
-	}
-
-	static GameObject[] Many(string name, int count, Transform parent) =>
-		Enumerable.Range(0, count).Select(i => Child(name + i, parent, false)).ToArray();
-
-	/// A room's HUD button with its meter, as DugmeSoba draws it.
-	static DugmeSoba Meter(string name, Transform parent)
-	{
-		GameObject button = Button(name, parent, new Vector3(50f, -4f, 0f));
-		button.SetActive(false);
-		var meter = button.AddComponent<DugmeSoba>();
-		meter.energijaText = Child("Tekst", button.transform).AddComponent<TextMesh>();
-		meter.particle = Child("Partikl", button.transform);
-		meter.crvenoSve = Child("Crveno", button.transform, false);
-		meter.crvenoSve.AddComponent<Animator>();
-		meter.crvenoSve.AddComponent<CrvenoZaDugme>();
-		meter.gradColor = new Gradient();
-		meter.progressGame = Child("Progres", button.transform).transform;
-		meter.bojaProgress1 = Child("Boja1", button.transform).AddComponent<SpriteRenderer>();
-		meter.bojaProgress2 = Child("Boja2", button.transform).AddComponent<SpriteRenderer>();
-		return meter;
-	}
-
 	/// The tutorial scene; its rooms start hidden until the flow opens the living room.
 	void BuildTutorial()
 	{
-		main = NewCamera("Main Camera", Vector3.zero, "MainCamera");
-		hud = NewCamera("HudCamera", new Vector3(50f, 0f, 0f));
+		main = NewMainCamera();
+		hud = NewHudCamera(50f);
 
-		var sounds = new GameObject("KontrolaZvuka").AddComponent<KontrolaZvuka>();
-		sounds.zvuciImplementirani = true;
-		sounds.Zvuci = Enumerable.Range(0, 90).Select(i => sounds.gameObject.AddComponent<AudioSource>()).ToArray();
-		foreach (AudioSource s in sounds.Zvuci) { s.clip = Resources.Load<AudioClip>("Zvuci/zvuk"); s.loop = true; }
-		hungry = new GameObject("13.GladnaExt(24 i 25)");
-		hungry.AddComponent<AudioSource>();
-		var hungrySound = hungry.AddComponent<PodesiZvukGladna>();
-		hungrySound.anim24 = Resources.Load<AudioClip>("Zvuci/anim24");
-		hungrySound.anim25 = Resources.Load<AudioClip>("Zvuci/anim25");
+		KontrolaZvuka sounds = NewSounds(loop: true);
+		hungry = NewHungrySound();
 
 		root3D = new GameObject("3D");
 		var views3D = root3D.AddComponent<KontrolaEkrana3DTut>();
@@ -91,7 +55,8 @@ public class TutorialTests : GameTest, IDisposable
 		var viewsHud = rootHud.AddComponent<KontrolaEkranaHUDTut>();
 		viewsHud.sobe2D = huds = Many("HudSoba", 5, rootHud.transform);
 		buttons = new[] { "DnevnaSobaDugme", "KuhinjaSobaDugme", "KupatiloSobaDugme", "SpavacaSobaDugme" }
-			.Select(name => Meter(name, rootHud.transform)).ToArray();
+			.Select(name => NewRoomButton(name, rootHud.transform, new Vector3(50f, -4f, 0f), active: false))
+			.ToArray();
 		shared = buttons.Select(b => b.gameObject).ToArray();
 		var spread = rootHud.AddComponent<DugmiciSredinaTut>();
 		spread.HUDCamera = hud;
@@ -102,7 +67,7 @@ public class TutorialTests : GameTest, IDisposable
 		handBathroom = Child("RukaKupatilo", rootHud.transform, false);
 		var handBedroom = Child("RukaSpavaca", rootHud.transform, false);
 		nameYourPet = Child("NameYourPet", null, false);
-		loader = FlowTests.NewLoader();
+		loader = NewRoomLoader();
 
 		pet = new GameObject("KontrolaAnimacijaTut").AddComponent<KontrolaAnimacijaTut>();
 		pet.niz_animacija = Enumerable.Range(0, 21).Select(i => new KontrolaAnimacijaTut.Animacija
@@ -113,8 +78,7 @@ public class TutorialTests : GameTest, IDisposable
 		pet.pustiZvuk = sounds;
 		pet.trideSve = root3D;
 
-		var flowObject = new GameObject("KontrolaProtokaKrozEkraneTut");
-		flowObject.SetActive(false);
+		var flowObject = Inactive("KontrolaProtokaKrozEkraneTut");
 		flow = flowObject.AddComponent<KontrolaProtokaKrozEkraneTut>();
 		flow.ekrani3d = views3D;
 		flow.hudEkrani = viewsHud;
@@ -128,8 +92,7 @@ public class TutorialTests : GameTest, IDisposable
 		flow.rukaKupatilo = handBathroom;
 		flow.rukaSpavaca = handBedroom;
 
-		var energyObject = new GameObject("EnergyController");
-		energyObject.SetActive(false);
+		var energyObject = Inactive("EnergyController");
 		meters = energyObject.AddComponent<KontrolaEnergijaTut>();
 		meters.otvoriSobu = flow;
 		(meters.dnevnaDugme, meters.kuhinjaDugme, meters.kupatiloDugme, meters.spavacaDugme) = (buttons[0], buttons[1], buttons[2], buttons[3]);
@@ -213,7 +176,6 @@ public class TutorialTests : GameTest, IDisposable
 	}
 
 	int Anim() => avatar.GetInteger("BrojAnimacije") - 100;
-	static int[] Shown(GameObject[] objects) => Enumerable.Range(0, objects.Length).Where(i => objects[i].activeSelf).ToArray();
 	string MeterText(int room) => buttons[room].energijaText.text;
 
 	void Press(Camera camera, Vector3 world)
@@ -225,14 +187,6 @@ public class TutorialTests : GameTest, IDisposable
 	void Release()
 	{
 		Host.MouseUp(Input.mousePosition);
-		Host.Frame();
-	}
-
-	static void Back()
-	{
-		Host.KeyDown(KeyCode.Escape);
-		Host.Frame();
-		Host.KeyUp(KeyCode.Escape);
 		Host.Frame();
 	}
 
@@ -451,7 +405,7 @@ public class TutorialTests : GameTest, IDisposable
 	public void FirstSkipAsksForTheName()
 	{
 		StartTutorial();
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(PlayerPrefs.HasKey("ImenovaoPeta"));
 		Assert.True(nameYourPet.activeSelf);
 		Assert.False(loader.activeSelf);
@@ -462,7 +416,7 @@ public class TutorialTests : GameTest, IDisposable
 	{
 		StartTutorial();
 		KontrolaDijaloga.aktivanDijalog = true;
-		Back();
+		PressKey(KeyCode.Escape);
 		Assert.True(rootHud.activeSelf);
 		Assert.False(PlayerPrefs.HasKey("PrikazaoReward"));
 	}
@@ -472,8 +426,7 @@ public class TutorialTests : GameTest, IDisposable
 	[Fact]
 	public void HandHintsPickTheirAnimationAndWrapAround()
 	{
-		var sticker = new GameObject("Ruka");
-		sticker.SetActive(false);
+		var sticker = Inactive("Ruka");
 		var stickerAnimator = sticker.AddComponent<Animator>();
 		stickerAnimator.SetInteger("BrojAnimacije", 7);
 		sticker.AddComponent<RukaTutorijal>().tipPokazivanja = VrstaPokazivaca.ManikirStickerDrag;
