@@ -42,30 +42,6 @@ public class MiniGamesTests : GameTest
 		return go.GetComponent(t) ?? go.AddComponent(t);
 	}
 
-	/// The component on a new inactive object, so its fields are set before Awake and OnEnable.
-	internal static T Inactive<T>(string name) where T : Component
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go.AddComponent<T>();
-	}
-
-	/// The native-bridge object with the five textures its Awake saves and its sign-in service, as the start scene holds it.
-	internal static Komunikacija NewKomunikacija()
-	{
-		var go = new GameObject("Komunikacija");
-		go.SetActive(false);
-		var kom = go.AddComponent<Komunikacija>();
-		kom.tekturaZaNokti = new Texture2D(1, 1);
-		kom.tekturaZaNoktiBezStikera = new Texture2D(1, 1);
-		kom.tekturaMaskaZaGlitter = new Texture2D(1, 1);
-		kom.tekturaZaSminku = new Texture2D(1, 1);
-		kom.tekturaZaSminkuGlitter = new Texture2D(1, 1);
-		kom.saljiSkor = go.AddComponent<GPlaySkripta>();
-		go.SetActive(true);
-		return kom;
-	}
-
 	/// The other party of a trigger or collision: an object out of the raycasts' way.
 	static GameObject Other(string name)
 	{
