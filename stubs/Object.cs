@@ -415,12 +415,12 @@ namespace UnityEngine
 				{
 					if (f.IsNotSerialized || f.IsInitOnly) continue;
 					if (!IsEngine(t) && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (Copy(f.GetValue(from), f.FieldType, map, IsEngine(t), out object value)) f.SetValue(to, value);
+					if (Copy(f.GetValue(from), map, out object value)) f.SetValue(to, value);
 				}
 		}
 
 		/// The clone's value for a field; false where Unity's serializer would not carry the value over.
-		static bool Copy(object value, Type declared, Dictionary<object, object> map, bool engine, out object result)
+		static bool Copy(object value, Dictionary<object, object> map, out object result)
 		{
 			result = value;
 			if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum) return true;
@@ -429,7 +429,7 @@ namespace UnityEngine
 			if (value is Array a)
 			{
 				var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) if (Copy(a.GetValue(i), null, map, engine, out object e)) copy.SetValue(e, i);
+				for (int i = 0; i < a.Length; i++) if (Copy(a.GetValue(i), map, out object e)) copy.SetValue(e, i);
 				result = copy;
 				return true;
 			}
@@ -437,16 +437,16 @@ namespace UnityEngine
 			if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				var list = (IList)Activator.CreateInstance(vt);
-				foreach (object item in (IList)value) { Copy(item, null, map, engine, out object e); list.Add(e); }
+				foreach (object item in (IList)value) { Copy(item, map, out object e); list.Add(e); }
 				result = list;
 				return true;
 			}
-			if (vt.IsSerializable && !vt.Namespace?.StartsWith("System") == true || vt.GetCustomAttribute<SerializableAttribute>() != null && !IsEngine(vt))
+			if (vt.IsSerializable && !(vt.Namespace ?? "").StartsWith("System"))
 			{
 				object copy = Activator.CreateInstance(vt, true);
 				for (Type t = vt; t != null && t != typeof(object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsNotSerialized && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && Copy(f.GetValue(value), f.FieldType, map, engine, out object e))
+						if (!f.IsNotSerialized && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && Copy(f.GetValue(value), map, out object e))
 							f.SetValue(copy, e);
 				result = copy;
 				return true;
