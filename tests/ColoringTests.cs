@@ -338,6 +338,21 @@ public class ColoringTests : GameTest
 	}
 
 	[Fact]
+	public void CoinShopInviteAnsweredByTheNativeSidePaysTheVideoReward()
+	{
+		PlayerPrefs.SetInt("brojKoina", 300);
+		scene.screens.EnableScreen(5);
+		Host.Run(1.1f);
+		TapHud("item1InviteFriends");
+		Assert.Contains(Host.Calls, c => c.Contains("CallGoogleInvite"));
+
+		Host.NativeSend("Komunikacija", "UspesanGoogleInvite", "");
+		Assert.True(PlayerPrefs.HasKey("GoogleInvite"));
+		Assert.Equal(400, PlayerPrefs.GetInt("brojKoina"));
+		Assert.All(scene.screens.coinsNum, t => Assert.Equal("400", t.text));
+	}
+
+	[Fact]
 	public void CoinShopLikeOpensThePageAndPays()
 	{
 		PlayerPrefs.SetString("ImaFacebook", "x");

@@ -584,6 +584,24 @@ public class FlowTests : GameTest, IDisposable
 		Assert.Contains("ugasi igricu iz Dnevne Sobe", Host.Log);
 	}
 
+	[Fact]
+	public void BackNoBackYesQuitsTheGame()
+	{
+		EnterLivingRoom();
+		GameObject quit = dialogBoxes[27];
+		quit.AddComponent<QuitGameDialog>();
+		GameObject yes = Button("YesDugme", quit.transform, new Vector3(48f, -2f, 0f));
+		GameObject no = Button("NoDugme", quit.transform, new Vector3(52f, -2f, 0f));
+
+		PressKey(KeyCode.Escape);
+		Tap(hud, no);
+		Assert.False(quit.activeSelf);
+		PressKey(KeyCode.Escape);
+		Assert.True(quit.activeSelf);
+		Tap(hud, yes);
+		Assert.Contains("Application.Quit()", Host.Calls);
+	}
+
 	// ---- canvas, hypnosis, music, decor, sounds, talking pet ----
 
 	[Fact]

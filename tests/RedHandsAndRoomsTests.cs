@@ -94,6 +94,28 @@ public class RedHandsAndRoomsTests : GameTest
 	}
 
 	[Fact]
+	public void BackInPlayPausesAndBackInThePauseResumes()
+	{
+		kontrolaRuku.KrajIgre = Komunikacija.Chartboost = false;
+		kontrolerEkrana.Resteratovano = true;
+		kontrolerEkrana ekrani = Screens();
+		ekrani.ekrani[1].AddComponent<gameplayEkran>();
+		ekrani.ekrani[2].name = "PauzaEkran";
+		ekrani.ekrani[2].AddComponent<pauseEkran>();
+		ekrani.gameObject.SetActive(true);
+		Host.Frame();
+
+		// The second time round the pause screen has started, and must not read the Back that opened it.
+		for (int i = 0; i < 2; i++)
+		{
+			Key(KeyCode.Escape);
+			Assert.Equal(new[] { false, false, true, false, false }, ekrani.ekrani.Select(e => e.activeSelf));
+			Key(KeyCode.Escape);
+			Assert.Equal(new[] { false, true, false, false, false }, ekrani.ekrani.Select(e => e.activeSelf));
+		}
+	}
+
+	[Fact]
 	public void TutorialCloseLeavesOnlyTheTutorialScreenOn()
 	{
 		Camera hud = NewCamera("HudCamera", Vector3.zero);

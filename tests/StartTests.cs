@@ -209,30 +209,6 @@ public class StartTests : GameTest
 		Assert.Equal(800, PlayerPrefs.GetInt("brojKoina"));
 	}
 
-	/// Receives what Komunikacija sends by name to screens of other issues.
-	class Primalac : MonoBehaviour
-	{
-		public string dobio;
-		void VideoWatchReaward(string arg) => dobio = "VideoWatchReaward";
-		void UpaliRewardDijalog(string arg) => dobio = "UpaliRewardDijalog(" + arg + ")";
-	}
-
-	[Fact]
-	public void TheGoogleInviteRewardInTheColoringBookGoesToTheColoringBook()
-	{
-		Player.BuildScene0();
-		Application.LoadLevel(12);
-		Host.Frame();
-		var bojanka = new GameObject("CommunicationColoringPages").AddComponent<Primalac>();
-		var tok = new GameObject("KontrolaProtokaKrozEkrane").AddComponent<Primalac>();
-
-		Host.NativeSend("Komunikacija", "UspesanGoogleInvite", "");
-
-		Assert.Equal("VideoWatchReaward", bojanka.dobio);
-		Assert.Null(tok.dobio);
-		Assert.True(PlayerPrefs.HasKey("GoogleInvite"));
-	}
-
 	[Fact]
 	public void AWatchedVideoCountsOnlyInARoomScene()
 	{
