@@ -393,9 +393,15 @@ public class BathTests : SobaTest
 		t.TusCeoTransform = Button("TUSSS", null, new Vector3(-7f, -6f, 108.3f)).transform;
 		t.drzacPeneVeliki = new GameObject("PenaVelika").transform;
 		t.drzacPeneMali = new GameObject("PenaMala").transform;
-		t.penaPrefab = Many("Pena", 4);
-		foreach (var pena in t.penaPrefab) new GameObject("Mehur").transform.SetParent(pena.transform);
-		t.vodaTus = new GameObject("Voda");
+		t.penaPrefab = Enumerable.Range(0, 4).Select(i =>
+		{
+			var pena = new GameObject("Pena" + i, typeof(PenaTus));
+			new GameObject("Mehur").transform.SetParent(pena.transform);
+			Host.Prefab("Test/Pena" + i, pena);
+			return pena;
+		}).ToArray();
+		t.vodaTus = Child("Voda", t.TusCeoTransform);
+		t.vodaTus.AddComponent<BoxCollider>().isTrigger = true;
 		t.TusBlandShape = new GameObject("TusOblik").AddComponent<SkinnedMeshRenderer>();
 		t.Hand1 = new GameObject("Ruka1");
 		t.Hand2 = new GameObject("Ruka2");
@@ -422,16 +428,21 @@ public class BathTests : SobaTest
 		Host.Frame();
 	}
 
-	/// Showers the pet; the foam washes off (the test destroys it) or stays.
-	void Tusiraj(TusiranjeSoba t, bool speriPenu)
+	/// Showers the pet: held where it starts, or swept across the pet, the water touching each foam piece it passes over.
+	void Tusiraj(TusiranjeSoba t, bool preko)
 	{
-		Vector3 tus = main.WorldToScreenPoint(t.TusCeoTransform.position);
-		Host.MouseDown(tus);
+		Host.MouseDown(main.WorldToScreenPoint(t.TusCeoTransform.position));
 		Host.Frame();
-		if (speriPenu)
-			foreach (Transform pena in t.drzacPeneVeliki) UnityEngine.Object.Destroy(pena.gameObject);
+		for (float x = -6f; preko && x <= 6f; x += 0.5f)
+		{
+			Host.MouseMove(main.WorldToScreenPoint(new Vector3(x, -10f, 114.9f)));
+			Host.Frame();
+			foreach (Transform pena in t.drzacPeneVeliki.Cast<Transform>().ToArray())
+				if (Mathf.Abs(pena.position.x - t.vodaTus.transform.position.x) < 1f)
+					pena.SendMessage("OnTriggerEnter", t.vodaTus.GetComponent<Collider>());
+		}
 		Host.Run(0.5f);
-		Host.MouseUp(tus);
+		Host.MouseUp(Input.mousePosition);
 		Host.Frame();
 	}
 
@@ -451,7 +462,10 @@ public class BathTests : SobaTest
 		Host.Run(1f);
 		Assert.Equal(5, PlayerPrefs.GetInt("brojKoina"));
 
-		Tusiraj(t, speriPenu: true);
+		Tusiraj(t, preko: true);
+		Assert.Equal(0, t.drzacPeneVeliki.childCount);
+		Host.Run(1f);
+		Assert.Equal(10, PlayerPrefs.GetInt("brojKoina"));
 		Assert.Equal(25, PlayerPrefs.GetInt("trenutnaVrednostCistoce"));
 		Assert.Equal(25, PlayerPrefs.GetInt("TrenutniPoeni"));
 		Assert.False(t.muve.activeSelf);
@@ -472,11 +486,11 @@ public class BathTests : SobaTest
 		t.gameObject.SetActive(true);
 		Host.Frame();
 
-		Tusiraj(t, speriPenu: false);
+		Tusiraj(t, preko: false);
 		Assert.Equal(2, PlayerPrefs.GetInt("trenutnaVrednostCistoce"));
 
 		Sapunjaj(t, 50);
-		Tusiraj(t, speriPenu: false);
+		Tusiraj(t, preko: false);
 		Assert.Equal(2, PlayerPrefs.GetInt("trenutnaVrednostCistoce"));
 		Assert.True(t.muve.activeSelf);
 	}
