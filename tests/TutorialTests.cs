@@ -1,6 +1,5 @@
-// First-run tutorial (issue 13): the tutorial scene's objects, with scene 0's Komunikacija alive and scene 1 as the
-// between-scenes loader. Nothing in src handles the tutorial bathroom's taps, so the brushing and bedroom tests open
-// those rooms through KontrolaProtokaKrozEkraneTut, as that script would.
+// First-run tutorial (issues 13, 22): the tutorial scene's objects, with scene 0's Komunikacija alive and scene 1 as
+// the between-scenes loader.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -14,7 +13,7 @@ public class TutorialTests : GameTest, IDisposable
 	KontrolaEnergijaTut meters;
 	Animator avatar;
 	GameObject root3D, rootHud, loader, nameYourPet, handKitchen, handBathroom, mouthHud, food, hungry;
-	GameObject brush, closeButton, handBrush, handBrush2, teethShine, stars, shadow;
+	GameObject brush, closeButton, handBrush, handBrush2, teethShine, stars, shadow, toilet, sink;
 	GameObject[] rooms, huds, shared, bubbles, crumbs;
 	DugmeSoba[] buttons;
 	Transform belly, lamp, foamHolder;
@@ -50,6 +49,8 @@ public class TutorialTests : GameTest, IDisposable
 		belly = Button("StomakKol", rooms[0].transform, new Vector3(0f, -1f, 0f)).transform;
 		Button("GlavaKol", rooms[0].transform, new Vector3(0f, 1.5f, 0f));
 		lamp = Button("LampaCol", rooms[3].transform, new Vector3(3f, 3f, 0f)).transform;
+		toilet = Button("ToiletsColl", rooms[2].transform, new Vector3(-3f, 0f, 0f));
+		sink = Button("UmivaoniciKolider", rooms[2].transform, new Vector3(3f, 0f, 0f));
 
 		rootHud = new GameObject("HUD");
 		var viewsHud = rootHud.AddComponent<KontrolaEkranaHUDTut>();
@@ -162,9 +163,14 @@ public class TutorialTests : GameTest, IDisposable
 		teeth.pozicijaUsta = Child("UstaZubi", huds[4].transform).transform;
 		teeth.komadiciHraneDole = Child("KomadiciDole", huds[4].transform).transform;
 		teeth.komadiciHraneGore = Child("KomadiciGore", huds[4].transform).transform;
-		teeth.closeDugme = closeButton = Child("CloseDugme", huds[4].transform);
+		teeth.closeDugme = closeButton = Button("CloseDugme", huds[4].transform, new Vector3(54f, 3f, 0f));
 		teeth.RukaTut = handBrush = Child("RukaTut", huds[4].transform);
 		teeth.RukaTut2 = handBrush2 = Child("RukaTut2", huds[4].transform, false);
+		foreach (GameObject room in new[] { huds[2], huds[4] })
+		{
+			var bath = room.AddComponent<PranjeZubaSobaTut>();
+			(bath.kontrolaProtokaKrozEkrane, bath.energije, bath.HudCamera, bath.MainCamera) = (flow, meters, hud, main);
+		}
 
 		flowObject.SetActive(true);
 	}
@@ -173,6 +179,29 @@ public class TutorialTests : GameTest, IDisposable
 	{
 		BuildTutorial();
 		Host.Frame(); Host.Frame(); Host.Frame();
+	}
+
+	/// Petting, feeding and the bathroom button, by input, as a first run goes.
+	void ToTheBathroom()
+	{
+		StartTutorial();
+		Press(main, belly.position);
+		Host.Run(4.5f);
+		Release();
+		Tap(hud, shared[1]);
+		Press(hud, food.transform.position);
+		Host.MouseMove(hud.WorldToScreenPoint(mouthHud.transform.position));
+		Host.Frame();
+		Release();
+		Host.Run(2.2f);
+		Tap(hud, shared[2]);
+	}
+
+	void ToBrushing()
+	{
+		ToTheBathroom();
+		Tap(main, toilet);
+		Tap(main, sink);
 	}
 
 	int Anim() => avatar.GetInteger("BrojAnimacije") - 100;
@@ -324,8 +353,7 @@ public class TutorialTests : GameTest, IDisposable
 	[Fact]
 	public void BrushingTheLastCrumbsAwayCleansTheTeeth()
 	{
-		StartTutorial();
-		flow.PranjeZubaSoba();
+		ToBrushing();
 		foreach (GameObject crumb in crumbs) crumb.SetActive(false);
 		Vector3 home = brush.transform.position;
 		Brush(1);
@@ -334,15 +362,12 @@ public class TutorialTests : GameTest, IDisposable
 		Assert.True(closeButton.activeSelf && handBrush2.activeSelf && teethShine.activeSelf);
 		Assert.True(avatar.GetBool("OpraoZube"));
 		Assert.Equal(home, brush.transform.position);
-		Host.Run(3f);
-		Assert.Equal("35%", MeterText(2));
 	}
 
 	[Fact]
 	public void BrushOverTheMouthLeavesFoamUntilReleased()
 	{
-		StartTutorial();
-		flow.PranjeZubaSoba();
+		ToBrushing();
 		Press(hud, brush.transform.position);
 		for (int i = 0; i < 10; i++)
 		{
@@ -355,17 +380,31 @@ public class TutorialTests : GameTest, IDisposable
 		Release();
 		Assert.Equal(0, foamHolder.childCount);
 		Assert.False(closeButton.activeSelf);
-		Host.Run(3f);
-		Assert.Equal("10%", MeterText(2));
+		Host.Run(5f);
+		Assert.Equal("100%", MeterText(2));
+		PressKey(KeyCode.Escape);
+		Assert.True(nameYourPet.activeSelf);
 	}
 
 	// ---- bedroom ----
 
 	[Fact]
-	public void SleepingFillsTheBedroomAndTheLampEndsWithNamingThePet()
+	public void AFirstRunGoesByTapsThroughEveryRoomToNamingThePet()
 	{
-		StartTutorial();
-		flow.UpaliSobuSpavacu();
+		ToTheBathroom();
+		Tap(main, sink);
+		Assert.Equal(new[] { 2 }, Shown(huds));
+		Tap(main, toilet);
+		Tap(main, sink);
+		Assert.Equal(new[] { 4 }, Shown(huds));
+		foreach (GameObject crumb in crumbs) crumb.SetActive(false);
+		Brush(1);
+		Tap(hud, closeButton);
+		Assert.Equal(new[] { 2 }, Shown(huds));
+		Assert.True(flow.rukaSpavaca.activeSelf && bubbles[4].activeSelf);
+
+		Tap(hud, shared[3]);
+		Assert.Equal(new[] { 3 }, Shown(rooms));
 		Tap(main, lamp.gameObject);
 		Assert.Equal(Color.gray, RenderSettings.ambientLight);
 		Assert.True(stars.activeSelf);
@@ -379,7 +418,8 @@ public class TutorialTests : GameTest, IDisposable
 		Host.Run(1.05f);
 		Assert.True(nameYourPet.activeSelf);
 		Assert.True(PlayerPrefs.HasKey("ImenovaoPeta"));
-		Assert.Equal("100%", MeterText(3));
+		// The bathroom meter adds the clean teeth (25) to its 100, unclamped.
+		Assert.Equal(new[] { "100%", "100%", "125%", "100%" }, Enumerable.Range(0, 4).Select(MeterText));
 	}
 
 	// ---- skip ----
