@@ -1,4 +1,5 @@
-// The coloring book (scene 12): library, unlocking pages, stickers, sharing, dialogs, coin shop.
+// The coloring book (scene 12): library, unlocking pages, colouring, stickers, sharing, dialogs, coin shop.
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -91,11 +92,17 @@ public class ColoringTests : GameTest
 		Button("BackButton", s.library.transform, new Vector3(-7f, 4f, 0f));
 		Button("CoinsHolderDugme", s.library.transform, new Vector3(7f, 4f, 0f));
 
-		// 1: the paint screen, stickers seen by the camera tagged "GameController".
+		// 1: the paint screen: page and stickers seen by the camera tagged "GameController"; two colours, reset, done.
 		var paintScreen = Inactive<PaintScreen>("PaintScreen", s.screens.transform);
 		s.paint = paintScreen.gameObject.AddComponent<PaintControlLogic>();
 		s.paint.paintPlaneMat = NewMaterial();
+		s.paint.boje = new[] { Color.red, Color.blue };
 		paintScreen.paintControl = s.library.paintControl = s.screens.paintControl = s.paint;
+		(paintScreen.HudCamera, paintScreen.rtCamera) = (s.hud, s.mainCam);
+		(paintScreen.screenControl, paintScreen.dialogCon) = (s.screens, s.dialogs);
+		Button("PaintPlaneCol", paintScreen.transform, new Vector3(100f, 0f, 1f)).transform.localScale = new Vector3(8f, 8f, 1f);
+		string[] paintButtons = { "ColorButton0", "ColorButton1", "ResetButton", "DoneButton" };
+		for (int i = 0; i < 4; i++) Button(paintButtons[i], paintScreen.transform, new Vector3(-6f + 4f * i, -4f, 0f));
 
 		// 2: sharing: default share, Facebook, Twitter, Instagram, save; and Next.
 		s.share = Inactive<ShareScreen>("ShareScreen", s.screens.transform);
@@ -106,6 +113,7 @@ public class ColoringTests : GameTest
 		s.share.Buttons = new[] { "DefaultShareButton", "FaceShareButton", "TwitterShareButton", "InstagramButton", "SaveShareButton" }
 			.Select(n => Button(n, s.share.transform, Vector3.zero).transform).ToArray();
 		Button("NextButton", s.share.transform, new Vector3(6f, 3f, 0f));
+		Button("HomeButton", s.share.transform, new Vector3(-6f, 3f, 0f));
 
 		// 3: room decor.
 		s.decor = Inactive<ZaRoomDecorEkran>("ZaRoomDecorEkran", s.screens.transform);
@@ -239,21 +247,53 @@ public class ColoringTests : GameTest
 		Assert.True(scene.loader.activeSelf);
 	}
 
-	[Fact]
-	public void ResetDialogPutsThePagesPictureBack()
+	// Page 3 begun before (its saved progress): 8 x 8 white, a black line down column 4 parting two regions; bought and
+	// opened from the library.
+	void OpenBegunPage()
 	{
-		ScreensControl.textureNum = 5;
-		scene.screens.EnableScreen(1);
-		scene.paint.paintPlaneMat.mainTexture = new Texture2D(2, 2) { name = "painted" };
-		scene.dialogs.EnableDialog(2);
+		Texture2D page = White(8);
+		for (int y = 0; y < 8; y++) page.SetPixel(4, y, Color.black);
+		Directory.CreateDirectory(Application.persistentDataPath + "/ProgressSticker");
+		File.WriteAllBytes(Application.persistentDataPath + "/ProgressSticker/Photo3.png", page.EncodeToPNG());
+		PlayerPrefs.SetString("progres3", "x");
+		TapHud("PaintsBoxes3");
+	}
+
+	[Fact]
+	public void ColouredPageIsKeptAndSharedWhenDone()
+	{
+		OpenBegunPage();
+		TapHud("ColorButton0");
+		Host.Tap(scene.mainCam.WorldToScreenPoint(new Vector3(98f, 0f, 0f)));
+		TapHud("ColorButton1");
+		Host.Tap(scene.mainCam.WorldToScreenPoint(new Vector3(102.5f, 0f, 0f)));
+		var painted = (Texture2D)PaintPlane;
+		Assert.Equal(new[] { Color.red, Color.black, Color.blue },
+			new[] { painted.GetPixel(0, 7), painted.GetPixel(4, 3), painted.GetPixel(7, 0) });
+
+		TapHud("DoneButton");
+		Assert.True(Ekran(2).activeSelf);
+		Assert.True(PlayerPrefs.HasKey("finishedTex3"));
+		Assert.Equal(Color.red, ((Texture2D)scene.share.sharePlaneMat.mainTexture).GetPixel(0, 7));
+
+		TapHud("HomeButton");
+		Host.Run(0.1f);
+		Assert.Equal(Color.blue, ((Texture2D)scene.library.PaintMat[3].mainTexture).GetPixel(7, 0));
+	}
+
+	[Fact]
+	public void ResetDialogStartsThePageOver()
+	{
+		OpenBegunPage();
+		TapHud("ResetButton");
+		Assert.True(scene.dialogs.dialogs[2].activeSelf);
 		Assert.False(scene.mainCam.gameObject.activeSelf);
-		Assert.True(DialogsControl.dialogActive);
 
 		TapHud("YesButton");
 		Assert.All(scene.dialogs.dialogs, d => Assert.False(d.activeSelf));
 		Assert.True(scene.mainCam.gameObject.activeSelf);
-		Assert.False(DialogsControl.dialogActive);
-		Assert.Equal("5", PaintPlane.name);
+		Assert.False(PlayerPrefs.HasKey("progres3"));
+		Assert.Equal(2, PaintPlane.width); // the plain page, a placeholder
 	}
 
 	[Fact]
