@@ -18,7 +18,7 @@ public class PaintControlLogic : MonoBehaviour {
 	public void SetUpPaintPlane(string odakle)
 	{
 		Texture2D strana = Resources.Load("ResourcesColoring/Images/" + ScreensControl.textureNum.ToString()) as Texture2D;
-		string putanja = Application.persistentDataPath + "/ProgressSticker/Photo" + ScreensControl.textureNum + ".png";
+		string putanja = Putanja("ProgressSticker");
 		Texture2D slika = new Texture2D(strana.width, strana.height);
 		if (PlayerPrefs.HasKey("progres" + ScreensControl.textureNum) && File.Exists(putanja))
 		{
@@ -69,7 +69,11 @@ public class PaintControlLogic : MonoBehaviour {
 	public void SacuvajSliku(string folder)
 	{
 		Directory.CreateDirectory(Application.persistentDataPath + "/" + folder);
-		File.WriteAllBytes(Application.persistentDataPath + "/" + folder + "/Photo" + ScreensControl.textureNum + ".png",
-			((Texture2D)paintPlaneMat.mainTexture).EncodeToPNG());
+		File.WriteAllBytes(Putanja(folder), ((Texture2D)paintPlaneMat.mainTexture).EncodeToPNG());
+	}
+
+	string Putanja(string folder)
+	{
+		return Application.persistentDataPath + "/" + folder + "/Photo" + ScreensControl.textureNum + ".png";
 	}
 }

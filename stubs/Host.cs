@@ -156,11 +156,11 @@ namespace UnityEngine
 		static bool Runs(Behaviour b) => !b.destroyed && b.owner != null && !b.owner.isAsset && b.owner.activeInHierarchy && b.awoken;
 		static IEnumerable<Behaviour> Behaviours() =>
 			Objects().SelectMany(o => o.components).OfType<Behaviour>().Where(b => !b.destroyed).ToArray();
+		static bool Updates(Behaviour b) => b.enabledFlag && b.started && Runs(b);
 		/// A pass calls only the behaviours that were enabled, active and started when it began (Unity's update list).
 		static void Each(string message)
 		{
-			foreach (Behaviour b in Behaviours().Where(b => b.enabledFlag && b.started && Runs(b)).ToArray())
-				if (b.enabledFlag && b.started && Runs(b)) Messages.Engine(b, message);
+			foreach (Behaviour b in Behaviours().Where(Updates).ToArray()) if (Updates(b)) Messages.Engine(b, message);
 		}
 
 		// ---- lifecycle ----

@@ -18,8 +18,6 @@ public class RedHandsAndRoomsTests : GameTest
 		Random.InitState(seed);
 	}
 
-	static void Key(KeyCode key) { Host.KeyDown(key); Host.Frame(); Host.KeyUp(key); Host.Frame(); }
-
 	/// The Red Hands screen switcher "Ekrani" over five inactive screens: tutorial, gameplay, pause, start, end.
 	static kontrolerEkrana Screens()
 	{
@@ -108,9 +106,9 @@ public class RedHandsAndRoomsTests : GameTest
 		// The second time round the pause screen has started, and must not read the Back that opened it.
 		for (int i = 0; i < 2; i++)
 		{
-			Key(KeyCode.Escape);
+			PressKey(KeyCode.Escape);
 			Assert.Equal(new[] { false, false, true, false, false }, ekrani.ekrani.Select(e => e.activeSelf));
-			Key(KeyCode.Escape);
+			PressKey(KeyCode.Escape);
 			Assert.Equal(new[] { false, true, false, false, false }, ekrani.ekrani.Select(e => e.activeSelf));
 		}
 	}
@@ -300,7 +298,7 @@ public class RedHandsAndRoomsTests : GameTest
 		Assert.Contains("Android.BuyDoubleCoins(DoubleCoins)", Host.Calls);
 		Assert.Equal(170, PlayerPrefs.GetInt("brojKoina"));
 
-		Key(KeyCode.Escape);
+		PressKey(KeyCode.Escape);
 		Assert.True(kraj.loader.activeSelf);
 	}
 
@@ -414,7 +412,7 @@ public class RedHandsAndRoomsTests : GameTest
 		violina.shareSlikeEkran.SetActive(false);
 		Host.Frame();
 
-		Key(KeyCode.C);
+		PressKey(KeyCode.C);
 		Host.Run(0.5f);
 		string photo = Application.persistentDataPath + "/EmmaTheCat/Photo01.png";
 		Assert.Equal(1, PlayerPrefs.GetInt("brojka"));
