@@ -6,6 +6,7 @@ public class AutoTurnOff : MonoBehaviour {
 
 	void OnEnable () {
 	
+		CancelInvoke ("TurnOfYourself");
 		Invoke ("TurnOfYourself", timeOfDeath);
 	}
 
