@@ -41,6 +41,7 @@ public class DialogsControl : MonoBehaviour {
         }
 
         dialogs[arg].SetActive(true);
+        lastOpened = arg;
 
         if(com != null)
         {
