@@ -94,6 +94,7 @@ public class DnevnaSoba : MonoBehaviour {
 			}
 			else
 			{
+				texture = Resources.Load("ResourcesColoring/default") as Texture2D;
 			
 			}
 			
@@ -608,6 +609,7 @@ public class DnevnaSoba : MonoBehaviour {
 		
 				mazisGa = false;
 				pauziranoMazenje = false;
+		CancelInvoke("ProveriMazenje");
 		Debug.Log("Zavrshio stomak PREDE zbog level up");
 				PoceoStomak = false;
 				animacije.ZavrshioGolicanje (false);
