@@ -12,6 +12,10 @@ public class DressUpLocalization : MonoBehaviour {
 		{
 			MaxCharNoInOneRow=20;
 		}
+		else
+		{
+			MaxCharNoInOneRow=18;
+		}
 		
 		Debug.Log("Adjust Text Funct");
 		bool gotHit=false;
@@ -87,7 +91,7 @@ public class DressUpLocalization : MonoBehaviour {
 		System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 		doc.LoadXml(aset.ToString());
 		System.Xml.XmlNode rootnode=doc.FirstChild;
-		velicina=float.Parse(rootnode.ChildNodes[arg].Attributes[0].Value.ToString());
+		velicina=float.Parse(rootnode.ChildNodes[arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		
 		string tekst=rootnode.ChildNodes[arg].InnerText;
 		Debug.Log("Tekst je "+tekst);
