@@ -95,7 +95,7 @@ public class IksOksXML : MonoBehaviour {
    		for(int i=0;i<brojkeZaTekstove.Length;i++){
    			Tekstovi[i].text = node.ChildNodes[brojkeZaTekstove[i]].InnerText;
 			// An attribute value of 0.8 gives a localScale of (0.8, 0.8, 0.8).
-			skale=float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			skale=float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 			temp.x=skale;
 			temp.y=skale;
 			temp.z=skale;
