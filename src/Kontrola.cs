@@ -375,6 +375,7 @@ public class Kontrola : MonoBehaviour {
 			}
 			// Every release resets the animator of the button remembered at press time.
 			AnimacijaDugmeta(pom,1);
+			pom="";
 		}
 		
 		
