@@ -256,6 +256,7 @@ public class KontrolaAnimacija : MonoBehaviour {
 	public void PustiIdle(string odakle) {
 
 		if (samoObicanIdle == true) {
+			StopCoroutine ("Cekaj");
 			PustiAnimacijuBre (0);
 			return;
 
@@ -731,6 +732,7 @@ public class KontrolaAnimacija : MonoBehaviour {
 
 	public void OtkaziExtended(){
 		CancelInvoke ("PustiMazenjeEx1");
+		StopCoroutine ("MazenjeExtended1");
 	}
 
 	void PustiMazenjeEx1(){
