@@ -33,8 +33,10 @@ public class KontrolaEkrana3DTut : MonoBehaviour {
     /// Touches only entries 0 and 1, so the array needs at least two.
     /// </summary>
     void UgasiSveSobe() {
-        sobe3D[0].SetActive(false);
-        sobe3D[1].SetActive(false);
+        if (sobe3D[0] != null)
+            sobe3D[0].SetActive(false);
+        if (sobe3D[1] != null)
+            sobe3D[1].SetActive(false);
     }
 
     public void UgasiSve()
