@@ -37,7 +37,8 @@ public class KontrolaEkranaHUDTut : MonoBehaviour
     {
         for (int i = 0; i < sobe2D.Length; i++)
         {
-            sobe2D[i].SetActive(false);
+            if (sobe2D[i] != null)
+                sobe2D[i].SetActive(false);
         }
     }
 
