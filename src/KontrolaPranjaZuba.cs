@@ -46,6 +46,7 @@ public class KontrolaPranjaZuba : MonoBehaviour {
 	public GameObject Hand;
 	bool activateHand = true;
 	bool dodajNovcicPoslePranja = false;
+	bool nagradaZaPranjeDodeljena = false;
 	public GameObject novcic;
 	public GameObject zvezdiceEfekat;
 
@@ -132,6 +133,7 @@ public class KontrolaPranjaZuba : MonoBehaviour {
 		StartCoroutine("ScheduleHandActivation");
 		efekatKadOpereZube.SetActive(false);
 		dodajNovcicPoslePranja = false;
+		nagradaZaPranjeDodeljena = false;
 
 		InvokeRepeating("ZvukKadNijeOpraoZube",4.2f,6.3f);
 		pocetRot = CetkicaCelaTransform.localRotation;
@@ -280,16 +282,19 @@ public class KontrolaPranjaZuba : MonoBehaviour {
 					animacijePranjeZuba.OpraoZube();
 					efekatKadOpereZube.SetActive(true);
 					PlayerPrefs.SetInt("trenutnaVrednostCistoceZuba",25);
-					int pomPoeni = PlayerPrefs.GetInt("TrenutniPoeni");
-					PlayerPrefs.SetInt("TrenutniPoeni",pomPoeni + 25);
-					if(GameObject.Find("brojacAchivement") != null){
-						GameObject.Find("brojacAchivement").GetComponent<AchCounter>().OpraoZube();
+					if(!nagradaZaPranjeDodeljena){
+						nagradaZaPranjeDodeljena = true;
+						int pomPoeni = PlayerPrefs.GetInt("TrenutniPoeni");
+						PlayerPrefs.SetInt("TrenutniPoeni",pomPoeni + 25);
+						if(GameObject.Find("brojacAchivement") != null){
+							GameObject.Find("brojacAchivement").GetComponent<AchCounter>().OpraoZube();
+						}
+						if(kom != null){
+							kom.LogujFlurryDogadjaj("uspesno_oprala_zube");
+						}
 					}
 					StartCoroutine("PustiIdlePranjeZuba");
 					kojiZvuk.PustiZvuk(3);
-					if(kom != null){
-						kom.LogujFlurryDogadjaj("uspesno_oprala_zube");
-					}
 					if(GameObject.Find("Komunikacija") != null){
 						GameObject.Find("Komunikacija").SendMessage("SkiniKarmin",SendMessageOptions.DontRequireReceiver);
 					}
