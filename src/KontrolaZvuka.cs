@@ -3,6 +3,7 @@
  * and on whether a dialog is open. Every method except SamoPustiZvuk does nothing while
  * zvuciImplementirani is false.
  */
+using System.Collections;
 using UnityEngine;
 
 public class KontrolaZvuka : MonoBehaviour
@@ -34,7 +35,7 @@ public class KontrolaZvuka : MonoBehaviour
             ZaustaviSveZvuke();
         }
 
-        if (zvuk == 32 && (Application.loadedLevel == 3 || Application.loadedLevel == 23 || Application.loadedLevel == 12))
+        if (zvuk == 32 && !KontrolaDijaloga.aktivanDijalog && (Application.loadedLevel == 3 || Application.loadedLevel == 23 || Application.loadedLevel == 12))
         {
             Zvuci[5].Play();
             return;
@@ -127,13 +128,19 @@ public class KontrolaZvuka : MonoBehaviour
                 kraj = 0f;
             }
 
-            float t = 0f;
             float brzina = 1f / trajanje;
-            while (t <= 1f)
-            {
-                t += brzina * Time.deltaTime;
-                Zvuci[zvuk].volume = Mathf.Lerp(pocetak, kraj, t);
-            }
+            StartCoroutine(FadeKorutina(zvuk, pocetak, kraj, brzina));
+        }
+    }
+
+    private IEnumerator FadeKorutina(int zvuk, float pocetak, float kraj, float brzina)
+    {
+        float t = 0f;
+        while (t <= 1f)
+        {
+            t += brzina * Time.unscaledDeltaTime;
+            Zvuci[zvuk].volume = Mathf.Lerp(pocetak, kraj, t);
+            yield return null;
         }
     }
 }
