@@ -236,7 +236,6 @@ public class LevelUpEkran : MonoBehaviour {
 		{
 			BeetweenScenesManager.povecaoJeModel = true;
 			posleLevelUp = true;
-			kojiZvuk.PustiZvuk(0);
 			levelKontrola.OmoguciPovecanjeLevela();
 			
 			if(Application.loadedLevel == 24)
