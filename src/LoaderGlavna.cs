@@ -1,5 +1,5 @@
 /*
- * Picks a language logo index from the saved jezik setting, then loads build scene 1 in the
+ * Picks a language logo index from the saved jezik setting, then loads build scene sceneForLoad in the
  * background and deactivates its own object once the load finishes.
  */
 using System;
@@ -71,7 +71,7 @@ public class LoaderGlavna : MonoBehaviour
             Ugasi.SetActive(false);
         }
 
-        async = Application.LoadLevelAsync(1);
+        async = Application.LoadLevelAsync(sceneForLoad);
         yield return async;
         Debug.Log("Loading complete");
         base.gameObject.SetActive(false);
