@@ -18,6 +18,13 @@ public class MikrofonEkranPrvaScena : MonoBehaviour
 
     private string pom = string.Empty;
 
+    private bool pokrenuto;
+
+    private void OnDisable()
+    {
+        pokrenuto = false;
+    }
+
     private void Start()
     {
     }
@@ -39,8 +46,9 @@ public class MikrofonEkranPrvaScena : MonoBehaviour
         else if (Input.GetMouseButtonUp(0) && rez != string.Empty)
         {
             string text = RaycastFunct(Input.mousePosition);
-            if (rez == text && text == "OkDugme")
+            if (rez == text && text == "OkDugme" && !pokrenuto)
             {
+                pokrenuto = true;
                 StartCoroutine("UcitajScenu");
             }
 
@@ -49,8 +57,8 @@ public class MikrofonEkranPrvaScena : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the first listed device into a looping 10-second buffer at 44100 Hz. The empty loop
-    /// blocks the frame until Microphone.GetPosition passes 0; after that, playback and recording
+    /// Opens the first listed device into a looping 10-second buffer at 44100 Hz. The loop waits
+    /// frame by frame until Microphone.GetPosition passes 0; after that, playback and recording
     /// are stopped again.
     /// </summary>
     private IEnumerator UcitajScenu()
@@ -61,6 +69,7 @@ public class MikrofonEkranPrvaScena : MonoBehaviour
         GetComponent<AudioSource>().clip = Microphone.Start(selectedDevice, true, 10, 44100);
         do
         {
+            yield return null;
         }
         while (Microphone.GetPosition(selectedDevice) <= 0);
         GetComponent<AudioSource>().Play();
