@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 
 public class MiniGamesEkran : MonoBehaviour 
@@ -33,6 +34,7 @@ public class MiniGamesEkran : MonoBehaviour
 	public GameObject loaderZaMini;
 
 	private string pom = string.Empty;
+	private List<Object> napravljeniResursi = new List<Object>();
 
 	void PodesiEkran()
 	{
@@ -80,6 +82,7 @@ public class MiniGamesEkran : MonoBehaviour
 		
 		for (int i = 0; i < sliderHolder.transform.childCount; i++) {
 			Texture2D tex=new Texture2D(128,128,TextureFormat.ARGB32,false);
+			napravljeniResursi.Add(tex);
 			
 			byte[] fileData;
 			
@@ -88,7 +91,9 @@ public class MiniGamesEkran : MonoBehaviour
 			{
 				fileData = File.ReadAllBytes(filePath);
 				tex.LoadImage(fileData); //..this will auto-resize the texture dimensions
-				sliderHolder.transform.GetChild(i).GetChild(0).GetChild(0).GetChild(0).GetChild(1).GetComponent<MeshRenderer>().material.mainTexture = tex;
+				MeshRenderer mr = sliderHolder.transform.GetChild(i).GetChild(0).GetChild(0).GetChild(0).GetChild(1).GetComponent<MeshRenderer>();
+				mr.material.mainTexture = tex;
+				napravljeniResursi.Add(mr.material);
 			}
 		}
 		for (int i = 0; i < sliderHolder.transform.childCount; i++)
@@ -188,6 +193,12 @@ public class MiniGamesEkran : MonoBehaviour
 		{
 			Destroy(sliderHolderSaNeta.transform.GetChild(i).gameObject);
 		}
+		for (int i = 0; i < napravljeniResursi.Count; i++)
+		{
+			if(napravljeniResursi[i] != null)
+				Destroy(napravljeniResursi[i]);
+		}
+		napravljeniResursi.Clear();
 	}
 	
 	void Update()
