@@ -252,7 +252,6 @@ public class PapirKamenMakazeSoba : MonoBehaviour
         }
 		else if (imeObjekta == "CoinsHolderDugme")
 		{
-            kojiZvuk.PustiZvuk(0);
 			shopIzPKM = true;
             kontrolaProtoka.UpaliShopZaCoins();
 		}
