@@ -7,4 +7,5 @@ public static class DecorKupatiloSoba
     public static float[] TilingXPlociceZid = { 4f };
     public static float[] TilingYPlociceZid = { 4f };
     public static float[] TilingXZid = { 4f };
+    public static float[] TilingYZid = { 4f };
 }

@@ -36,6 +36,6 @@ public class PodesiPozadinePranjeZuba : MonoBehaviour {
 	void PodesiPlocice () {
 		int index = PlayerPrefs.GetInt("SelektovanZidKupatilo",0);
 		zidPranjeZuba.mainTexture = Resources.Load<Texture2D> ("MenjanjeSoba/Kuhinja/PaterniZid/" + index);
-		zidPranjeZuba.mainTextureScale = new Vector2(DecorKupatiloSoba.TilingXZid[index]/4,DecorKupatiloSoba.TilingXZid[index]/4);
+		zidPranjeZuba.mainTextureScale = new Vector2(DecorKupatiloSoba.TilingXZid[index]/4,DecorKupatiloSoba.TilingYZid[index]/4);
 	}
 }
