@@ -34,7 +34,7 @@ public class PoziranjeEkran : MonoBehaviour
 	private string putanja;
 	public GameObject shareSlikeEkran;
 	/// <summary>
-	/// Blocks a second capture while one is running; only the end of ScreenShot sets it back.
+	/// Blocks a second capture while one is running; the end of ScreenShot or OnDisable sets it back.
 	/// </summary>
 	private bool mozeSlika = true;
 	private string pom = string.Empty;
@@ -52,6 +52,12 @@ public class PoziranjeEkran : MonoBehaviour
 	void OnDisable()
 	{
 		prikazaoStrelicu = false;
+
+		if(!mozeSlika)
+		{
+			mozeSlika = true;
+			UgasiObjekat.SetActive(true);
+		}
 
 		kontrolaKamere.UgasioPoziranje();
 	}
