@@ -595,6 +595,7 @@ public class Pudla : MonoBehaviour {
     void DupliPokupljen()
     {
         Dupli = true;
+        CancelInvoke("PrekiniDupli");
         Invoke("PrekiniDupli", DuzinaDupli);
     }
 
@@ -1163,7 +1164,8 @@ public class Pudla : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clears the revive protection after 2 s, including PokupljenStit.
+    /// Clears the revive protection after 2 s, including PokupljenStit unless a picked-up shield
+    /// is still running.
     /// </summary>
     IEnumerator KrajOzivljavanje()
     {
@@ -1171,7 +1173,7 @@ public class Pudla : MonoBehaviour {
 
         HoverManja.SetActive(false);
         Ozivljavanje = false;
-        PokupljenStit = false;
+        PokupljenStit = IsInvoking("PrekiniStit");
     }
 
     /// <summary>
