@@ -46,7 +46,7 @@ public class PustajZombije : MonoBehaviour {
 	/// stani suppresses spawning in the current Baci call, and DvaURedu selects two-lane patterns
 	/// instead of single lanes.
 	/// </summary>
-	bool stani,DvaURedu;
+	bool stani,DvaURedu,pauzaKruga;
 
 	/// <summary>
 	/// jednom lets TreciKrug start only once, and jednomDrugiKrug lets Update set drugiKrug only on
@@ -96,9 +96,11 @@ public class PustajZombije : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(128);
 		stani = true;
+		pauzaKruga = true;
 
 		yield return new WaitForSeconds(4);
 		stani = false;
+		pauzaKruga = false;
 		drugiKrug = false;
 		treciKrug = true;
 	}
@@ -209,7 +211,7 @@ public class PustajZombije : MonoBehaviour {
 				
 			}
 
-		if(!stani)
+		if(!stani && !pauzaKruga)
 		{
 		if(DvaURedu)
 		{
@@ -400,6 +402,10 @@ public class PustajZombije : MonoBehaviour {
 
 			}
 		}
+
+		// With no free entry at or past min, nothing can drop this time.
+		if(pomocniNiz.Length <= min)
+			return;
 
 				if(arg == 1)
 				{
