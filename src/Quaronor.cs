@@ -191,17 +191,17 @@ public class KontrolaHraneNova : MonoBehaviour
 
 	/// <summary>
 	/// Appends one entry per stocked item, category by category, in the fixed order drinks, fast
-	/// food, fruits, meals, sweets, veggies; potions are not added here.
+	/// food, fruits, meals, sweets, veggies, then potions.
 	/// </summary>
 	void NapuniListuHrane()
 	{
 		int[] tipovi = new int[]{0, 1, 2, 3, 4, 5};
 
-		// Swaps each position with a random one; Unity's integer Random.Range excludes its upper
-		// bound, so pom falls in 0..4.
+		// Swaps each position with a random one at or after it; Unity's integer Random.Range
+		// excludes its upper bound, so pom falls in i..5.
 		for(int i=0; i<tipovi.Length; i++)
 		{
-			int pom = UnityEngine.Random.Range(0, tipovi.Length-1);
+			int pom = UnityEngine.Random.Range(i, tipovi.Length);
 			
 			int pom2 = tipovi[pom];
 			tipovi[pom] = tipovi[i];
@@ -284,6 +284,19 @@ public class KontrolaHraneNova : MonoBehaviour
 				pom.redniBrojHrane = i;
 				pom.idHrane = pom.tipHrane*100 + pom.redniBrojHrane;
 				pom.kolicinaHrane = kolicinaNamirnicaVeggies[i];
+				listaDostupneHrane.AddLast(pom);
+			}
+		}
+
+		for(int i=0; i<kolicinaNamirnicaPotions.Length; i++)
+		{
+			if(kolicinaNamirnicaPotions[i] > 0)
+			{
+				JednaHrana pom;
+				pom.tipHrane = 6;
+				pom.redniBrojHrane = i;
+				pom.idHrane = pom.tipHrane*100 + pom.redniBrojHrane;
+				pom.kolicinaHrane = kolicinaNamirnicaPotions[i];
 				listaDostupneHrane.AddLast(pom);
 			}
 		}
@@ -484,6 +497,13 @@ public class KontrolaHraneNova : MonoBehaviour
 			if(kolicinaNamirnicaVeggies[i] > 0)
 			{
 				brojDostupnihVeggies ++;
+			}
+		}
+		for(int i=0; i<kolicinaNamirnicaPotions.Length; i++)
+		{
+			if(kolicinaNamirnicaPotions[i] > 0)
+			{
+				brojDostupnihPotions ++;
 			}
 		}
 
@@ -890,7 +910,7 @@ public class KontrolaHraneNova : MonoBehaviour
 					else
 					{
 						//ako je poslednji u listi, zameni ga prvim
-						LinkedListNode<JednaHrana> pom = srednjiItem;
+						LinkedListNode<JednaHrana> pom = desniItem;
 						// At the tail, the right slot wraps to the First node.
 						desniItem = listaDostupneHrane.First;
 						listaDostupneHrane.Remove(pom.Value);
