@@ -180,8 +180,15 @@ public class SaveLoadControll: MonoBehaviour {
 			
 			loadovani_podaci = new PlayerPrefsData();
 
-			loadovani_podaci = (PlayerPrefsData)bf.Deserialize(file);
-			file.Close();
+			try {
+				loadovani_podaci = (PlayerPrefsData)bf.Deserialize(file);
+			}
+			catch (SerializationException e) {
+				Debug.LogWarning(e.Message);
+			}
+			finally {
+				file.Close();
+			}
 
 
 			
