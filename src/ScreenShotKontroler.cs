@@ -70,7 +70,8 @@ public class ScreenShotKontroler : MonoBehaviour {
 		{
 			Application.CaptureScreenshot("/EmmaTheCat/Photo0" + brojka.ToString() + ".png",1);		
 		}
-		while (!File.Exists(putanja))
+		float pocetakCekanja = Time.realtimeSinceStartup;
+		while (!File.Exists(putanja) && Time.realtimeSinceStartup - pocetakCekanja < 5f)
 		{
 			yield return null;
 			yield return null;
