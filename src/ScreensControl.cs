@@ -110,6 +110,7 @@ public class ScreensControl : MonoBehaviour {
 		if (screens [arg] != null) {
 			screens [arg].SetActive (true);
 		}
+		lastOpened = arg;
 	}
 
 
