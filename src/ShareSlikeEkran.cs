@@ -26,6 +26,8 @@ public class ShareSlikeEkran : MonoBehaviour {
 	private bool prikazanPrimarni = true;
 	private string putanjaZaSerovanje = string.Empty;
 	private string pom = string.Empty;
+	private Texture2D texPrimarni;
+	private Texture2D texSekundarni;
 
 	void Start () {
 		if (Komunikacija.ImaNet)
@@ -129,11 +131,15 @@ public class ShareSlikeEkran : MonoBehaviour {
 		if (primarni)
 		{
 			slika.transform.localScale = new Vector3(6f*ScreenShotKontroler.odnosShareSlika,6f,0.1f);
+			if (texPrimarni != null) Destroy(texPrimarni);
+			texPrimarni = tex;
 			matGlavni.mainTexture = tex;
 		}
 		else
 		{
 			slika2.transform.localScale = new Vector3(6f*ScreenShotKontroler.odnosShareSlika,6f,0.1f);
+			if (texSekundarni != null) Destroy(texSekundarni);
+			texSekundarni = tex;
 			matGlavni2.mainTexture = tex;
 		}
 	}
