@@ -239,6 +239,7 @@ public class ShopZaCoinsEkran : MonoBehaviour
 		if(PlayerPrefs.HasKey("emailSubscribe") || uManikiruJe)
 		{
 			Dugmici[14].gameObject.SetActive(false);
+			obrisana++;
 		}
 		else
 		{
@@ -351,6 +352,10 @@ public class ShopZaCoinsEkran : MonoBehaviour
 		if(obrisana > 8)
 		{
 			blokirajSlide = true;
+		}
+		else
+		{
+			blokirajSlide = false;
 		}
 	}
 
