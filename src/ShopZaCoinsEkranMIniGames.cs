@@ -199,6 +199,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 		if(PlayerPrefs.HasKey("emailSubscribe"))
 		{
 			Dugmici[14].gameObject.SetActive(false);
+			cntneg += 1;
 		}
 		else
 		{
@@ -429,6 +430,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 			PlayerPrefs.SetString("FollowOnTwitter","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
 			PlayerPrefs.SetInt("brojKoina", ps + 150);
+			CoinsKontroler.brojKoina += 150;
 		}
 		if(imeObjekta == "item4Tweet")
 		{
@@ -438,6 +440,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 			PlayerPrefs.SetString("Tweet","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
 			PlayerPrefs.SetInt("brojKoina", ps + 200);
+			CoinsKontroler.brojKoina += 200;
 		}
 		if(imeObjekta == "item6Share")
 		{
@@ -447,6 +450,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 			PlayerPrefs.SetString("Share","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
 			PlayerPrefs.SetInt("brojKoina", ps + 200);
+			CoinsKontroler.brojKoina += 200;
 		}
 		
 		if(imeObjekta == "item7FollowVK")
@@ -457,6 +461,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 			PlayerPrefs.SetString("vk","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
 			PlayerPrefs.SetInt("brojKoina", ps + 150);
+			CoinsKontroler.brojKoina += 150;
 		}
 		
 		if(imeObjekta == "item8YouTube")
@@ -467,6 +472,7 @@ public class ShopZaCoinsEkranMIniGames : MonoBehaviour
 			PlayerPrefs.SetString("youtube","ss");
 			int ps = PlayerPrefs.GetInt("brojKoina");
 			PlayerPrefs.SetInt("brojKoina", ps + 150);
+			CoinsKontroler.brojKoina += 150;
 		}
 
 		if(imeObjekta == "item11InApp")
