@@ -27,7 +27,7 @@ public class SoundControlChicken : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt ("MuzikaOn", 1) == 1)
 		{
-			bckMusic[0].SetActive(true);
+			bckMusic[bck].SetActive(true);
 		}
 	}
 
