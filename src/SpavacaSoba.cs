@@ -133,6 +133,7 @@ public class SpavacaSoba : MonoBehaviour
 			{
 				RenderSettings.ambientLight = Color.gray;
 				spavaAvatar = false;		//Postavljamo da ne spava
+				PlayerPrefs.SetString("OstavljenDaSpava", "ne");
 				UgasenoSvetlo = true;
 				animacije.NaspavaoSe();	//Puštamo animaciju signalizirajući Animatoru da se probudio
 			}
@@ -145,7 +146,7 @@ public class SpavacaSoba : MonoBehaviour
 			}
 			
 
-            if (zvezdiceSpavanje != null)zvezdiceSpavanje.SetActive(true);
+            if (zvezdiceSpavanje != null)zvezdiceSpavanje.SetActive(spavaAvatar);
         }
 		else
 		{  //Ako je postavljeno da ne spava
@@ -180,6 +181,8 @@ public class SpavacaSoba : MonoBehaviour
 
 	private void ProveriManikirReward()
 	{
+		if (kom == null && GameObject.Find("Komunikacija") != null)
+			kom = GameObject.Find("Komunikacija").GetComponent<Komunikacija>();
 		if (kom != null && kom.ProveriManikirReward())
         {
 			kontrolaProtokaKrozEkrane.UpaliRewardDijalog("Manikir");
