@@ -49,6 +49,7 @@ public class SviranjeKlaviraSoba : MonoBehaviour
     void OnDisable()
     {
         StopCoroutine("upaliGitaru");
+        CancelInvoke("DodajNovcice");
         PlayerPrefs.SetInt("brojKoina", CoinsKontroler.brojKoina);
         if (novcic != null)
         {
