@@ -24,10 +24,10 @@ public class UgasiEmisijuPartiklaKonfetiRaste : MonoBehaviour
         {
             yield return new WaitForSeconds(0.01f);
             
-            par1.emissionRate -= 0.6f;
-            par1.emissionRate -= 0.6f;
-            par2.emissionRate -= 0.6f;
-            par2.emissionRate -= 0.6f;
+            par1.emissionRate -= 0.3f;
+            par1.emissionRate -= 0.3f;
+            par2.emissionRate -= 0.3f;
+            par2.emissionRate -= 0.3f;
 
 
         }
