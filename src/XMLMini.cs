@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 public class XMLMini : MonoBehaviour {
 
@@ -96,7 +97,7 @@ public class XMLMini : MonoBehaviour {
 		for(int i=0;i<brojkeZaTekstove.Length;i++){ 
    			Tekstovi[i].text = node.ChildNodes[brojkeZaTekstove[i]].InnerText;
 			// An attribute value of 0.8 gives a localScale of (0.8, 0.8, 0.8).
-			skale=float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			skale=float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 			temp.x=skale;
 			temp.y=skale;
 			temp.z=skale;
