@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 public class XMLMiniIgriceManikir : MonoBehaviour {
 
@@ -96,7 +97,7 @@ public class XMLMiniIgriceManikir : MonoBehaviour {
 		for(int i=0;i<brojkeZaTekstove.Length;i++){ 
    			Tekstovi[i].text = node.ChildNodes[brojkeZaTekstove[i]].InnerText;
 			// An attribute value of 1.2 gives a localScale of (1.2, 1.2, 1.2).
-			skale=float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			skale=float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 			temp.x=skale;
 			temp.y=skale;
 			temp.z=skale;
