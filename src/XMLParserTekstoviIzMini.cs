@@ -82,7 +82,7 @@ public class XMLParserTekstoviIzMini : MonoBehaviour
         {
         
             Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
-        	size = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+        	size = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
         	vec.x = size;
         	vec.y = size;
         	vec.z = size;
