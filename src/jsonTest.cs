@@ -57,13 +57,17 @@ public class jsonTest:MonoBehaviour
         {
             yield return StartCoroutine("FindIndexForCross", www.data);
             Debug.Log(" ************************************* IndexForCros: " + indexForCross);
-            ProcessjsonCross(www.data);
+            if (indexForCross >= 0)
+            {
+                ProcessjsonCross(www.data);
+            }
 
         }
         else
         {
             Debug.Log("************************************* ERROR: " + www.error);
         }
+        www.Dispose();
         
     }
 
@@ -73,6 +77,7 @@ public class jsonTest:MonoBehaviour
         yield return new WaitForSeconds(0.01f);
         parseJSON book;
         JsonData jsonElements = JsonMapper.ToObject(jsonString);
+        indexForCross = -1;
         for (int i = 0; i < jsonElements.Count; i++)
         {
             book = new parseJSON();
@@ -191,6 +196,7 @@ public class jsonTest:MonoBehaviour
         {
             error++;
         }
+        www.Dispose();
 
         }
        yield return new WaitForSeconds(1f);

@@ -77,6 +77,7 @@ namespace UnityEngine
         public string data => text;
         public byte[] bytes => new byte[0];
         public void LoadImageIntoTexture(Texture2D texture) { }
+        public void Dispose() { }
     }
 
     public static partial class Host
