@@ -215,6 +215,10 @@ public void PodesiNaPocetku()
 			{
 				
 			    string pom2=RaycastFunct(Input.mousePosition);
+			    if(rez2dKamera=="PauzaDugme" && pom2!=rez2dKamera)
+			    {
+				   AnimacijaDugmeta(rez2dKamera,1);
+			    }
 			    if(rez2dKamera==pom2 && pom2=="PauzaDugme")
 			    {
 					
