@@ -86,7 +86,7 @@ public class xmlParserCatchTheChicken : MonoBehaviour {
 			{
 			
 				Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
-				size = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+				size = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 				velicina.x = size;velicina.y=size;velicina.z=size;
 				Tekstovi[i].transform.localScale = velicina;
 			}
