@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 //Ovo je intermediar strukture za parsirane podatke
 public class xmlParserColoringPages : MonoBehaviour
@@ -117,7 +118,7 @@ public class xmlParserColoringPages : MonoBehaviour
 				
 				// Each node's first attribute must parse as a number; "1.2" gives a localScale of
 				// (1.2, 1.2, 1.2).
-				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 				
 				velicinaVektor.x = velicina; velicinaVektor.y = velicina; velicinaVektor.z = velicina;
 				
@@ -212,7 +213,7 @@ public class xmlParserColoringPages : MonoBehaviour
 			
 		XmlNode prviNode = dokument.FirstChild;
 		
-		velicina = float.Parse(prviNode.ChildNodes[arg].Attributes[0].Value.ToString());
+		velicina = float.Parse(prviNode.ChildNodes[arg].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 		
 		return velicina;
 	}
