@@ -6,6 +6,7 @@
  */
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using ArabicSupport;
 
 
@@ -121,9 +122,9 @@ public Font ObicanFont;
 		{
 
 			Tekstovi[i].text = inodnet.ChildNodes[brojkeZaTekstove[i]].InnerText;
-			// The entry's first attribute is parsed with the current culture's number format and
+			// The entry's first attribute is parsed with the invariant number format and
 			// becomes a uniform scale; for example, 0.8 draws the mesh at 80 percent.
-			mani = float.Parse( inodnet.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			mani = float.Parse( inodnet.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 			
 			noviVek.x = mani;
 			noviVek.y = mani;
