@@ -81,7 +81,7 @@ public class xmlParserShopBojanka : MonoBehaviour
             if (Tekstovi[i] != null)
             {
                 Tekstovi[i].text = stringlib.ChildNodes[brojkeZaTekstove[i]].InnerText;
-                brojka = float.Parse(stringlib.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+                brojka = float.Parse(stringlib.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 skalar.x = brojka; skalar.y = brojka; skalar.z = brojka;
                 Tekstovi[i].transform.localScale = skalar;
             }
@@ -160,7 +160,7 @@ public class xmlParserShopBojanka : MonoBehaviour
         xmlDocument.LoadXml(aset.ToString());
 
         System.Xml.XmlNode stringlib = xmlDocument.FirstChild;
-        brojka = float.Parse(stringlib.ChildNodes[arg].Attributes[0].Value.ToString());
+        brojka = float.Parse(stringlib.ChildNodes[arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
         return brojka;
     }
 
