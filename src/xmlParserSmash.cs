@@ -81,7 +81,7 @@ public class xmlParserSmash : MonoBehaviour
 		{
 			Tekstovi[i].text=rootNod.ChildNodes[brojkeZaTekstove[i]].InnerText;
 
-			velTeksta=float.Parse(rootNod.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			velTeksta=float.Parse(rootNod.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 			
 			velikostTextaVector.x=velTeksta;
 			velikostTextaVector.y=velTeksta;
