@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 public class xmlParserSubscribeColoring : MonoBehaviour
 {
@@ -109,7 +110,7 @@ public class xmlParserSubscribeColoring : MonoBehaviour
 				
 				// The node's first attribute must parse as a number; "1.5" scales the label to
 				// (1.5, 1.5, 1.5).
-				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
 				
 				velicinaVektor.x = velicina; velicinaVektor.y = velicina; velicinaVektor.z = velicina;
 				
