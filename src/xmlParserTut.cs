@@ -1,6 +1,7 @@
 using UnityEngine;
 using ArabicSupport;
 using System.Xml;
+using System.Globalization;
 
 public class xmlParserTut : MonoBehaviour 
 {
@@ -75,7 +76,7 @@ public class xmlParserTut : MonoBehaviour
         {
         
             Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
-        	size = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+        	size = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), CultureInfo.InvariantCulture);
         	vec.x = size;
         	vec.y = size;
         	vec.z = size;
@@ -97,7 +98,9 @@ public class xmlParserTut : MonoBehaviour
         {
             Tekstovi[i].font = taiFont;
             Tekstovi[i].GetComponent<Renderer>().material = taiMaterijal;
-            Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y - 0.4f, Tekstovi[i].transform.position.z);
+            if(!BioTaiJezik){
+                Tekstovi[i].transform.position = new Vector3(Tekstovi[i].transform.position.x, Tekstovi[i].transform.position.y - 0.4f, Tekstovi[i].transform.position.z);
+            }
         }
     }
     
