@@ -114,7 +114,7 @@ public class xmlParserColoringPages2 : MonoBehaviour
 				
 				// The first attribute of each addressed node must parse as a number, which becomes
 				// the label's uniform scale.
-				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 				
 				velicinaVektor.x = velicina; velicinaVektor.y = velicina; velicinaVektor.z = velicina;
 				
@@ -212,7 +212,7 @@ public class xmlParserColoringPages2 : MonoBehaviour
 			
 		XmlNode prviNode = dokument.FirstChild;
 		
-		velicina = float.Parse(prviNode.ChildNodes[arg].Attributes[0].Value.ToString());
+		velicina = float.Parse(prviNode.ChildNodes[arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		
 		return velicina;
 	}

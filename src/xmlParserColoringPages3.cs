@@ -110,7 +110,7 @@ public class xmlParserColoringPages3 : MonoBehaviour
 				Tekstovi[i].text = prviNode.ChildNodes[brojkeZaTekstove[i]].InnerText;
 				
 				// "0.8" in the first attribute, for example, sets localScale to (0.8, 0.8, 0.8).
-				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+				velicina = float.Parse(prviNode.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 				
 				velicinaVektor.x = velicina; velicinaVektor.y = velicina; velicinaVektor.z = velicina;
 				

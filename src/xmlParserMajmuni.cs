@@ -82,7 +82,7 @@ public class xmlParserMajmuni : MonoBehaviour {
             Tekstovi[i].text = node.ChildNodes[brojkeZaTekstove[i]].InnerText;
             // The first attribute of every node used is parsed as that label's scale factor, so
             // each such node must carry a numeric first attribute.
-            skaliranje = float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+            skaliranje = float.Parse(node.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             scale.x = skaliranje;
             scale.y = skaliranje;
             scale.z = skaliranje;
