@@ -264,7 +264,8 @@ public class StickerControl : MonoBehaviour {
 			nameClose = gameObject.transform.GetChild(1).GetChild(0).gameObject.name;
 			nameScale = gameObject.transform.GetChild(1).GetChild(1).gameObject.name;
 			
-			rez2dKamera = RaycastFunctCamera (Input.mousePosition);
+			if(!Input.GetMouseButton(0) && !Input.GetMouseButtonUp(0))
+				rez2dKamera = RaycastFunctCamera (Input.mousePosition);
 			
 			if (Input.GetMouseButtonDown (0)) {
 				name = gameObject.name;
