@@ -231,7 +231,8 @@ public class PoziranjeEkran : MonoBehaviour
 			Application.CaptureScreenshot("/EmmaTheCat/Photo0"+brojka+".png", 1);
 		}
 		
-		while(!File.Exists(putanja))
+		float pocetakCekanja = Time.realtimeSinceStartup;
+		while(!File.Exists(putanja) && Time.realtimeSinceStartup - pocetakCekanja < 5f)
 		{
 			yield return null;
 			yield return null;
