@@ -12,6 +12,7 @@ public class SpavanjeEfekat : MonoBehaviour
 
         pocetnaPoz = transform.position;
         target = GameObject.Find("LevelDugme").transform;
+        CancelInvoke("NadjiDruguMetu");
         Invoke("NadjiDruguMetu", 0.4f);
     }
 
