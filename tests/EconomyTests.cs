@@ -1,4 +1,4 @@
-// Coins, shop, purchases, levels, rewards and achievements (issue 4), through the game's classes in a room scene built
+// Coins, shop, purchases, levels, rewards and achievements, through the game's classes in a room scene built
 // as the game's scenes hold it (HudScenaTest in Setup.cs). Billing answers unpaid: a purchase arrives only when a test
 // delivers it.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Living room and screen flow (issue 17): the living room built as scene 24 holds it, entered with scene 0's
+// Living room and screen flow: the living room built as scene 24 holds it, entered with scene 0's
 // Komunikacija alive and scene 1 as the between-scenes loader.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The kitchen (issue 18): feeding the pet from the plate table, potions at the mouth, the table's arrows, the kitchen's
+// The kitchen: feeding the pet from the plate table, potions at the mouth, the table's arrows, the kitchen's
 // entry and buttons, and the pet's head and body, in a kitchen built as its scene holds it.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The makeup room (issue 7): brushes paint Komunikacija's makeup texture through TexturePainter, the menu switches
+// The makeup room: brushes paint Komunikacija's makeup texture through TexturePainter, the menu switches
 // groups, leaves with the makeup kept and takes photos; the room's set-up and the pet-look scripts that come with it.
 using System;
 using System.IO;

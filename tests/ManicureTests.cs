@@ -1,4 +1,4 @@
-// The nail salon (issue 8): painting the nails, keeping nails and stickers, the reset, the sticker shop, editing a
+// The nail salon: painting the nails, keeping nails and stickers, the reset, the sticker shop, editing a
 // sticker, posing for a photo and the rings.
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Pet needs (issue 16): the room meters on the energy controller, the need and potion dialogs, the quit dialog, the sound
+// Pet needs: the room meters on the energy controller, the need and potion dialogs, the quit dialog, the sound
 // player and the display helpers, built as a room scene holds them.
 using System;
 using System.Linq;
@@ -114,7 +114,7 @@ public class NeedsTests : GameTest
 		KontrolaAnimacija animacije = NewPet<KontrolaAnimacija>(null, plainIdle: true);
 		var go = Inactive("3SobaSpavaca2d");
 		var spavaca = go.AddComponent<SpavacaSoba>();
-		spavaca.enabled = false; // the bedroom's own entry is the bedroom issue's; the wake-up is a message to it
+		spavaca.enabled = false; // the bedroom's own entry is tested with the bedroom; the wake-up is a message to it
 		spavaca.energije = energije;
 		spavaca.zvuci = NewSounds();
 		spavaca.animacije = animacije;

@@ -1,4 +1,4 @@
-// Settings, info screens, notice dialogs and save slots (issue 5), in the room scene HudScenaTest (Setup.cs).
+// Settings, info screens, notice dialogs and save slots, in the room scene HudScenaTest (Setup.cs).
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// First-run tutorial (issues 13, 22): the tutorial scene's objects, with scene 0's Komunikacija alive and scene 1 as
+// First-run tutorial: the tutorial scene's objects, with scene 0's Komunikacija alive and scene 1 as
 // the between-scenes loader.
 using System;
 using System.Linq;
