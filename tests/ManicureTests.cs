@@ -334,8 +334,8 @@ public class ManicureTests : GameTest
 		Assert.True(stiker == null);
 	}
 
-	[Fact]
-	public void PosingMovesTheCameraAndThePhotoEndsIt()
+	/// The posing screen (off) with its hand camera's three poses, a pose button and the Next (photo) button.
+	PoziranjeEkran Poziranje()
 	{
 		kamera = NewMainCamera();
 		hud = NewHudCamera(100f);
@@ -361,27 +361,56 @@ public class ManicureTests : GameTest
 		poziranje.SlikanaSlika1 = NewMaterial();
 		poziranje.UgasiObjekat = new GameObject("Dugmici");
 		poziranje.shareSlikeEkran = Inactive("ShareSlikeEkran");
-		GameObject stanje3 = Button("StanjeDugme3", go.transform, new Vector3(-4f, 0f, 0f));
-		GameObject next = Button("NextDugme", go.transform, new Vector3(4f, 0f, 0f));
+		Button("StanjeDugme3", go.transform, new Vector3(-4f, 0f, 0f));
+		Button("NextDugme", go.transform, new Vector3(4f, 0f, 0f));
 		Host.Frame();
+		return poziranje;
+	}
+
+	[Fact]
+	public void PosingMovesTheCameraAndThePhotoEndsIt()
+	{
+		var poziranje = Poziranje();
+		GameObject go = poziranje.gameObject;
+		Transform kameraRuke = poziranje.kontrolaKamere.transform;
 
 		go.SetActive(true);
 		Assert.True(poziranje.strelica.activeSelf);
-		Assert.Equal(new Vector3(0f, 1f, -15f), kameraRuke.transform.position);
+		Assert.Equal(new Vector3(0f, 1f, -15f), kameraRuke.position);
 
-		Tap(kamera, stanje3);
-		Assert.Equal(new Vector3(2f, 1f, -15f), kameraRuke.transform.position);
-		Assert.Equal(20f, kameraRuke.transform.eulerAngles.y, 0.01f);
+		Tap(kamera, go.transform.Find("StanjeDugme3").gameObject);
+		Assert.Equal(new Vector3(2f, 1f, -15f), kameraRuke.position);
+		Assert.Equal(20f, kameraRuke.eulerAngles.y, 0.01f);
 		Assert.Contains(Host.Calls, c => c.Contains("nail_salon_pozicija_ruke3"));
 
-		Tap(kamera, next);
+		Tap(kamera, go.transform.Find("NextDugme").gameObject);
 		Host.Run(1f);
 
 		Assert.True(File.Exists(Host.Log.Single(l => l.EndsWith("/Photo01.png"))));
 		Assert.True(poziranje.shareSlikeEkran.activeSelf);
 		Assert.False(go.activeSelf);
-		Assert.Equal(new Vector3(0f, 5f, -20f), kameraRuke.transform.position);
-		Assert.Equal(Quaternion.identity, kameraRuke.transform.rotation);
+		Assert.Equal(new Vector3(0f, 5f, -20f), kameraRuke.position);
+		Assert.Equal(Quaternion.identity, kameraRuke.rotation);
+	}
+
+	[Fact]
+	public void PosingLeftByBackMidPhotoTakesTheNextPhoto()
+	{
+		Komunikacija.Chartboost = false;
+		var poziranje = Poziranje();
+		GameObject go = poziranje.gameObject, next = go.transform.Find("NextDugme").gameObject;
+		go.SetActive(true);
+		Tap(kamera, next);
+		Assert.False(poziranje.UgasiObjekat.activeSelf);
+
+		PressKey(KeyCode.Escape);
+		Assert.False(go.activeSelf);
+		go.SetActive(true);
+		Tap(kamera, next);
+		Host.Run(1f);
+
+		Assert.True(poziranje.shareSlikeEkran.activeSelf);
+		Assert.True(poziranje.UgasiObjekat.activeSelf);
 	}
 
 	[Fact]

@@ -346,6 +346,26 @@ public class MiniGamesTests : GameTest
 	}
 
 	[Fact]
+	public void FlappyFlapReleasedOverPauseAfterAResumeDoesNotPause()
+	{
+		Kontrola kontrola = Flappy();
+		GameObject pauza = Button("PauzaDugme", null, new Vector3(6, 4, 0));
+		Host.Frame();
+		Tap(Camera.main, pauza);
+		Assert.True(kontrola.PauzaMeni.activeSelf);
+		Time.timeScale = 1;
+		kontrola.PauzaMeni.SetActive(false);
+		kontrola.HUD.SetActive(true);
+
+		Host.MouseDown(new Vector3(100, 100, 0));
+		Host.Frame();
+		Host.MouseUp(Camera.main.WorldToScreenPoint(pauza.transform.position));
+		Host.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(kontrola.PauzaMeni.activeSelf);
+	}
+
+	[Fact]
 	public void BoughtGameGetsNoRevive()
 	{
 		Komunikacija.imaVideoReklame = true;

@@ -386,11 +386,9 @@ public class SettingsTests : HudScenaTest
 		Assert.True(ekran.SlotoviPrazni[2].activeSelf);
 	}
 
-	[Fact]
-	public void LoadingASlotRestoresItsKeysAndReloadsTheRoom()
+	/// The load screen with its "are you sure" dialog; slot is slot 1's button, yes the dialog's.
+	LoadGameEkran EkranZaUcitavanje(out GameObject slot, out GameObject yes)
 	{
-		Soba();
-		var cuvanje = Cuvanje();
 		var ekran = Na<LoadGameEkran>(ekrani[13]);
 		ekran.Slotovi = Many("Slot", 10, ekrani[13].transform, true);
 		ekran.imenaUredjaja = Tekstovi(ekrani[13], "ime");
@@ -399,8 +397,17 @@ public class SettingsTests : HudScenaTest
 		ekran.vreme = Tekstovi(ekrani[13], "vreme");
 		Na<AreYouSureToLoad>(ekran.LoadDijalog).LoadGameSkripta = ekran;
 		ekran.LoadDijalog.SetActive(false);
-		var slot = Dugme("Dugme1", ekran.Slotovi[0]);
-		var yes = Dugme("YesDugme", ekran.LoadDijalog);
+		slot = Dugme("Dugme1", ekran.Slotovi[0]);
+		yes = Dugme("YesDugme", ekran.LoadDijalog);
+		return ekran;
+	}
+
+	[Fact]
+	public void LoadingASlotRestoresItsKeysAndReloadsTheRoom()
+	{
+		Soba();
+		var cuvanje = Cuvanje();
+		var ekran = EkranZaUcitavanje(out GameObject slot, out GameObject yes);
 		Host.Frame();
 		PlayerPrefs.SetInt("brojKoina", 700);
 		PlayerPrefs.SetInt("brojSacuvanihProgresa", 1);
@@ -417,6 +424,27 @@ public class SettingsTests : HudScenaTest
 		Host.Run(0.25f);
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(2, BeetweenScenesManager.sceneToLoad);
+	}
+
+	[Fact]
+	public void ADamagedSlotFileStillReloadsTheRoomAndIsLetGo()
+	{
+		Soba();
+		Cuvanje();
+		EkranZaUcitavanje(out GameObject slot, out GameObject yes);
+		Host.Frame();
+		PlayerPrefs.SetInt("brojKoina", 5);
+		PlayerPrefs.SetInt("brojSacuvanihProgresa", 1);
+		File.WriteAllBytes(Slot(1), new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
+		protok.UpaliLoadGameEkran();
+		Host.Frame();
+		Tap(slot);
+		Tap(yes);
+		Host.Run(0.5f);
+		Assert.Equal(5, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(2, BeetweenScenesManager.sceneToLoad);
+		File.WriteAllBytes(Slot(1), new byte[0]);
 	}
 
 	[Fact]
