@@ -362,6 +362,20 @@ public class ColoringTests : GameTest
 	}
 
 	[Fact]
+	public void AStickerDraggedAndReleasedOverItsOwnCloseButtonStays()
+	{
+		GameObject sticker = Sticker();
+		Host.MouseDown(scene.mainCam.WorldToScreenPoint(sticker.transform.position));
+		Host.Frame();
+		Host.MouseMove(scene.mainCam.WorldToScreenPoint(new Vector3(100.5f, 0f, 0f)));
+		Host.Frame();
+		Assert.Equal(100.5f, sticker.transform.position.x, 3);
+		Host.MouseUp(scene.mainCam.WorldToScreenPoint(GameObject.Find("CloseButton1").transform.position));
+		Host.Frame();
+		Assert.True(sticker != null);
+	}
+
+	[Fact]
 	public void CoinShopShowsPricesAndPaysForAVideo()
 	{
 		PlayerPrefs.SetInt("brojKoina", 300);
@@ -402,6 +416,19 @@ public class ColoringTests : GameTest
 		TapHud("item3LikeGame");
 		Assert.Contains("Android.RazneFunkcije(CallFBLikePage, Engleski)", Host.Calls);
 		Assert.Equal(400, PlayerPrefs.GetInt("brojKoina"));
+	}
+
+	[Fact]
+	public void CoinShopShareRaisesTheCoinCountTheGameKeeps()
+	{
+		PlayerPrefs.SetInt("brojKoina", 300);
+		CoinsKontroler.brojKoina = 300;
+		scene.screens.EnableScreen(5);
+		Host.Run(0.5f);
+		TapHud("item6Share");
+		Assert.Contains("Android.RazneFunkcije(CallShareGame, Engleski)", Host.Calls);
+		Assert.Equal(500, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal(500, CoinsKontroler.brojKoina);
 	}
 
 	// Rules of the library and the screens.

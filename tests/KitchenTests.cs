@@ -98,6 +98,7 @@ public class KitchenTests : GameTest
 		kuhinja.dressUpScript = soba.AddComponent<DressCharacter>();
 		kuhinja.velicinaPande = soba.AddComponent<PozicijePandePoSobama>();
 		Button("StrelicaLevoDugme", null, new Vector3(-4f, 4f, 0f));
+		Button("StrelicaDesnoDugme", null, new Vector3(-2f, 4f, 0f));
 		Button("Animacija3Dugme", null, new Vector3(2f, 4f, 0f));
 		Button("KupatiloSobaDugme", null, new Vector3(6f, 4f, 0f));
 
@@ -256,6 +257,37 @@ public class KitchenTests : GameTest
 		Assert.All(kuhinja.tanjiriAnim, a => Assert.True(a.GetBool("idiLevo")));
 		Assert.Equal(prvi.TrimEnd('0') + "3", sto.TanjiriHolderiHrane[3].GetChild(0).name);
 		Assert.True(sto.TanjiriHolderiHrane[3].GetChild(0).gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void APotionInStockComesOnTheTableWithItsCount()
+	{
+		PlayerPrefsX.SetIntArray("kolicinaNamirnicaPotions", new[] { 0, 0, 2, 0 });
+		Kitchen();
+		Tap(hud, GameObject.Find("StrelicaDesnoDugme")); // the ring's last item comes onto the hidden plate
+		Assert.Same(sto.TanjiriHolderiHrane[3], sto.hranaPotions[2].parent);
+		Assert.True(sto.hranaPotions[2].gameObject.activeSelf);
+		Assert.Equal("2", sto.brojHraneNaTanjiru[3].text);
+	}
+
+	[Fact]
+	public void TheLastPotionEatenFromTheRightPlateLeavesTheTableAndTheMiddleItemStays()
+	{
+		PlayerPrefsX.SetIntArray("kolicinaNamirnicaPotions", new[] { 1, 0, 0, 0 });
+		Kitchen();
+		for (int i = 0; i < 3; i++) Tap(hud, GameObject.Find("StrelicaDesnoDugme"));
+		Transform napitak = sto.hranaPotions[0];
+		Assert.Same(sto.TanjiriHolderiHrane[3], napitak.parent); // the right plate holds the ring's last item
+		Transform srednji = sto.TanjiriHolderiHrane[2].GetChild(0);
+
+		Feed(napitak);
+		for (int i = 0; i < 48; i++) // once round the table
+		{
+			Tap(hud, GameObject.Find("StrelicaLevoDugme"));
+			Assert.False(napitak.gameObject.activeSelf);
+		}
+		Assert.Contains(srednji.parent, sto.TanjiriHolderiHrane);
+		Assert.True(srednji.gameObject.activeSelf);
 	}
 
 	// ---- entry and buttons ----
