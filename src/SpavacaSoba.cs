@@ -111,15 +111,14 @@ public class SpavacaSoba : MonoBehaviour
 		else {
 			spavaAvatar = false;
 		}
+		if (GameObject.Find("Komunikacija") != null)
+			kom = GameObject.Find("Komunikacija").GetComponent<Komunikacija>();
 	}
 
 	//Funkcija koja se poziva na startu
 	void Start() {
 		//Uzimamo sirinu ekrana u pixelima
 		Sirina = Screen.width;
-
-		if (GameObject.Find("Komunikacija") != null)
-			kom = GameObject.Find("Komunikacija").GetComponent<Komunikacija>();
 
 		pauza = true;
 	}
@@ -181,8 +180,6 @@ public class SpavacaSoba : MonoBehaviour
 
 	private void ProveriManikirReward()
 	{
-		if (kom == null && GameObject.Find("Komunikacija") != null)
-			kom = GameObject.Find("Komunikacija").GetComponent<Komunikacija>();
 		if (kom != null && kom.ProveriManikirReward())
         {
 			kontrolaProtokaKrozEkrane.UpaliRewardDijalog("Manikir");
