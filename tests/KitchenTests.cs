@@ -260,17 +260,6 @@ public class KitchenTests : GameTest
 	}
 
 	[Fact]
-	public void APotionInStockComesOnTheTableWithItsCount()
-	{
-		PlayerPrefsX.SetIntArray("kolicinaNamirnicaPotions", new[] { 0, 0, 2, 0 });
-		Kitchen();
-		Tap(hud, GameObject.Find("StrelicaDesnoDugme")); // the ring's last item comes onto the hidden plate
-		Assert.Same(sto.TanjiriHolderiHrane[3], sto.hranaPotions[2].parent);
-		Assert.True(sto.hranaPotions[2].gameObject.activeSelf);
-		Assert.Equal("2", sto.brojHraneNaTanjiru[3].text);
-	}
-
-	[Fact]
 	public void TheLastPotionEatenFromTheRightPlateLeavesTheTableAndTheMiddleItemStays()
 	{
 		PlayerPrefsX.SetIntArray("kolicinaNamirnicaPotions", new[] { 1, 0, 0, 0 });
@@ -278,6 +267,8 @@ public class KitchenTests : GameTest
 		for (int i = 0; i < 3; i++) Tap(hud, GameObject.Find("StrelicaDesnoDugme"));
 		Transform napitak = sto.hranaPotions[0];
 		Assert.Same(sto.TanjiriHolderiHrane[3], napitak.parent); // the right plate holds the ring's last item
+		Assert.True(napitak.gameObject.activeSelf);
+		Assert.Equal("1", sto.brojHraneNaTanjiru[3].text); // a potion shows its stock
 		Transform srednji = sto.TanjiriHolderiHrane[2].GetChild(0);
 
 		Feed(napitak);
