@@ -223,7 +223,7 @@ public class LevelKontroler : MonoBehaviour
         }
 
         Poeni = PlayerPrefs.GetInt("TrenutniPoeni");
-        level = PlayerPrefs.GetInt("TrenutniLevel", 150);
+        level = PlayerPrefs.GetInt("TrenutniLevel", 1);
     }
 
     private void OnDisable()
