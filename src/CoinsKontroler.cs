@@ -117,7 +117,7 @@ public class CoinsKontroler : MonoBehaviour {
     {
         if (pauza && !paused)
         {
-            brojKoina = PlayerPrefs.GetInt("brojKoina", 10000);
+            brojKoina = PlayerPrefs.GetInt("brojKoina", 1);
             trenutnoPrikazanBroj = brojKoina;
             for (int brojac = 0; brojac < brojCoinaTextovi.Length; brojac++)
             {
