@@ -83,9 +83,9 @@ public class PreprekeLevoDesno : MonoBehaviour
 		{
 			preprekeDesno[nizindekasaDuel[prviIndeks]].GetComponent<Animation>().Play("prepreka");
 			preprekeLevo[nizindekasaDuel[prviIndeks]].GetComponent<Animation>().Play("preprekaLevo");
-			prviIndeks++;
 			// Marks entries in the static prepreke array; Nuluj_Niz sets them all back to 0.
 			prepreke[nizindekasaDuel[prviIndeks]] = 1;
+			prviIndeks++;
 		}
 		upaljeno = true;
 	}
